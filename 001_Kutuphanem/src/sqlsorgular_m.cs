@@ -1,0 +1,1053 @@
+namespace Kutuphanem
+{
+    using System;
+    using System.Data;
+    using System.Data.SqlClient;
+    using System.Data.SqlServerCe;
+    using System.Drawing;
+    using System.Drawing.Imaging;
+    using System.IO;
+    using System.Windows.Forms;
+
+    public class sqlsorgularım
+    {
+        public static bool kayıtkont(string alan, string tablo, string filtre)
+        {
+            bool flag;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = mytype.SqlBaglanti_S;
+            if (filtre == "")
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo;
+            }
+            else
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+            }
+            try
+            {
+                SqlDataReader reader = command1.ExecuteReader();
+                reader.Read();
+                if (reader.HasRows)
+                {
+                    reader.Close();
+                    flag = true;
+                }
+                else
+                {
+                    reader.Close();
+                    flag = false;
+                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message.ToString());
+                flag = false;
+            }
+            return flag;
+        }
+
+        public static bool kayıtkont_komut_nesne(SqlCommand komut, bool mesajgoster)
+        {
+            bool flag;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            komut.Connection = mytype.SqlBaglanti_S;
+            try
+            {
+                SqlDataReader reader = komut.ExecuteReader();
+                reader.Read();
+                if (reader.HasRows)
+                {
+                    reader.Close();
+                    flag = true;
+                }
+                else
+                {
+                    reader.Close();
+                    flag = false;
+                }
+            }
+            catch (Exception exception)
+            {
+                mytype.SqlBaglanti_S.Close();
+                if (mesajgoster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+                flag = false;
+            }
+            return flag;
+        }
+
+        public static bool kayıtkont_sqlbalanti(string alan, string tablo, string filtre, SqlConnection sqlbaglanti)
+        {
+            if (sqlbaglanti.State.ToString() == "Closed")
+            {
+                sqlbaglanti.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = sqlbaglanti;
+            if (filtre == "")
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo;
+            }
+            else
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+            }
+            SqlDataReader reader = command1.ExecuteReader();
+            reader.Read();
+            if (reader.HasRows)
+            {
+                reader.Close();
+                return true;
+            }
+            reader.Close();
+            return false;
+        }
+
+        public static bool kayıtkont_connnes_trans(string alan, string tablo, string filtre, SqlConnection sqlbaglanti, SqlTransaction transact)
+        {
+            bool flag;
+            if (sqlbaglanti.State.ToString() == "Closed")
+            {
+                sqlbaglanti.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = sqlbaglanti;
+            command1.Transaction = transact;
+            if (filtre == "")
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo;
+            }
+            else
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+            }
+            try
+            {
+                SqlDataReader reader = command1.ExecuteReader();
+                reader.Read();
+                if (reader.HasRows)
+                {
+                    reader.Close();
+                    flag = true;
+                }
+                else
+                {
+                    reader.Close();
+                    flag = false;
+                }
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message.ToString());
+                flag = false;
+            }
+            return flag;
+        }
+
+        public static void sqlinsert(string tablo, string alanlar, string değerler, bool mesajgoster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                SqlCommand command1 = new SqlCommand();
+                command1.Connection = mytype.SqlBaglanti_S;
+                command1.CommandText = "INSERT INTO " + tablo + " (" + alanlar + ") VALUES( " + değerler + " )";
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                if (mesajgoster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+            }
+        }
+
+        public static bool sqlKomutCalistir_DurumGetir(string sorgu, bool hata_goster)
+        {
+            bool flag;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = mytype.SqlBaglanti_S;
+            command1.CommandText = sorgu;
+            try
+            {
+                command1.ExecuteNonQuery();
+                flag = true;
+            }
+            catch (Exception exception)
+            {
+                command1 = null;
+                if (hata_goster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+                flag = false;
+            }
+            finally
+            {
+                try
+                {
+                    command1.Dispose();
+                }
+                catch
+                {
+                }
+            }
+            return flag;
+        }
+
+        public static void sqlkomutcalistir_komut_nesne(SqlCommand komut, bool mesajgoster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                komut.Connection = mytype.SqlBaglanti_S;
+                komut.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                if (mesajgoster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+            }
+        }
+
+        public static bool sqlkomutcalistir_komut_nesne_islem_durumu(SqlCommand komut, bool mesajgoster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                komut.Connection = mytype.SqlBaglanti_S;
+                komut.ExecuteNonQuery();
+                return true;
+            }
+            catch (Exception exception)
+            {
+                if (mesajgoster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+                return false;
+            }
+        }
+
+        public static string sqlkomutcalistir_komut_nesne_ScopeIdentiy(SqlCommand komut, bool mesajgoster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                komut.Connection = mytype.SqlBaglanti_S;
+                komut.CommandText += "; SELECT SCOPE_IDENTITY() AS SONID";
+                return komut.ExecuteScalar().ToString();
+            }
+            catch (Exception exception)
+            {
+                if (mesajgoster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+                return "";
+            }
+        }
+
+        public static string sqlkomutcalistir_komut_nesne_ScopeIdentiyNonTry(SqlCommand komut)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            komut.Connection = mytype.SqlBaglanti_S;
+            komut.CommandText += "; SELECT SCOPE_IDENTITY() AS SONID";
+            return komut.ExecuteScalar().ToString();
+        }
+
+        public static void sqldelete(string tablo, string filtre, bool mesajgoster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+                {
+                    mytype.SqlBaglanti_S.Open();
+                }
+                SqlCommand command1 = new SqlCommand();
+                command1.Connection = mytype.SqlBaglanti_S;
+                if (filtre == "")
+                {
+                    command1.CommandText = "DELETE FROM " + tablo;
+                }
+                else
+                {
+                    command1.CommandText = "DELETE FROM " + tablo + " WHERE " + filtre + " ";
+                }
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                if (mesajgoster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+            }
+        }
+
+        public static string[] sql_arry_getir_parelel(string alan, string tablo, string filtre, int alansayisi, bool mesaj_goster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = mytype.SqlBaglanti_S;
+            string[] array = new string[alansayisi];
+            if (filtre == "")
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo;
+            }
+            else
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+            }
+            try
+            {
+                SqlDataReader reader = command1.ExecuteReader();
+                reader.Read();
+                for (int i = 0; i < alansayisi; i++)
+                {
+                    array[i] = reader.GetValue(i).ToString();
+                }
+                reader.Close();
+            }
+            catch (Exception exception)
+            {
+                mytype.SqlBaglanti_S.Close();
+                if (mesaj_goster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+            }
+            return array;
+        }
+
+        public static string[] sql_arry_getir_seri(string alan, string tablo, string filtre)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            SqlDataAdapter adapter1 = new SqlDataAdapter((filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre), mytype.SqlBaglanti_S);
+            DataSet set1 = new DataSet();
+            try
+            {
+                set1.Tables[0].Clear();
+            }
+            catch
+            {
+            }
+            try
+            {
+                try
+                {
+                    adapter1.Fill(set1);
+                }
+                catch
+                {
+                    adapter1 = null;
+                    mytype.SqlBaglanti_S.Close();
+                }
+            }
+            finally
+            {
+                adapter1.Dispose();
+            }
+            int num1 = set1.Tables[0].Rows.Count;
+            string[] textArray1 = new string[num1];
+            for (int num2 = 0; num2 <= (num1 - 1); num2++)
+            {
+                textArray1[num2] = set1.Tables[0].Rows[num2].ItemArray[0].ToString();
+            }
+            set1 = null;
+            adapter1 = null;
+            return textArray1;
+        }
+
+        public static string[] sql_arry_getir_seri_sqlbaglanti(SqlConnection baglanti, string alan, string tablo, string filtre)
+        {
+            if (baglanti.State.ToString() == "Closed")
+            {
+                SqlConnection.ClearPool(baglanti);
+                baglanti.Open();
+            }
+            string selectCommandText = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            SqlDataAdapter adapter1 = new SqlDataAdapter(selectCommandText, baglanti);
+            DataSet set1 = new DataSet();
+            try
+            {
+                set1.Tables[0].Clear();
+            }
+            catch
+            {
+            }
+            try
+            {
+                try
+                {
+                    adapter1.Fill(set1);
+                }
+                catch
+                {
+                    adapter1 = null;
+                    baglanti.Close();
+                }
+            }
+            finally
+            {
+                try
+                {
+                    adapter1.Dispose();
+                }
+                catch
+                {
+                }
+            }
+            try
+            {
+                int num1 = set1.Tables[0].Rows.Count;
+                string[] textArray1 = new string[num1];
+                for (int num2 = 0; num2 <= (num1 - 1); num2++)
+                {
+                    textArray1[num2] = set1.Tables[0].Rows[num2].ItemArray[0].ToString();
+                }
+                set1 = null;
+                adapter1 = null;
+                return textArray1;
+            }
+            catch
+            {
+                return new string[0];
+            }
+        }
+
+        public static string sqloku(string alan, string tablo, string filtre)
+        {
+            SqlDataReader reader;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = mytype.SqlBaglanti_S;
+            if (filtre == "")
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo;
+            }
+            else
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+            }
+            try
+            {
+                reader = command1.ExecuteReader();
+            }
+            catch
+            {
+                reader = null;
+                try
+                {
+                    mytype.SqlBaglanti_S.Close();
+                }
+                catch
+                {
+                }
+            }
+            try
+            {
+                reader.Read();
+                if (reader.IsDBNull(0))
+                {
+                    reader.Close();
+                    return "";
+                }
+                string text1 = reader.GetValue(0).ToString();
+                return text1;
+            }
+            catch (Exception)
+            {
+                reader = null;
+                mytype.SqlBaglanti_S.Close();
+                string local1 = "";
+                return local1;
+            }
+            finally
+            {
+                try
+                {
+                    reader.Dispose();
+                }
+                catch
+                {
+                    reader = null;
+                }
+                reader = null;
+            }
+        }
+
+        public static string sqloku(SqlConnection baglanti, string alan, string tablo, string filtre)
+        {
+            SqlDataReader reader;
+            if (baglanti.State.ToString() == "Closed")
+            {
+                baglanti.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = baglanti;
+            if (filtre == "")
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo;
+            }
+            else
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+            }
+            try
+            {
+                reader = command1.ExecuteReader();
+            }
+            catch
+            {
+                reader = null;
+                try
+                {
+                    baglanti.Close();
+                }
+                catch
+                {
+                }
+            }
+            try
+            {
+                reader.Read();
+                if (reader.IsDBNull(0))
+                {
+                    reader.Close();
+                    return "";
+                }
+                string text1 = reader.GetValue(0).ToString();
+                return text1;
+            }
+            catch (Exception)
+            {
+                reader = null;
+                baglanti.Close();
+                string local1 = "";
+                return local1;
+            }
+            finally
+            {
+                try
+                {
+                    reader.Dispose();
+                }
+                catch
+                {
+                    reader = null;
+                }
+                reader = null;
+            }
+        }
+
+        public static string sqloku_hata_dondermeyen(string alan, string tablo, string filtre)
+        {
+            SqlDataReader reader;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = mytype.SqlBaglanti_S;
+            if (filtre == "")
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo;
+            }
+            else
+            {
+                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+            }
+            try
+            {
+                reader = command1.ExecuteReader();
+                reader.Read();
+                if (reader.IsDBNull(0))
+                {
+                    reader.Close();
+                    reader.Dispose();
+                    return null;
+                }
+                string text1 = reader.GetValue(0).ToString();
+                reader.Close();
+                reader.Dispose();
+                return text1;
+            }
+            catch
+            {
+                reader = null;
+                mytype.SqlBaglanti_S.Close();
+                return null;
+            }
+        }
+
+        public static string sqloku_sorgu(string sorgu, bool hata_goster)
+        {
+            SqlDataReader reader;
+            string text1;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = mytype.SqlBaglanti_S;
+            command1.CommandText = sorgu;
+            try
+            {
+                reader = command1.ExecuteReader();
+                reader.Read();
+                text1 = reader.GetValue(0).ToString();
+                mytype.SqlBaglanti_S.Close();
+                return text1;
+            }
+            catch (Exception exception)
+            {
+                if (hata_goster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+                return null;
+            }
+        }
+
+        public static string sqloku_komut_nesne(SqlCommand komut, bool hata_goster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            komut.Connection = mytype.SqlBaglanti_S;
+            SqlDataReader reader = null;
+            try
+            {
+                reader = komut.ExecuteReader();
+                reader.Read();
+                if (reader.IsDBNull(0))
+                {
+                    reader.Close();
+                    reader.Dispose();
+                    return null;
+                }
+                string text1 = reader.GetValue(0).ToString();
+                reader.Close();
+                reader.Dispose();
+                return text1;
+            }
+            catch (Exception exception)
+            {
+                if (hata_goster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+                reader = null;
+                return null;
+            }
+        }
+
+        public static string sqloku_sorgu_connnesne(string sorgu, SqlConnection sqlconnesne, bool hata_goster)
+        {
+            SqlDataReader reader;
+            if (sqlconnesne.State.ToString() == "Closed")
+            {
+                SqlConnection.ClearPool(sqlconnesne);
+                sqlconnesne.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = sqlconnesne;
+            command1.CommandText = sorgu;
+            try
+            {
+                reader = command1.ExecuteReader();
+                reader.Read();
+                string text1 = reader.GetValue(0).ToString();
+                try
+                {
+                    reader.Dispose();
+                    reader = null;
+                }
+                catch
+                {
+                }
+                sqlconnesne.Close();
+                return text1;
+            }
+            catch (Exception exception)
+            {
+                if (hata_goster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+                try
+                {
+                    reader = null;
+                    return null;
+                }
+                catch
+                {
+                    return null;
+                }
+            }
+        }
+
+        public static string sqloku_sorgu_connnes_trans(string sorgu, SqlConnection sqlconnesne, SqlTransaction transact)
+        {
+            SqlDataReader reader;
+            string text1;
+            if (sqlconnesne.State.ToString() == "Closed")
+            {
+                sqlconnesne.Open();
+            }
+            SqlCommand command1 = new SqlCommand();
+            command1.Connection = sqlconnesne;
+            command1.CommandText = sorgu;
+            command1.Transaction = transact;
+            try
+            {
+                reader = command1.ExecuteReader();
+                reader.Read();
+                text1 = reader.GetValue(0).ToString();
+                reader.Close();
+                return text1;
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message.ToString());
+                return null;
+            }
+            finally
+            {
+            }
+        }
+
+        public static void sqlkomutcalistir(string sqlsorgu)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                SqlCommand command1 = new SqlCommand();
+                command1.Connection = mytype.SqlBaglanti_S;
+                command1.CommandText = sqlsorgu;
+                command1.ExecuteNonQuery();
+                mytype.SqlBaglanti_S.Close();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message.ToString());
+            }
+        }
+
+        public static void sqlkomutcalistir_hata_kont(string sqlsorgu, bool hata_goster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                SqlCommand command1 = new SqlCommand();
+                command1.Connection = mytype.SqlBaglanti_S;
+                command1.CommandText = sqlsorgu;
+                command1.ExecuteNonQuery();
+                mytype.SqlBaglanti_S.Close();
+            }
+            catch (Exception exception)
+            {
+                if (hata_goster)
+                {
+                    MessageBox.Show(exception.Message.ToString());
+                }
+            }
+        }
+
+        public static void sqlkomutcalistir_sqlbaglanti(string sqlsorgu, SqlConnection sqlbaglanti)
+        {
+            if (sqlbaglanti.State.ToString() == "Closed")
+            {
+                sqlbaglanti.Open();
+            }
+            try
+            {
+                SqlCommand command1 = new SqlCommand();
+                command1.Connection = sqlbaglanti;
+                command1.CommandText = sqlsorgu;
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message.ToString());
+            }
+        }
+
+        public static void sqlkomutcalistir_sqlbaglanti_sqltransc(string sqlsorgu, SqlConnection sqlbaglanti, SqlTransaction transaction)
+        {
+            if (sqlbaglanti.State.ToString() == "Closed")
+            {
+                sqlbaglanti.Open();
+            }
+            try
+            {
+                SqlCommand command1 = new SqlCommand();
+                command1.Connection = sqlbaglanti;
+                command1.CommandText = sqlsorgu;
+                command1.Transaction = transaction;
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message.ToString());
+            }
+        }
+
+        public static void sql_resim_insert(string tablo, string alan, string değerler, string resimalan, string resimyol)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                FileStream input = new FileStream(resimyol, FileMode.Open, FileAccess.Read);
+                BinaryReader reader = new BinaryReader(input);
+                byte[] buffer = reader.ReadBytes((int)input.Length);
+                reader.Close();
+                input.Close();
+                SqlCommand command1 = new SqlCommand("INSERT INTO " + tablo + " (" + alan + "," + resimalan + ")  VALUES(" + değerler + ",@img)", mytype.SqlBaglanti_S);
+                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
+            }
+        }
+
+
+        public static void sql_resim_update(string tablo, string alan, string filtre, string resimyol)
+        {
+            SqlCommand command1;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                FileStream input = new FileStream(resimyol, FileMode.Open, FileAccess.Read);
+                BinaryReader reader = new BinaryReader(input);
+                byte[] buffer = reader.ReadBytes((int)input.Length);
+                reader.Close();
+                input.Close();
+                if (filtre == "")
+                {
+                    command1 = new SqlCommand("UPDATE " + tablo + " SET " + alan + "=@img", mytype.SqlBaglanti_S);
+                }
+                else
+                {
+                    command1 = new SqlCommand("UPDATE " + tablo + " SET " + alan + "=@img  where " + filtre, mytype.SqlBaglanti_S);
+                }
+                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
+            }
+        }
+
+        public static byte[] sql_resim_oku(string alan, string tablo, string filtre)
+        {
+            byte[] buffer1;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            string text1 = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            SqlDataReader reader = new SqlCommand(text1, mytype.SqlBaglanti_S).ExecuteReader();
+            reader.Read();
+            try
+            {
+                buffer1 = (byte[])reader[alan];
+            }
+            catch
+            {
+                return null;
+            }
+            return buffer1;
+        }
+
+        public static void sql_resim_insertPictureboxtan(string tablo, string alan, string değerler, string resimalan, PictureBox picturem)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                MemoryStream stream = new MemoryStream();
+                picturem.Image.Save(stream, ImageFormat.Jpeg);
+                byte[] buffer = stream.ToArray();
+                stream.Close();
+                SqlCommand command1 = new SqlCommand("INSERT INTO " + tablo + " (" + alan + "," + resimalan + ")  VALUES(" + değerler + ",@img)", mytype.SqlBaglanti_S);
+                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
+            }
+        }
+
+        public static void sql_resim_UpdatePictureboxtan(string tablo, string resimalan, PictureBox pictureboxum, string Updatefiltre)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            try
+            {
+                MemoryStream stream = new MemoryStream();
+                pictureboxum.Image.Save(stream, ImageFormat.Jpeg);
+                byte[] buffer = stream.ToArray();
+                stream.Close();
+                SqlCommand command1 = new SqlCommand("UPDATE  " + tablo + " SET  " + resimalan + "=@img  WHERE " + Updatefiltre, mytype.SqlBaglanti_S);
+                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                command1.ExecuteNonQuery();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(exception.Message);
+            }
+        }
+
+        public static Image sql_resim_OkuImage(string alan, string tablo, string filtre, bool mesajgoster)
+        {
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            string text1 = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            byte[] buffer = null;
+            SqlDataReader reader = new SqlCommand(text1, mytype.SqlBaglanti_S).ExecuteReader();
+            reader.Read();
+            try
+            {
+                buffer = (byte[])reader[alan];
+            }
+            catch (Exception exception)
+            {
+                Exception exception1 = exception;
+                if (mesajgoster)
+                {
+                    messageboxlarım.hata_mesaj(exception1.Message, "Hata Oluştu!");
+                }
+                return null;
+            }
+            finally
+            {
+                reader.Close();
+                reader = null;
+            }
+            try
+            {
+                return Image.FromStream(new MemoryStream(buffer));
+            }
+            catch (Exception exception2)
+            {
+                Exception exception1 = exception2;
+                if (mesajgoster)
+                {
+                    messageboxlarım.hata_mesaj(exception1.Message, "Hata Oluştu!");
+                }
+                return null;
+            }
+        }
+
+        public static void sql_DosyaDatasiOkuDosyayayaz(string dosyayol, string dosyaad, string alan, string tablo, string filtre, bool mesajgoster)
+        {
+            byte[] buffer;
+            if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
+            {
+                mytype.SqlBaglanti_S.Open();
+            }
+            string text1 = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            buffer = null;
+            SqlDataReader reader =  new SqlCommand(text1, mytype.SqlBaglanti_S).ExecuteReader();
+            reader.Read();
+            try
+            {
+                buffer = (byte[])reader[alan];
+            }
+            catch (Exception exception)
+            {
+                Exception exception1 = exception;
+                if (mesajgoster)
+                {
+                    messageboxlarım.hata_mesaj(exception1.Message, "Hata Oluştu!");
+                }
+                return;
+            }
+            finally
+            {
+                reader.Close();
+                reader = null;
+            }
+            MemoryStream stream1 = new MemoryStream(buffer);
+            if (stream1.Length != 0L)
+            {
+                using (FileStream stream2 = File.Create(dosyayol + @"\" + dosyaad, (int)stream1.Length))
+                {
+                    byte[] buffer2 = new byte[(int)stream1.Length];
+                    stream1.Read(buffer2, 0, buffer2.Length);
+                    stream2.Write(buffer2, 0, buffer2.Length);
+                }
+            }
+        }
+    }
+}
