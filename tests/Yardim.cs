@@ -1,0 +1,40 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    // Test helpers: a fresh folder, and a modal window closed by a timer on the test's thread.
+    static class Yardim
+    {
+        public static string Klasor()
+        {
+            string yol = Path.Combine(Path.GetTempPath(), "kutuphanem-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(yol);
+            return yol;
+        }
+
+        // Runs cagri; the first window it opens is handed to incele (if given) and closed.
+        // Returns how many windows were closed.
+        public static int PencereKapat(Action cagri, Action<Form> incele = null)
+        {
+            int kapanan = 0;
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                if (Application.OpenForms.Count == 0) return;
+                Form form = Application.OpenForms[0];
+                if (incele != null) incele(form);
+                kapanan++;
+                form.Close();
+            };
+            timer.Start();
+            try { cagri(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return kapanan;
+        }
+    }
+}
