@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using Kutuphanem;
+using Xunit;
+
+namespace Tests
+{
+    public class Kernel32Tests
+    {
+        [Fact]
+        public void Job12_IniFilesWrittenAndRead()
+        {
+            string klasor = Yardim.Klasor();
+            var ini = new IniFile { path = Path.Combine(klasor, "ayar.ini") };
+            ini.IniWriteValue("Sunucu", "Adres", "127.0.0.1");
+            ini.IniWriteValue("Kullanici", "Ad", "ali");
+            ini.IniWriteValue("sunucu", "PORT", "21");
+            Assert.Equal("127.0.0.1", ini.IniReadValue("SUNUCU", "adres"));
+            Assert.Equal("21", ini.IniReadValue("Sunucu", "Port"));
+            Assert.Equal("ali", ini.IniReadValue("Kullanici", "Ad"));
+            Assert.Equal("", ini.IniReadValue("Kullanici", "Yok"));
+            Assert.Equal("", ini.IniReadValue("Yok", "Ad"));
+            ini.IniWriteValue("Sunucu", "Adres", null);
+            Assert.Equal("", ini.IniReadValue("Sunucu", "Adres"));
+            ini.IniWriteValue("Sunucu", null, null);
+            Assert.Equal("", ini.IniReadValue("Sunucu", "Port"));
+            Assert.Equal("ali", ini.IniReadValue("Kullanici", "Ad"));
+            ini.IniWriteValue("Uzun", "Deger", new string('x', 300));
+            Assert.Equal(254, ini.IniReadValue("Uzun", "Deger").Length);
+
+            string onceki = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = klasor;
+                var varsayilan = new IniFile();
+                varsayilan.IniWriteValue("A", "B", "C");
+                Assert.Equal("C", varsayilan.IniReadValue("A", "B"));
+                Assert.True(File.Exists(Path.Combine(klasor, "test.ini")));
+            }
+            finally { Environment.CurrentDirectory = onceki; }
+        }
+
+        [Fact]
+        public void Job6_SystemClockRecordedNotChanged()
+        {
+            string kayit = Path.Combine(Yardim.Klasor(), "saat.txt");
+            Environment.SetEnvironmentVariable("KERNEL32_SETSYSTEMTIME_LOG", kayit);
+            Assert.True(tarihsaatisle.SistemSaatiniAyarla(new DateTime(2024, 3, 7, 14, 30, 10)));
+            Assert.Equal("2024-03-07 12:30:12", File.ReadAllText(kayit).Trim());
+        }
+    }
+}
