@@ -17,6 +17,21 @@ namespace Tests
             return yol;
         }
 
+        // A SQLite file (what the OleDb stand-in opens for an .mdb) made from the given SQL.
+        public static string Veritabani(string yol, string sql)
+        {
+            using (var baglanti = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + yol))
+            {
+                baglanti.Open();
+                using (var komut = baglanti.CreateCommand())
+                {
+                    komut.CommandText = sql;
+                    komut.ExecuteNonQuery();
+                }
+            }
+            return yol;
+        }
+
         // Runs cagri; the first window it opens is handed to incele (if given) and closed.
         // Returns how many windows were closed.
         public static int PencereKapat(Action cagri, Action<Form> incele = null)
