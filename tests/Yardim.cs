@@ -32,6 +32,31 @@ namespace Tests
             return yol;
         }
 
+        static SqlServerStandIn.Sunucu sqlSunucu;
+
+        // "127.0.0.1,<port>" of the SQL Server stand-in, started once on a free port.
+        public static string SqlSunucu
+        {
+            get
+            {
+                if (sqlSunucu == null) sqlSunucu = new SqlServerStandIn.Sunucu(Klasor(), 0);
+                return "127.0.0.1," + sqlSunucu.Port;
+            }
+        }
+
+        // A new database on the stand-in with the given SQL run in it; mytype's shared connection points at it.
+        public static string SqlVeritabani(string sql)
+        {
+            string ad = "vt" + Guid.NewGuid().ToString("N");
+            Kutuphanem.mytype.sqlbaglantiayarla(SqlSunucu, "sa", "x", ad);
+            using (var baglanti = new System.Data.SqlClient.SqlConnection(Kutuphanem.mytype.sqlconnect_string))
+            {
+                baglanti.Open();
+                new System.Data.SqlClient.SqlCommand(sql, baglanti).ExecuteNonQuery();
+            }
+            return ad;
+        }
+
         // Runs cagri; the first window it opens is handed to incele (if given) and closed.
         // Returns how many windows were closed.
         public static int PencereKapat(Action cagri, Action<Form> incele = null)

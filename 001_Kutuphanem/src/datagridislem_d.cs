@@ -77,7 +77,7 @@ namespace Kutuphanem
 
         public void datagriddoldur2_sql_manual_liste_met(DataGridView datagrid, string sqlcumle, int kolonsayısı)
         {
-            mytype baglan = new mytype();
+            mytype baglan = degerler;
             SqlConnection conn = baglan.SqlBaglanti;
             if (conn.State.ToString() == "Closed")
             {
@@ -275,7 +275,7 @@ namespace Kutuphanem
         public void datagrid_combokolon_sqldoldur_(DataGridViewComboBoxColumn dtkolon, string sqlcumle)
         {
             dtkolon.Items.Clear();
-            mytype baglan = new mytype();
+            mytype baglan = degerler;
             SqlConnection conn1 = baglan.SqlBaglanti;
             if (conn1.State.ToString() == "Closed")
             {
@@ -336,7 +336,7 @@ namespace Kutuphanem
 
         public void datagrid_resimkolonuna_resimekle_sqlden(DataGridView datagrid, int imagekolon_index, int satır_index, string alan, string tablo, string filtre)
         {
-            mytype baglan = new mytype();
+            mytype baglan = degerler;
             SqlConnection conn = baglan.SqlBaglanti;
             if (conn.State.ToString() == "Closed")
             {
