@@ -4,7 +4,6 @@ set -eo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/Tests.csproj -nologo -v q
 dotnet build example/Example.csproj -nologo -v q
-dotnet build stubs/SqlServer/SqlServerStandIn.csproj -nologo -v q
 runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 export MONO_IOMAP=all
 set +e

@@ -32,6 +32,16 @@ namespace Tests
             return yol;
         }
 
+        // One value read from a SQLite file.
+        public static string OleOku(string yol, string sql)
+        {
+            using (var baglanti = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + yol))
+            {
+                baglanti.Open();
+                return Convert.ToString(new Mono.Data.Sqlite.SqliteCommand(sql, baglanti).ExecuteScalar());
+            }
+        }
+
         static SqlServerStandIn.Sunucu sqlSunucu;
 
         // "127.0.0.1,<port>" of the SQL Server stand-in, started once on a free port.

@@ -132,7 +132,7 @@ namespace Kutuphanem
                 komut.Parameters.Add("@P1", OleDbType.VarChar).Value = DbTableName["name"].ToString();
                 komut.ExecuteNonQuery();
                 DataTable DatabaseColumnNames = new DataTable();
-                SqlDataAdapter SqlCOLUMNNamesAdap = new SqlDataAdapter("SELECT object_name(c.id)    AS table_name, c.name AS column_name, t.name AS data_type,c.prec ,c.scale ,c.length,c.colstat ,c.isnullable,c.colorder,[primarykeydir]=(select ındex_id from sys.index_columns where object_id =c.id and column_id =c.colid ) FROM syscolumns AS c INNER JOIN systypes   AS t  ON c.xtype = t.xtype WHERE c.id = object_id( @TableName ) and t.name <>'sysname'", SqlCon);
+                SqlDataAdapter SqlCOLUMNNamesAdap = new SqlDataAdapter("SELECT object_name(c.id)    AS table_name, c.name AS column_name, t.name AS data_type,c.prec ,c.scale ,c.length,c.colstat ,c.isnullable,c.colorder,[primarykeydir]=(select index_id from sys.index_columns where object_id =c.id and column_id =c.colid ) FROM syscolumns AS c INNER JOIN systypes   AS t  ON c.xtype = t.xtype WHERE c.id = object_id( @TableName ) and t.name <>'sysname'", SqlCon);
                 SqlCOLUMNNamesAdap.SelectCommand.Parameters.AddWithValue("@TableName", DbTableName["name"].ToString());
                 try
                 {

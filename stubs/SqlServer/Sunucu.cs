@@ -176,7 +176,7 @@ namespace SqlServerStandIn
             {
                 string isim = m.BVarChar();
                 m.Byte();
-                degerler.Add(new KeyValuePair<string, object>(isim, m.Deger()));
+                degerler.Add(new KeyValuePair<string, object>(isim, m.Deger(m.Tip())));
             }
             if (!yordam.EndsWith("sp_executesql", StringComparison.OrdinalIgnoreCase) || degerler.Count == 0)
                 return new Tds().Hata(2812, "Could not find stored procedure '" + yordam + "'.").Done(0xFE, Tds.DoneError, 0, 0);
@@ -277,7 +277,7 @@ namespace SqlServerStandIn
 
         void Deyim(string sql, Dictionary<string, object> parametreler, Tds yanit, int token, ushort devam)
         {
-            if (OzelDeyim(sql, parametreler, yanit, token, devam)) return;
+            if (OzelDeyim(ref sql, parametreler, yanit, token, devam)) return;
             using (var komut = vt.CreateCommand())
             {
                 komut.CommandText = Kimlik.Replace(sql, "last_insert_rowid()");

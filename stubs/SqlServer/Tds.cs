@@ -27,10 +27,27 @@ namespace SqlServerStandIn
         // ALL_HEADERS, which SQL batches, RPCs and transaction requests start with in TDS 7.2 and later.
         public void BasliklariAtla() { int uzunluk = BitConverter.ToInt32(Veri, Konum); Konum += uzunluk; }
 
-        // A value of an RPC parameter, after its TYPE_INFO.
-        public object Deger()
+        // TYPE_INFO of an RPC parameter or a bulk-load column.
+        public TipBilgisi Tip()
         {
-            byte tur = Byte();
+            var t = new TipBilgisi { Tur = Byte() };
+            switch (t.Tur)
+            {
+                case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24: t.Boy = Byte(); break;
+                case 0x29: case 0x2A: case 0x2B: t.Olcek = Byte(); break;
+                case 0x6A: case 0x6C: t.Boy = Byte(); t.Duyarlik = Byte(); t.Olcek = Byte(); break;
+                case 0xA7: case 0xAF: case 0xE7: case 0xEF: t.Boy = UShort(); Bytes(5); break;
+                case 0xA5: case 0xAD: t.Boy = UShort(); break;
+                case 0x23: case 0x63: t.Boy = Int(); Bytes(5); break;
+                case 0x22: t.Boy = Int(); break;
+            }
+            return t;
+        }
+
+        // A value of the given type.
+        public object Deger(TipBilgisi t)
+        {
+            byte tur = t.Tur;
             switch (tur)
             {
                 case 0x30: return (long)Byte();
@@ -42,7 +59,6 @@ namespace SqlServerStandIn
                 case 0x3D: return Tarih(Bytes(8));
                 case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24:
                     {
-                        Byte();
                         int n = Byte();
                         if (n == 0) return DBNull.Value;
                         byte[] b = Bytes(n);
@@ -55,12 +71,11 @@ namespace SqlServerStandIn
                     }
                 case 0x6A: case 0x6C:
                     {
-                        Byte(); Byte();
-                        int olcek = Byte(), n = Byte();
+                        int n = Byte();
                         if (n == 0) return DBNull.Value;
                         bool arti = Byte() == 1;
                         var sayi = new BigInteger(Concat(Bytes(n - 1), new byte[] { 0 }));
-                        decimal d = (decimal)sayi / (decimal)BigInteger.Pow(10, olcek);
+                        decimal d = (decimal)sayi / (decimal)BigInteger.Pow(10, t.Olcek);
                         return arti ? d : -d;
                     }
                 case 0x28:
@@ -70,30 +85,26 @@ namespace SqlServerStandIn
                     }
                 case 0x2A:
                     {
-                        int olcek = Byte(), n = Byte();
+                        int n = Byte();
                         if (n == 0) return DBNull.Value;
                         byte[] b = Bytes(n);
                         var saat = new byte[8];
                         Array.Copy(b, saat, n - 3);
                         long birim = BitConverter.ToInt64(saat, 0);
-                        for (int i = olcek; i < 7; i++) birim *= 10;
+                        for (int i = t.Olcek; i < 7; i++) birim *= 10;
                         return new DateTime(1, 1, 1).AddDays(Gun(new[] { b[n - 3], b[n - 2], b[n - 1] })).AddTicks(birim);
                     }
                 case 0xA7: case 0xAF: case 0xE7: case 0xEF: case 0xA5: case 0xAD:
                     {
-                        int enbuyuk = UShort();
-                        Encoding kod = null;
-                        if (tur != 0xA5 && tur != 0xAD) { Bytes(5); kod = tur == 0xE7 || tur == 0xEF ? Encoding.Unicode : Tds.Turkce; }
                         byte[] b;
-                        if (enbuyuk == 0xFFFF) b = Plp();
+                        if (t.Boy == 0xFFFF) b = Plp();
                         else { int n = UShort(); b = n == 0xFFFF ? null : Bytes(n); }
                         if (b == null) return DBNull.Value;
-                        return kod == null ? (object)b : kod.GetString(b);
+                        if (tur == 0xA5 || tur == 0xAD) return b;
+                        return (tur == 0xE7 || tur == 0xEF ? Encoding.Unicode : Tds.Turkce).GetString(b);
                     }
                 case 0x22: case 0x23: case 0x63:
                     {
-                        Int();
-                        if (tur != 0x22) Bytes(5);
                         int n = Int();
                         if (n == -1) return DBNull.Value;
                         byte[] b = Bytes(n);
@@ -121,6 +132,12 @@ namespace SqlServerStandIn
             if (b.Length == 4) return new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
             return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
         }
+    }
+
+    sealed class TipBilgisi
+    {
+        public byte Tur, Duyarlik, Olcek;
+        public int Boy;
     }
 
     // Column types this stand-in sends.
