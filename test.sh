@@ -7,7 +7,7 @@ dotnet build example/Example.csproj -nologo -v q
 runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 export MONO_IOMAP=all
 set +e
-timeout 2400 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow "$@" | tee /tmp/kutuphanem-tests.log
+timeout 900 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow "$@" | tee /tmp/kutuphanem-tests.log
 rc=$?
 set -e
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' /tmp/kutuphanem-tests.log | tail -1 |

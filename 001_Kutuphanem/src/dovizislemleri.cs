@@ -5,6 +5,8 @@ namespace Kutuphanem
 {
     public class dovizislemleri
     {
+        // The bank's rate files are read from here; both addresses below are built from it.
+        public static string TcmbAdresi = "https://www.tcmb.gov.tr/kurlar/";
         public static DataTable GuncelTcmbDovizKurlari()
         {
 
@@ -14,7 +16,7 @@ namespace Kutuphanem
             try
             {
                 XmlTextReader Reader = new XmlTextReader
-                ("https://www.tcmb.gov.tr/kurlar/today.xml");
+                (TcmbAdresi + "today.xml");
                 Reader.XmlResolver = null;
                 DS.ReadXml(Reader);
             }
@@ -60,7 +62,7 @@ namespace Kutuphanem
             try
             {
                 XmlTextReader Reader = new XmlTextReader
-                ("https://www.tcmb.gov.tr/kurlar/" + xYear + xmon + "/" + xDay + xmon + xYear + ".xml");
+                (TcmbAdresi + xYear + xmon + "/" + xDay + xmon + xYear + ".xml");
                 Reader.XmlResolver = null;
                 DS.ReadXml(Reader);
             }
