@@ -6,6 +6,8 @@ dotnet build tests/Tests.csproj -nologo -v q
 dotnet build example/Example.csproj -nologo -v q
 runner=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 export MONO_IOMAP=all
+# A Turkish Windows reads text in its ANSI code page (1254): the tr_TR ISO-8859-9 locale gives Mono that default encoding.
+export LC_CTYPE=tr_TR.ISO-8859-9
 set +e
 timeout 900 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow "$@" | tee /tmp/kutuphanem-tests.log
 rc=$?

@@ -733,9 +733,9 @@ namespace Kutuphanem
         public static string birsorunu(string sorun)
         {
             string yerine;
-            // Matches only the exact text "birbin " with its trailing space.
-            if (sorun == "birbin ")
-                yerine = "bin ";
+            // Matches only the exact text "birbin", a thousands group of 001, so 1000 reads "bin".
+            if (sorun == "birbin")
+                yerine = "bin";
             else
                 yerine = sorun;
             return yerine;
