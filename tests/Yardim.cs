@@ -67,7 +67,7 @@ namespace Tests
             return ad;
         }
 
-        // Runs cagri; the first window it opens is handed to incele (if given) and closed.
+        // Runs cagri; the window it opens (the newest open form) is handed to incele (if given) and closed.
         // Returns how many windows were closed.
         public static int PencereKapat(Action cagri, Action<Form> incele = null)
         {
@@ -76,7 +76,7 @@ namespace Tests
             timer.Tick += (s, e) =>
             {
                 if (Application.OpenForms.Count == 0) return;
-                Form form = Application.OpenForms[0];
+                Form form = Application.OpenForms[Application.OpenForms.Count - 1];
                 if (incele != null) incele(form);
                 kapanan++;
                 form.Close();

@@ -59,7 +59,7 @@ namespace Kutuphanem
 
         public static void regsil(string reg_yolu, string klasor) {
 
-            RegistryKey regyeri = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(reg_yolu);
+            RegistryKey regyeri = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(reg_yolu, true);
             // Deletes klasor and everything below it. A missing subkey throws ArgumentException,
             // and a missing reg_yolu throws NullReferenceException.
             regyeri.DeleteSubKeyTree(klasor);
@@ -68,7 +68,7 @@ namespace Kutuphanem
         }
         public static void regsil_lacal(string reg_yolu, string klasor)
         {
-            RegistryKey regyeri = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(reg_yolu);
+            RegistryKey regyeri = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(reg_yolu, true);
             regyeri.DeleteSubKeyTree(klasor);
             regyeri.Close();
         }
