@@ -29,8 +29,11 @@ namespace Tests
             Assert.Equal(new[] { "kalem", "silgi" }, sqlsorgularım.sql_arry_getir_seri("AD", "STOK", ""));
             Assert.Equal("2,50", Convert.ToDecimal(sqlsorgularım.sqloku("FIYAT", "STOK", "ID=1")).ToString("0.00", new CultureInfo("tr-TR")));
             Assert.Equal(new DateTime(2024, 3, 15, 9, 20, 0), Convert.ToDateTime(sqlsorgularım.sqloku("TARIH", "STOK", "ID=1"), CultureInfo.CurrentCulture));
+            sql_digerislem.server_tablocopy(new SqlConnection(mytype.sqlconnect_string), "STOK", "STOK2");
+            Assert.Equal("2", sqlsorgularım.sqloku("COUNT(*)", "STOK2", ""));
             sql_digerislem.serverler_arasi_tablocopy(Baglanti(kaynak), Baglanti(kaynak), "STOK", "STOK2");
             Assert.Equal("2", sqlsorgularım.sqloku(Baglanti(kaynak), "COUNT(*)", "STOK2", ""));
+            Assert.Equal(1, Yardim.PencereKapat(() => sql_digerislem.server_tablocopy(Baglanti(kaynak), "STOK", "YOK")));
 
             var tablo = new DataTable();
             tablo.Columns.Add("ID", typeof(int));
@@ -43,7 +46,7 @@ namespace Tests
                 sql_digerislem.CopyData(tablo, baglanti, "STOK2", 2);
             }
             Assert.Equal(4, sql_digerislem.eklenen);
-            Assert.Equal("5", sqlsorgularım.sqloku("COUNT(*)", "STOK2", ""));
+            Assert.Equal("7", sqlsorgularım.sqloku("COUNT(*)", "STOK2", ""));
             Assert.Equal("satır4", sqlsorgularım.sqloku("AD", "STOK2", "ID=14"));
         }
 
@@ -53,11 +56,9 @@ namespace Tests
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
             string vt = Yardim.SqlVeritabani(Sema), klasor = Yardim.Klasor();
             Assert.Equal(DateTime.MinValue, sql_digerislem.SqlDbSonBackupZamani(vt, false));
-            mytype.SqlBaglanti_S.Close();   // the reader it leaves open needs MARS, which the stand-in lacks
             string yedek = Path.Combine(klasor, "yedek.bak");
             Assert.True(sql_digerislem.sqldatabase_backup(vt, yedek), sql_digerislem.Sonsqldatabasebackuphatasi);
             Assert.Equal(DateTime.Today, sql_digerislem.SqlDbSonBackupZamani(vt, false));
-            mytype.SqlBaglanti_S.Close();
             using (var kopya = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + yedek))
             {
                 kopya.Open();

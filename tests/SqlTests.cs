@@ -178,7 +178,6 @@ namespace Tests
             byte[] bayt = File.ReadAllBytes(dosya);
             sqlsorgularım.sql_resim_insert("STOK", "ID, AD", "3, 'resimli'", "RESIM", dosya);
             Assert.Equal(bayt, sqlsorgularım.sql_resim_oku("RESIM", "STOK", "ID=3"));
-            mytype.SqlBaglanti_S.Close();
             sqlsorgularım.sql_resim_update("STOK", "RESIM", "ID=1", dosya);
             Assert.Equal(new Size(4, 3), sqlsorgularım.sql_resim_OkuImage("RESIM", "STOK", "ID=1", false).Size);
             Assert.Null(sqlsorgularım.sql_resim_OkuImage("RESIM", "STOK", "ID=2", false));

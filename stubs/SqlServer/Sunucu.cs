@@ -1,7 +1,7 @@
 // Stand-in for SQL Server, which is not on this machine: a TDS 7.4 listener on 127.0.0.1 that hands the
 // SQL it is sent to SQLite (Mono.Data.Sqlite), one database file "<Initial Catalog>.db" per database in
-// its data folder (made on first use). It speaks what Mono's SqlClient sends: PRELOGIN (no encryption,
-// no MARS), LOGIN7 (any user and password), SQL batches, RPC sp_executesql, transaction requests and
+// its data folder (made on first use). It speaks what Mono's SqlClient sends: PRELOGIN (no encryption;
+// MARS sessions through SMP, as the library's connection strings ask), LOGIN7 (any user and password), SQL batches, RPC sp_executesql, transaction requests and
 // attention. Results are computed from the data; column types follow the declared column types.
 // Run as a program:  mono SqlServerStandIn.exe [port, default 14330; 0 = any free port] [data folder]
 using System;
@@ -71,27 +71,64 @@ namespace SqlServerStandIn
             ag = istemci.GetStream();
         }
 
+        // One message stream: the connection itself, or a MARS session (SMP, session id Sid) on it.
+        sealed class Kanal
+        {
+            public int Sid = -1;
+            public uint Gonderilen, Alinan;
+            MemoryStream govde = new MemoryStream();
+            Mesaj m;
+
+            // A TDS packet; returns the message when it is the last one of it.
+            public Mesaj Ekle(byte[] paket)
+            {
+                if (m == null) m = new Mesaj { Tur = paket[0], Durum = paket[1] };
+                govde.Write(paket, 8, paket.Length - 8);
+                if ((paket[1] & 0x01) == 0) return null;
+                Mesaj tamam = m;
+                tamam.Veri = govde.ToArray();
+                m = null;
+                govde = new MemoryStream();
+                return tamam;
+            }
+        }
+
+        readonly Dictionary<int, Kanal> kanallar = new Dictionary<int, Kanal>();
+
         public void Calis()
         {
             try
             {
-                Mesaj m;
-                while ((m = Oku()) != null)
+                var tek = new Kanal();
+                var ilk = new byte[1];
+                while (Doldur(ilk))
                 {
-                    if ((m.Durum & 0x08) != 0 && islem != null) { islem.Rollback(); islem = null; }
-                    Tds yanit;
-                    switch (m.Tur)
+                    if (ilk[0] != 0x53)
                     {
-                        case 0x12: yanit = Prelogin(); break;
-                        case 0x10: yanit = Login(m); break;
-                        case 0x01: m.BasliklariAtla(); yanit = Calistir(m.Ucs2((m.Veri.Length - m.Konum) / 2), new Dictionary<string, object>(), false); break;
-                        case 0x03: yanit = Rpc(m); break;
-                        case 0x0E: yanit = IslemIstegi(m); break;
-                        case 0x06: yanit = new Tds().Done(0xFD, Tds.DoneAttn, 0, 0); break;
-                        case 0x07: yanit = TopluYukle(m); break;
-                        default: throw new NotSupportedException("TDS message type " + m.Tur);
+                        var baslik = new byte[7];
+                        if (!Doldur(baslik)) break;
+                        var paket = new byte[baslik[1] << 8 | baslik[2]];
+                        paket[0] = ilk[0];
+                        Array.Copy(baslik, 0, paket, 1, 7);
+                        if (!Doldur(paket, 8)) break;
+                        Isle(tek.Ekle(paket), tek);
+                        continue;
                     }
-                    yanit.Gonder(ag, paketBoyu);
+                    // SMP header: flags, session id, length, sequence number, window.
+                    var smp = new byte[15];
+                    if (!Doldur(smp)) break;
+                    int bayrak = smp[0], sid = BitConverter.ToUInt16(smp, 1);
+                    var yuk = new byte[BitConverter.ToInt32(smp, 3) - 16];
+                    if (!Doldur(yuk)) break;
+                    if ((bayrak & 0x01) != 0) kanallar[sid] = new Kanal { Sid = sid };
+                    else if ((bayrak & 0x04) != 0) kanallar.Remove(sid);
+                    else if ((bayrak & 0x08) != 0)
+                    {
+                        Kanal k = kanallar[sid];
+                        k.Alinan++;
+                        Smp(k, 0x02, new byte[0]);
+                        Isle(k.Ekle(yuk), k);
+                    }
                 }
             }
             catch (IOException) { }
@@ -103,34 +140,50 @@ namespace SqlServerStandIn
             }
         }
 
-        // A whole message: packets read up to the one marked end of message.
-        Mesaj Oku()
+        void Isle(Mesaj m, Kanal kanal)
         {
-            var govde = new MemoryStream();
-            var m = new Mesaj();
-            var baslik = new byte[8];
-            bool ilk = true;
-            while (true)
+            if (m == null) return;
+            if ((m.Durum & 0x08) != 0 && islem != null) { islem.Rollback(); islem = null; }
+            Tds yanit;
+            switch (m.Tur)
             {
-                if (!Doldur(baslik)) return null;
-                if (ilk) { m.Tur = baslik[0]; m.Durum = baslik[1]; ilk = false; }
-                var veri = new byte[(baslik[2] << 8 | baslik[3]) - 8];
-                if (!Doldur(veri)) return null;
-                govde.Write(veri, 0, veri.Length);
-                if ((baslik[1] & 0x01) != 0) break;
+                case 0x12: yanit = Prelogin(); break;
+                case 0x10: yanit = Login(m); break;
+                case 0x01: m.BasliklariAtla(); yanit = Calistir(m.Ucs2((m.Veri.Length - m.Konum) / 2), new Dictionary<string, object>(), false); break;
+                case 0x03: yanit = Rpc(m); break;
+                case 0x0E: yanit = IslemIstegi(m); break;
+                case 0x06: yanit = new Tds().Done(0xFD, Tds.DoneAttn, 0, 0); break;
+                case 0x07: yanit = TopluYukle(m); break;
+                default: throw new NotSupportedException("TDS message type " + m.Tur);
             }
-            m.Veri = govde.ToArray();
-            return m;
+            foreach (byte[] paket in yanit.Paketler(paketBoyu))
+                if (kanal.Sid < 0) ag.Write(paket, 0, paket.Length);
+                else Smp(kanal, 0x08, paket);
+            ag.Flush();
         }
 
-        bool Doldur(byte[] b)
+        // An SMP frame to a MARS session: DATA carries one TDS packet, ACK widens the client's window.
+        void Smp(Kanal k, int bayrak, byte[] yuk)
         {
-            for (int n = 0, r; n < b.Length; n += r)
+            var baslik = new byte[16];
+            baslik[0] = 0x53;
+            baslik[1] = (byte)bayrak;
+            BitConverter.GetBytes((ushort)k.Sid).CopyTo(baslik, 2);
+            BitConverter.GetBytes(16 + yuk.Length).CopyTo(baslik, 4);
+            BitConverter.GetBytes(bayrak == 0x08 ? ++k.Gonderilen : k.Gonderilen).CopyTo(baslik, 8);
+            BitConverter.GetBytes(k.Alinan + 4).CopyTo(baslik, 12);
+            ag.Write(baslik, 0, 16);
+            ag.Write(yuk, 0, yuk.Length);
+        }
+
+        bool Doldur(byte[] b, int bas = 0)
+        {
+            for (int n = bas, r; n < b.Length; n += r)
                 if ((r = ag.Read(b, n, b.Length - n)) <= 0) return false;
             return true;
         }
 
-        // PRELOGIN answer: version, encryption not supported, no instance, MARS off.
+        // PRELOGIN answer: version, encryption not supported, no instance, MARS on.
         static Tds Prelogin()
         {
             return new Tds()
@@ -140,7 +193,7 @@ namespace SqlServerStandIn
                 .Byte(4).Byte(0).Byte(29).Byte(0).Byte(1)
                 .Byte(0xFF)
                 .Byte(15).Byte(0).Byte(0x07).Byte(0xD0).Byte(0).Byte(0)
-                .Byte(2).Byte(0).Byte(0);
+                .Byte(2).Byte(0).Byte(1);
         }
 
         Tds Login(Mesaj m)

@@ -265,8 +265,8 @@ namespace SqlServerStandIn
         public byte[] ToArray() { return akis.ToArray(); }
         public int Uzunluk { get { return (int)akis.Length; } }
 
-        // Sends the response as packets of type 4 (tabular result), the last one marked end of message.
-        public void Gonder(Stream ag, int paketBoyu)
+        // The response as packets of type 4 (tabular result), the last one marked end of message.
+        public IEnumerable<byte[]> Paketler(int paketBoyu)
         {
             byte[] veri = ToArray();
             int konum = 0, paket = 1;
@@ -274,12 +274,16 @@ namespace SqlServerStandIn
             {
                 int n = Math.Min(paketBoyu - 8, veri.Length - konum);
                 bool son = konum + n >= veri.Length;
-                var baslik = new byte[] { 0x04, (byte)(son ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 0, (byte)paket++, 0 };
-                ag.Write(baslik, 0, 8);
-                ag.Write(veri, konum, n);
+                var p = new byte[n + 8];
+                p[0] = 0x04;
+                p[1] = (byte)(son ? 1 : 0);
+                p[2] = (byte)((n + 8) >> 8);
+                p[3] = (byte)(n + 8);
+                p[6] = (byte)paket++;
+                Array.Copy(veri, konum, p, 8, n);
                 konum += n;
+                yield return p;
             } while (konum < veri.Length);
-            ag.Flush();
         }
     }
 }
