@@ -115,11 +115,7 @@ namespace Microsoft.Office.Interop.Excel
                         ICellStyle style;
                         if (!styles.TryGetValue(cell.CellStyle.Index, out style))
                         {
-                            style = to.CreateCellStyle();
-                            style.DataFormat = to.CreateDataFormat().GetFormat(cell.CellStyle.GetDataFormatString());
-                            IFont font = to.CreateFont();
-                            font.IsBold = cell.CellStyle.GetFont(from).IsBold;
-                            style.SetFont(font);
+                            style = Range.YeniStil(to, cell.CellStyle.GetFont(from).IsBold, cell.CellStyle.GetDataFormatString());
                             styles[cell.CellStyle.Index] = style;
                         }
                         newCell.CellStyle = style;
@@ -247,14 +243,20 @@ namespace Microsoft.Office.Interop.Excel
             ICellStyle style;
             if (!book.styles.TryGetValue(key, out style))
             {
-                style = npoi.CreateCellStyle();
-                style.DataFormat = npoi.CreateDataFormat().GetFormat(numberFormat);
-                IFont font = npoi.CreateFont();
-                font.IsBold = isBold;
-                style.SetFont(font);
+                style = YeniStil(npoi, isBold, numberFormat);
                 book.styles[key] = style;
             }
             cell.CellStyle = style;
+        }
+
+        internal static ICellStyle YeniStil(IWorkbook npoi, bool bold, string format)
+        {
+            ICellStyle style = npoi.CreateCellStyle();
+            style.DataFormat = npoi.CreateDataFormat().GetFormat(format);
+            IFont font = npoi.CreateFont();
+            font.IsBold = bold;
+            style.SetFont(font);
+            return style;
         }
 
         ICell Cell(bool create)

@@ -135,6 +135,7 @@ namespace SqlServerStandIn
             var adlar = new List<string>();
             var tipler = new List<TipBilgisi>();
             int satir = 0;
+            string ekle = null;
             try
             {
                 while (!m.Bitti)
@@ -151,14 +152,15 @@ namespace SqlServerStandIn
                             tipler.Add(t);
                             adlar.Add(m.BVarChar());
                         }
+                        ekle = "INSERT INTO " + topluTablo + " (" + string.Join(", ", adlar.Select(a => "[" + a + "]")) + ") VALUES (" +
+                            string.Join(", ", adlar.Select((a, i) => "@p" + i)) + ")";
                     }
                     else if (token == 0xD1)
                     {
                         using (var komut = vt.CreateCommand())
                         {
                             if (islem != null) komut.Transaction = islem;
-                            komut.CommandText = "INSERT INTO " + topluTablo + " (" + string.Join(", ", adlar.Select(a => "[" + a + "]")) + ") VALUES (" +
-                                string.Join(", ", adlar.Select((a, i) => "@p" + i)) + ")";
+                            komut.CommandText = ekle;
                             for (int i = 0; i < tipler.Count; i++) komut.Parameters.Add(new SqliteParameter("@p" + i, m.Deger(tipler[i])));
                             komut.ExecuteNonQuery();
                         }
