@@ -88,22 +88,21 @@ namespace Tests
             string uygulama = anahtar.Substring("Software\\".Length);
             var agac = new TreeView { Name = "Agac" };
             treeviewislem.treeview_doldur1(agac, "Kök", "", "", "", "", "", 0);
-            agac.Nodes[0].Name = "kok";
-            agac.Nodes[0].Nodes.Add("dal", "Dal");
-            treeviewislem.treeview_doldur1(agac, "Yaprak", "kok", "dal", "", "", "", 2);
-            treeviewislem.treeview_doldur1(agac, "Dal2", "kok", "", "", "", "", 1);
-            Assert.Equal("Yaprak", agac.Nodes["kok"].Nodes["dal"].Nodes[0].Text);
-            Assert.Equal("Dal2", agac.Nodes[0].Nodes[1].Text);
+            treeviewislem.treeview_doldur1(agac, "Dal", "Kök", "", "", "", "", 1);
+            treeviewislem.treeview_doldur1(agac, "Yaprak", "Kök", "Dal", "", "", "", 2);
+            treeviewislem.treeview_doldur1(agac, "Dal2", "Kök", "", "", "", "", 1);
+            Assert.Equal("Yaprak", agac.Nodes["Kök"].Nodes["Dal"].Nodes["Yaprak"].Text);
+            Assert.Equal(new[] { "Dal", "Dal2" }, new[] { agac.Nodes[0].Nodes[0].Text, agac.Nodes[0].Nodes[1].Text });
             try
             {
+                // Kök open, Dal closed: each node gets back its own state.
                 agac.Nodes[0].Expand();
-                agac.Nodes[0].Nodes[0].Expand();
                 treeviewislem.TreeviewExpandStateSaveRegedit(uygulama, agac, false);
-                Assert.Equal("True", Registry.CurrentUser.OpenSubKey(anahtar + "\\Agac").GetValue("dal"));
-                agac.CollapseAll();
+                Assert.Equal("True", Registry.CurrentUser.OpenSubKey(anahtar + "\\Agac").GetValue("Kök"));
+                agac.ExpandAll();
                 treeviewislem.TreeviewExpandStateRegeditLoad(uygulama, agac, false);
                 Assert.True(agac.Nodes[0].IsExpanded);
-                Assert.True(agac.Nodes[0].Nodes[0].IsExpanded);
+                Assert.False(agac.Nodes[0].Nodes[0].IsExpanded);
             }
             finally { Registry.CurrentUser.DeleteSubKeyTree(anahtar, false); }
         }

@@ -43,7 +43,7 @@ namespace Tests
             Assert.Equal("120,000.00", stringislem.virgulludoublenoktalıdonus("120.000,00"));
             Assert.Equal("12,5", stringislem.virgulludoublenoktalıdonus("12.5"));
             Assert.Equal("120000.00", stringislem.double_to_sqldecimal("120.000,00"));
-            Assert.Equal("12,5", stringislem.double_to_sqldecimal("12.5"));
+            Assert.Equal("120000", stringislem.double_to_sqldecimal("120.000"));
             Array hucreler = Array.CreateInstance(typeof(object), new[] { 1, 3 }, new[] { 1, 1 });
             hucreler.SetValue("a", 1, 1);
             hucreler.SetValue(5, 1, 3);
@@ -84,6 +84,9 @@ namespace Tests
             Assert.Equal("bin", stringislem.sayıyı_yazıya_dondur("1000"));
             Assert.Equal("binbeşyüz", stringislem.sayıyı_yazıya_dondur("1500"));
             Assert.Equal("yirmibirbin", stringislem.sayıyı_yazıya_dondur("21000"));
+            Assert.Equal("yüzbirbin", stringislem.sayıyı_yazıya_dondur("101000"));
+            Assert.Equal("ikiyüzbirbin", stringislem.sayıyı_yazıya_dondur("201000"));
+            Assert.Equal("ikimilyonbin", stringislem.sayıyı_yazıya_dondur("2001000"));
             Assert.Equal("bin", stringislem.birsorunu("birbin"));
             Assert.Equal("yirmibirbin", stringislem.birsorunu("yirmibirbin"));
         }

@@ -62,24 +62,41 @@ namespace Tests
             string yazi = null;
             int satir = -1;
             Yardim.PencereKapat(() => messageboxlarım.EkranaDokumVeDataVer("döküm", tablo, "Başlık"),
-                f => { yazi = Bul<TextBox>(f).Text; satir = Bul<DataGridView>(f).Rows.Count; });
+                f => { baslik = f.Text; yazi = Bul<TextBox>(f).Text; satir = Bul<DataGridView>(f).Rows.Count; });
+            Assert.Equal("Başlık", baslik);
             Assert.Equal("döküm", yazi);
             Assert.Equal(2, satir);
 
+            // The key/value rows of ex.Data, as the detail window shows them.
+            string veri = null;
+            Action<Form> incele = f =>
+            {
+                yazi = Bul<RichTextBox>(f).Text;
+                veri = string.Join(";", Bul<DataGridView>(f).Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[0].Value + "=" + r.Cells[1].Value));
+            };
             var hata = new InvalidOperationException("bozuk");
             hata.Data["Tablo"] = "STOK";
+            hata.Data["Satır"] = 3;
             object anahtar = null;
             Yardim.PencereKapat(() => messageboxlarım.EkranaHataDetaylalarınıVer(hata, "Kayıt"),
-                f => { baslik = f.Text; yazi = Bul<RichTextBox>(f).Text; anahtar = Bul<DataGridView>(f).Columns[1].HeaderText; });
+                f => { baslik = f.Text; incele(f); anahtar = Bul<DataGridView>(f).Columns[1].HeaderText; });
             Assert.Equal("Hata Raporlama :Kayıt", baslik);
             Assert.StartsWith("Hata :bozuk", yazi);
             Assert.Equal("Hata Değeri", anahtar);
-            Yardim.PencereKapat(() => messageboxlarım.EkranaHataDetaylalarınıVer(new FormatException("biçim"), "B"), f => yazi = Bul<RichTextBox>(f).Text);
-            Assert.Contains("biçim", yazi);
-            Yardim.PencereKapat(() => messageboxlarım.EkranaHataDetaylalarınıVer(new OverflowException("taşma"), "T"), f => yazi = Bul<RichTextBox>(f).Text);
-            Assert.Contains("taşma", yazi);
-            Yardim.PencereKapat(() => messageboxlarım.EkranaHataDetaylalarınıVer(new ArgumentNullException("p", "boş"), "N"), f => yazi = Bul<RichTextBox>(f).Text);
-            Assert.Contains("boş", yazi);
+            Assert.Equal("Tablo=STOK;Satır=3", veri);
+            var bicim = new FormatException("biçim");
+            var tasma = new OverflowException("taşma");
+            var bos = new ArgumentNullException("p", "boş");
+            foreach (var (e, cagri) in new (Exception, Action)[] {
+                (bicim, () => messageboxlarım.EkranaHataDetaylalarınıVer(bicim, "B")),
+                (tasma, () => messageboxlarım.EkranaHataDetaylalarınıVer(tasma, "T")),
+                (bos, () => messageboxlarım.EkranaHataDetaylalarınıVer(bos, "N")) })
+            {
+                e.Data["Kod"] = e.GetType().Name;
+                Yardim.PencereKapat(cagri, incele);
+                Assert.Contains(e.Message, yazi);
+                Assert.Equal("Kod=" + e.GetType().Name, veri);
+            }
         }
 
         [Fact]
@@ -147,8 +164,8 @@ namespace Tests
             Assert.Equal("VE1", datagridislem.datagrid_yazılanın_ustune_git_key(grid, 0, Tus(Keys.D1)));
             datagridislem.datagrid_yazılanın_ustune_git_sutunsec(grid, "ali", 0);
             Assert.Equal(0, grid.CurrentCell.RowIndex);
-            datagridislem.datagrid_enson_satira_git_sutunsec(grid, 0);
-            Assert.Equal(grid.Rows.Count - 1, grid.CurrentCell.RowIndex);
+            datagridislem.datagrid_enson_satira_git_sutunsec(grid, 2);
+            Assert.Equal(new[] { grid.Rows.Count - 1, 2 }, new[] { grid.CurrentCell.RowIndex, grid.CurrentCell.ColumnIndex });
 
             var d = new datagridislem_d();
             Assert.Equal("V", d.datagrid_yazılanın_ustune_git_key(grid, 0, Tus(Keys.V)));
@@ -179,7 +196,7 @@ namespace Tests
             var d = new datagridislem_d();
             DataGridView grid2 = Izgara();
             d.datagrid_kolon_genisligi_oto(grid2);
-            Assert.Equal(DataGridViewAutoSizeColumnMode.NotSet, grid2.Columns[3].AutoSizeMode);
+            Assert.True(grid2.Columns.Cast<DataGridViewColumn>().All(c => c.AutoSizeMode == DataGridViewAutoSizeColumnMode.AllCells));
             d.datagrid_satir_background_renklendir_negatifdouble(grid2, 1, Color.Red);
             d.datagrid_satir_forecolor_renklendir_negatifdouble(grid2, 1, Color.Blue);
             d.datagrid_satir_forecolor_renklendir_pozitifdouble(grid2, 1, Color.Green);

@@ -747,7 +747,7 @@ namespace Kutuphanem
         {
             try
             {
-                datagrid.CurrentCell = datagrid.Rows[datagrid.Rows.Count - 1].Cells[0];
+                datagrid.CurrentCell = datagrid.Rows[datagrid.Rows.Count - 1].Cells[sütun];
             }
             catch { }
         }

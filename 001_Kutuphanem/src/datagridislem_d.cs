@@ -384,7 +384,7 @@ namespace Kutuphanem
 
         public void datagrid_kolon_genisligi_oto(DataGridView datagrid)
         {
-            for (int i = 0; i < datagrid.ColumnCount - 1; i++)
+            for (int i = 0; i < datagrid.ColumnCount; i++)
             {
                 datagrid.Columns[i].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             }

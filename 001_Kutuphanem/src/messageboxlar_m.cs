@@ -22,6 +22,7 @@ namespace Kutuphanem
         public static void EkranaDokumVeDataVer(string Yazi, DataTable DataTablo, string Başlık)
         {
             Form Frm = new Form();
+            Frm.Text = Başlık;
 
             try
             {
@@ -82,9 +83,9 @@ namespace Kutuphanem
                 dgw.Columns[1].Width = 400;
                 foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
                 {
-                    dgw.Rows.Add();
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[1].Value = XXXHATA.Value;
+                    int satir = dgw.Rows.Add();
+                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
+                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
@@ -127,9 +128,9 @@ namespace Kutuphanem
                 dgw.Columns[1].Width = 400;
                 foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
                 {
-                    dgw.Rows.Add();
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[1].Value = XXXHATA.Value;
+                    int satir = dgw.Rows.Add();
+                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
+                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
@@ -172,9 +173,9 @@ namespace Kutuphanem
                 dgw.Columns[1].Width = 400;
                 foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
                 {
-                    dgw.Rows.Add();
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[1].Value = XXXHATA.Value;
+                    int satir = dgw.Rows.Add();
+                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
+                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
@@ -217,9 +218,9 @@ namespace Kutuphanem
                 dgw.Columns[1].Width = 400;
                 foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
                 {
-                    dgw.Rows.Add();
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[dgw.Rows.Count - 1].Cells[1].Value = XXXHATA.Value;
+                    int satir = dgw.Rows.Add();
+                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
+                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();

@@ -231,7 +231,7 @@ namespace Kutuphanem
             }
             else
             {
-                return Girdi.Replace(".", ",");
+                return Girdi.Replace(".", "");
 
             }
         }
@@ -603,9 +603,9 @@ namespace Kutuphanem
                 yazi = "";
                 for (int i = 0; i < 5; i++)
                 {
-                    // The hundreds word goes in front. Tens, ones and the scale word pass through
+                    // The whole group (hundreds, tens, ones and the scale word) passes through
                     // birsorunu.
-                    yazi = yazi + yuzler[Convert.ToInt16(kategori[i][0].ToString())] + birsorunu(onlar[Convert.ToInt16(kategori[i][1].ToString())] + birler[Convert.ToInt16(kategori[i][2].ToString())] + parcala[i]);
+                    yazi = yazi + birsorunu(yuzler[Convert.ToInt16(kategori[i][0].ToString())] + onlar[Convert.ToInt16(kategori[i][1].ToString())] + birler[Convert.ToInt16(kategori[i][2].ToString())] + parcala[i]);
                 }
 
                 return yazi;

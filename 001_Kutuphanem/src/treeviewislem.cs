@@ -139,12 +139,12 @@ namespace Kutuphanem
         {
             switch (katmanno)
             {
-                case 0: { treeviewim.Nodes.Add(adi); break; }
-                case 1: { treeviewim.Nodes[indexno].Nodes.Add(adi); break; }
-                case 2: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes.Add(adi); break; }
-                case 3: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes[indexno2].Nodes.Add(adi); break; }
-                case 4: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes[indexno2].Nodes[indexno3].Nodes.Add(adi); break; }
-                case 5: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes[indexno2].Nodes[indexno3].Nodes[indexno4].Nodes.Add(adi); break; }
+                case 0: { treeviewim.Nodes.Add(adi, adi); break; }
+                case 1: { treeviewim.Nodes[indexno].Nodes.Add(adi, adi); break; }
+                case 2: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes.Add(adi, adi); break; }
+                case 3: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes[indexno2].Nodes.Add(adi, adi); break; }
+                case 4: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes[indexno2].Nodes[indexno3].Nodes.Add(adi, adi); break; }
+                case 5: { treeviewim.Nodes[indexno].Nodes[indexno1].Nodes[indexno2].Nodes[indexno3].Nodes[indexno4].Nodes.Add(adi, adi); break; }
 
             }
         }
