@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Kutuphanem;
@@ -59,6 +60,34 @@ namespace Tests
             int kutu = Yardim.PencereKapat(() => okunan = excel_islem.Excel_Oku_belli_sutun_otosatirson_application(xlsx, 1, new[] { 0 }, 0, 1, 10));
             Assert.Equal(1, kutu);
             Assert.Equal(new object[] { "elma", "armut" }, new[] { okunan.Rows[0][0], okunan.Rows[1][0] });
+
+            // Colours reach the files: the plain export's header in Color.Red.ToKnownColor() (OLE colour 141,
+            // a dark red, .xls keeps its palette's nearest) and the coloured export's header and cell colours.
+            NPOI.SS.UserModel.IWorkbook Ac(string yol) { using (var akis = File.OpenRead(yol)) return NPOI.SS.UserModel.WorkbookFactory.Create(akis); }
+            var eski = (NPOI.HSSF.UserModel.HSSFWorkbook)Ac(xls);
+            var baslikYazisi = (NPOI.HSSF.UserModel.HSSFFont)eski.GetSheetAt(0).GetRow(0).GetCell(0).CellStyle.GetFont(eski);
+            Assert.Equal(new byte[] { 128, 0, 0 }, baslikYazisi.GetHSSFColor(eski).RGB);
+
+            // A bound grid with an empty (DBNull) cell is written too, the cell left empty.
+            var kaynak = new DataTable();
+            kaynak.Columns.Add("Ad");
+            kaynak.Columns.Add("Tutar", typeof(double));
+            kaynak.Rows.Add("elma", DBNull.Value);
+            var bagli = new DataGridView { AllowUserToAddRows = false, BindingContext = new BindingContext(), DataSource = kaynak, EnableHeadersVisualStyles = false };
+            bagli.ColumnHeadersDefaultCellStyle.BackColor = Color.Navy;
+            bagli.ColumnHeadersDefaultCellStyle.ForeColor = Color.White;
+            bagli.Rows[0].Cells[0].Style.BackColor = Color.Yellow;
+            bagli.Rows[0].DefaultCellStyle.ForeColor = Color.Green;
+            string renkli = Path.Combine(klasor, "renkli.xlsx");
+            excel_islem.Datagrid_Oku_Excele_Yaz_RenkliCalisma(bagli, renkli);
+            var yeni = Ac(renkli);
+            var baslik = yeni.GetSheetAt(0).GetRow(0).GetCell(0);
+            var govde = yeni.GetSheetAt(0).GetRow(1);
+            Assert.Equal(new byte[] { 0, 0, 128 }, baslik.CellStyle.FillForegroundColorColor.RGB);
+            Assert.Equal(new byte[] { 255, 255, 255 }, ((NPOI.XSSF.UserModel.XSSFFont)baslik.CellStyle.GetFont(yeni)).GetXSSFColor().RGB);
+            Assert.Equal(new byte[] { 255, 255, 0 }, govde.GetCell(0).CellStyle.FillForegroundColorColor.RGB);
+            Assert.Equal(new byte[] { 0, 128, 0 }, ((NPOI.XSSF.UserModel.XSSFFont)govde.GetCell(0).CellStyle.GetFont(yeni)).GetXSSFColor().RGB);
+            Assert.Equal(NPOI.SS.UserModel.CellType.Blank, govde.GetCell(1).CellType);
         }
 
         [Fact]

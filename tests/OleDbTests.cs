@@ -57,6 +57,11 @@ namespace Tests
             Assert.Equal(new[] { "kalem", "silgi", "defter" }, oledbsorgularım.ole_arry_getir_seri("AD", "STOK", ""));
             Assert.Equal(new string[2], oledbsorgularım.ole_arry_getir_parelel("AD, ADET", "STOK", "ID=99", 2, false));
             Assert.Equal(7L, oledbsorgularım.oleokuNesne("ADET", "STOK", "ID=3"));
+            // No row: the provider's "No data exists" throw takes the error paths.
+            Assert.Null(oledbsorgularım.oleokuNesne("ADET", "STOK", "ID=99"));
+            string bulunan = null;
+            Assert.Equal(1, Yardim.PencereKapat(() => bulunan = oledbsorgularım.oleoku("AD", "STOK", "ID=99", true)));
+            Assert.Equal("", bulunan);
             Assert.Equal("", oledbsorgularım.oleoku_hata_dondermeyen("AD", "STOK", "ID=99"));
 
             oledbsorgularım.olekomutcalistir("UPDATE STOK SET ADET = ADET + 1");
@@ -163,6 +168,19 @@ namespace Tests
             Assert.Equal("armut", sayfa.Rows[1]["Ad"]);
             Assert.Equal(4.0, sayfa.Rows[1]["Fiyat"]);
             Assert.False(new ExcelReader(Path.Combine(klasor, "yok.xls")).TestFile);
+
+            // A date-formatted column comes back as DateTime, as Jet's Excel driver gives it.
+            var npoi = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            var tarihSayfasi = npoi.CreateSheet("Satis");
+            var tarihStili = npoi.CreateCellStyle();
+            tarihStili.DataFormat = npoi.CreateDataFormat().GetFormat("dd.mm.yyyy");
+            tarihSayfasi.CreateRow(0).CreateCell(0).SetCellValue("Tarih");
+            var hucre = tarihSayfasi.CreateRow(1).CreateCell(0);
+            hucre.SetCellValue(new DateTime(2024, 1, 15));
+            hucre.CellStyle = tarihStili;
+            string tarihli = Path.Combine(klasor, "tarih.xls");
+            using (var akis = File.Create(tarihli)) npoi.Write(akis);
+            Assert.Equal(new DateTime(2024, 1, 15), new ExcelReader(tarihli).belirli_sheet_yukle("Satis$").Rows[0]["Tarih"]);
         }
 
         [Fact]

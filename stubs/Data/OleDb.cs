@@ -4,7 +4,8 @@
 // - Jet/ACE database, OraOLEDB.Oracle: the SQLite file at Data Source (Mono.Data.Sqlite); a database
 //   password is accepted and not checked; ALTER SESSION SET CURRENT_SCHEMA is accepted.
 // - Jet with Extended Properties=Excel...: the workbook at Data Source, read through NPOI into an
-//   in-memory SQLite database, each sheet a table "<sheet>$" whose first row names the columns.
+//   in-memory SQLite database, each sheet a table "<sheet>$" whose first row names the columns;
+//   date-formatted cells are read as DateTime.
 // Parameters bind by position, as OLE DB does, whether the SQL says @P1 or ?.
 using System;
 using System.Collections;
@@ -67,7 +68,8 @@ namespace OleDbStandIn
             state = ConnectionState.Open;
         }
 
-        // Each sheet becomes a table "<sheet>$"; a column is DOUBLE when all its cells are numbers.
+        // Each sheet becomes a table "<sheet>$"; a column is DOUBLE when all its cells are numbers,
+        // DATETIME when all are dates.
         void KitabiYukle(string yol)
         {
             IWorkbook kitap;
@@ -83,13 +85,14 @@ namespace OleDbStandIn
                 {
                     if (Deger(hucre) == null) continue;
                     sutunlar.Add(hucre.ColumnIndex);
-                    bool sayi = true;
+                    bool sayi = true, tarih = true;
                     for (int r = sayfa.FirstRowNum + 1; r <= sayfa.LastRowNum; r++)
                     {
                         object d = Deger(sayfa.GetRow(r) == null ? null : sayfa.GetRow(r).GetCell(hucre.ColumnIndex));
                         if (d != null && !(d is double)) sayi = false;
+                        if (d != null && !(d is DateTime)) tarih = false;
                     }
-                    tanimlar.Add("[" + Deger(hucre).ToString().Replace("]", "") + "] " + (sayi ? "DOUBLE" : "TEXT"));
+                    tanimlar.Add("[" + Deger(hucre).ToString().Replace("]", "") + "] " + (sayi ? "DOUBLE" : tarih ? "DATETIME" : "TEXT"));
                 }
                 string tablo = "[" + sayfa.SheetName.Replace("]", "") + "$]";
                 Calistir("CREATE TABLE " + tablo + " (" + string.Join(", ", tanimlar) + ")");
@@ -116,7 +119,7 @@ namespace OleDbStandIn
         {
             if (hucre == null) return null;
             CellType tur = hucre.CellType == CellType.Formula ? hucre.CachedFormulaResultType : hucre.CellType;
-            if (tur == CellType.Numeric) return hucre.NumericCellValue;
+            if (tur == CellType.Numeric) return DateUtil.IsCellDateFormatted(hucre) ? (object)hucre.DateCellValue : hucre.NumericCellValue;
             if (tur == CellType.Boolean) return hucre.BooleanCellValue;
             if (tur == CellType.String && hucre.StringCellValue != "") return hucre.StringCellValue;
             return null;
@@ -282,40 +285,52 @@ namespace OleDbStandIn
     {
         readonly SqliteDataReader ic;
         readonly OleDbConnection kapanacak;
+        bool satirda;
         internal OleDbDataReader(SqliteDataReader ic, OleDbConnection kapanacak) { this.ic = ic; this.kapanacak = kapanacak; }
 
-        public override object this[int ordinal] { get { return ic[ordinal]; } }
-        public override object this[string name] { get { return ic[name]; } }
+        // Values are read only on a current row: before the first Read, or after one that found no row, the
+        // provider throws.
+        SqliteDataReader Satir
+        {
+            get
+            {
+                if (!satirda) throw new InvalidOperationException("No data exists for the row/column.");
+                return ic;
+            }
+        }
+
+        public override object this[int ordinal] { get { return Satir[ordinal]; } }
+        public override object this[string name] { get { return Satir[name]; } }
         public override int Depth { get { return ic.Depth; } }
         public override int FieldCount { get { return ic.FieldCount; } }
         public override bool HasRows { get { return ic.HasRows; } }
         public override bool IsClosed { get { return ic.IsClosed; } }
         public override int RecordsAffected { get { return ic.RecordsAffected; } }
-        public override bool GetBoolean(int ordinal) { return ic.GetBoolean(ordinal); }
-        public override byte GetByte(int ordinal) { return ic.GetByte(ordinal); }
-        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) { return ic.GetBytes(ordinal, dataOffset, buffer, bufferOffset, length); }
-        public override char GetChar(int ordinal) { return ic.GetChar(ordinal); }
-        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length) { return ic.GetChars(ordinal, dataOffset, buffer, bufferOffset, length); }
+        public override bool GetBoolean(int ordinal) { return Satir.GetBoolean(ordinal); }
+        public override byte GetByte(int ordinal) { return Satir.GetByte(ordinal); }
+        public override long GetBytes(int ordinal, long dataOffset, byte[] buffer, int bufferOffset, int length) { return Satir.GetBytes(ordinal, dataOffset, buffer, bufferOffset, length); }
+        public override char GetChar(int ordinal) { return Satir.GetChar(ordinal); }
+        public override long GetChars(int ordinal, long dataOffset, char[] buffer, int bufferOffset, int length) { return Satir.GetChars(ordinal, dataOffset, buffer, bufferOffset, length); }
         public override string GetDataTypeName(int ordinal) { return ic.GetDataTypeName(ordinal); }
-        public override DateTime GetDateTime(int ordinal) { return ic.GetDateTime(ordinal); }
-        public override decimal GetDecimal(int ordinal) { return ic.GetDecimal(ordinal); }
-        public override double GetDouble(int ordinal) { return ic.GetDouble(ordinal); }
+        public override DateTime GetDateTime(int ordinal) { return Satir.GetDateTime(ordinal); }
+        public override decimal GetDecimal(int ordinal) { return Satir.GetDecimal(ordinal); }
+        public override double GetDouble(int ordinal) { return Satir.GetDouble(ordinal); }
         public override IEnumerator GetEnumerator() { return new DbEnumerator(this); }
         public override Type GetFieldType(int ordinal) { return ic.GetFieldType(ordinal); }
-        public override float GetFloat(int ordinal) { return ic.GetFloat(ordinal); }
-        public override Guid GetGuid(int ordinal) { return ic.GetGuid(ordinal); }
-        public override short GetInt16(int ordinal) { return ic.GetInt16(ordinal); }
-        public override int GetInt32(int ordinal) { return ic.GetInt32(ordinal); }
-        public override long GetInt64(int ordinal) { return ic.GetInt64(ordinal); }
+        public override float GetFloat(int ordinal) { return Satir.GetFloat(ordinal); }
+        public override Guid GetGuid(int ordinal) { return Satir.GetGuid(ordinal); }
+        public override short GetInt16(int ordinal) { return Satir.GetInt16(ordinal); }
+        public override int GetInt32(int ordinal) { return Satir.GetInt32(ordinal); }
+        public override long GetInt64(int ordinal) { return Satir.GetInt64(ordinal); }
         public override string GetName(int ordinal) { return ic.GetName(ordinal); }
         public override int GetOrdinal(string name) { return ic.GetOrdinal(name); }
         public override DataTable GetSchemaTable() { return ic.GetSchemaTable(); }
-        public override string GetString(int ordinal) { return ic.GetString(ordinal); }
-        public override object GetValue(int ordinal) { return ic.GetValue(ordinal); }
-        public override int GetValues(object[] values) { return ic.GetValues(values); }
-        public override bool IsDBNull(int ordinal) { return ic.IsDBNull(ordinal); }
-        public override bool NextResult() { return ic.NextResult(); }
-        public override bool Read() { return ic.Read(); }
+        public override string GetString(int ordinal) { return Satir.GetString(ordinal); }
+        public override object GetValue(int ordinal) { return Satir.GetValue(ordinal); }
+        public override int GetValues(object[] values) { return Satir.GetValues(values); }
+        public override bool IsDBNull(int ordinal) { return Satir.IsDBNull(ordinal); }
+        public override bool NextResult() { satirda = false; return ic.NextResult(); }
+        public override bool Read() { return satirda = ic.Read(); }
         public override void Close()
         {
             ic.Close();

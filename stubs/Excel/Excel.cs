@@ -1,13 +1,15 @@
 // Stand-in for Microsoft.Office.Interop.Excel (Excel, a Windows host program, is not on this machine).
 // Only the members Kutuphanem's excel_islem calls. Cells are kept in an NPOI workbook and files are
 // read and written through NPOI: .xls for xlWorkbookNormal, .xlsx for xlOpenXMLWorkbook.
-// Fonts and fills are kept on the range and not written; column widths, bold and number formats are.
+// Column widths, bold, number formats, font colours and solid fills are written; a colour is taken as
+// Excel takes it, an OLE colour number (0x00BBGGRR), and .xls keeps the nearest colour of its palette.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using NPOI.HSSF.UserModel;
+using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
 using NPOI.XSSF.UserModel;
@@ -96,7 +98,8 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        // Copies values, widths and cell formats into a workbook of the other file format.
+        // Copies values, widths and cell formats (bold, number format, colours) into a workbook of the other
+        // file format.
         static IWorkbook Convert(IWorkbook from, IWorkbook to)
         {
             var styles = new Dictionary<short, ICellStyle>();
@@ -115,7 +118,8 @@ namespace Microsoft.Office.Interop.Excel
                         ICellStyle style;
                         if (!styles.TryGetValue(cell.CellStyle.Index, out style))
                         {
-                            style = Range.YeniStil(to, cell.CellStyle.GetFont(from).IsBold, cell.CellStyle.GetDataFormatString());
+                            style = Range.YeniStil(to, cell.CellStyle.GetFont(from).IsBold, cell.CellStyle.GetDataFormatString(),
+                                Range.YaziRengi(from, cell.CellStyle), Range.DolguRengi(cell.CellStyle));
                             styles[cell.CellStyle.Index] = style;
                         }
                         newCell.CellStyle = style;
@@ -172,12 +176,25 @@ namespace Microsoft.Office.Interop.Excel
             set { range.Restyle(System.Convert.ToBoolean(value), null); }
         }
 
-        public object Color { get { return color; } set { color = value; } }
+        public object Color
+        {
+            get { return color; }
+            set { color = value; range.Restyle(null, null, Range.OleRengi(value), null); }
+        }
     }
 
     public class Interior
     {
-        public object Color { get; set; }
+        readonly Range range;
+        object color;
+        internal Interior(Range range) { this.range = range; }
+
+        // A solid fill of this colour.
+        public object Color
+        {
+            get { return color; }
+            set { color = value; range.Restyle(null, null, null, Range.OleRengi(value)); }
+        }
     }
 
     public class Range
@@ -193,7 +210,7 @@ namespace Microsoft.Office.Interop.Excel
             this.row = row;
             this.column = column;
             Font = new Font(this);
-            Interior = new Interior();
+            Interior = new Interior(this);
         }
 
         // Cells[RowIndex, ColumnIndex], both counted from 1.
@@ -232,31 +249,82 @@ namespace Microsoft.Office.Interop.Excel
 
         internal ICellStyle Style(ICell cell) { return (cell ?? Cell(true)).CellStyle; }
 
-        // Cell styles are shared per bold/format pair: a file format holds only so many.
-        internal void Restyle(bool? bold, string format)
+        // Cell styles are shared per bold/format/font colour/fill: a file format holds only so many.
+        // What is not given stays as the cell has it.
+        internal void Restyle(bool? bold, string format, int? fontColor = null, int? fill = null)
         {
             ICell cell = Cell(true);
             IWorkbook npoi = book.npoi;
             bool isBold = bold ?? cell.CellStyle.GetFont(npoi).IsBold;
             string numberFormat = format ?? cell.CellStyle.GetDataFormatString();
-            string key = isBold + "|" + numberFormat;
+            int font = fontColor ?? YaziRengi(npoi, cell.CellStyle);
+            int back = fill ?? DolguRengi(cell.CellStyle);
+            string key = isBold + "|" + numberFormat + "|" + font + "|" + back;
             ICellStyle style;
             if (!book.styles.TryGetValue(key, out style))
             {
-                style = YeniStil(npoi, isBold, numberFormat);
+                style = YeniStil(npoi, isBold, numberFormat, font, back);
                 book.styles[key] = style;
             }
             cell.CellStyle = style;
         }
 
-        internal static ICellStyle YeniStil(IWorkbook npoi, bool bold, string format)
+        // Colours as 0xRRGGBB, -1 for none (Excel's automatic font colour, no fill).
+        internal static ICellStyle YeniStil(IWorkbook npoi, bool bold, string format, int fontColor, int fill)
         {
             ICellStyle style = npoi.CreateCellStyle();
             style.DataFormat = npoi.CreateDataFormat().GetFormat(format);
             IFont font = npoi.CreateFont();
             font.IsBold = bold;
+            if (fontColor >= 0)
+            {
+                if (font is XSSFFont) ((XSSFFont)font).SetColor(XssfRengi(fontColor));
+                else font.Color = PaletRengi(npoi, fontColor);
+            }
             style.SetFont(font);
+            if (fill >= 0)
+            {
+                style.FillPattern = FillPattern.SolidForeground;
+                if (style is XSSFCellStyle) ((XSSFCellStyle)style).FillForegroundXSSFColor = XssfRengi(fill);
+                else style.FillForegroundColor = PaletRengi(npoi, fill);
+            }
             return style;
+        }
+
+        // Excel reads a colour as an OLE colour number; COM hands it a KnownColor enum as its number.
+        internal static int OleRengi(object value)
+        {
+            var color = System.Drawing.ColorTranslator.FromOle(Convert.ToInt32(value));
+            return color.R << 16 | color.G << 8 | color.B;
+        }
+
+        internal static int YaziRengi(IWorkbook npoi, ICellStyle style)
+        {
+            IFont font = style.GetFont(npoi);
+            if (font is XSSFFont) return Rgb(((XSSFFont)font).GetXSSFColor());
+            return font.Color == HSSFColor.COLOR_NORMAL ? -1 : Rgb(((HSSFWorkbook)npoi).GetCustomPalette().GetColor(font.Color));
+        }
+
+        internal static int DolguRengi(ICellStyle style)
+        {
+            return style.FillPattern == FillPattern.SolidForeground ? Rgb(style.FillForegroundColorColor) : -1;
+        }
+
+        static int Rgb(IColor color)
+        {
+            byte[] rgb = color == null ? null : color.RGB;
+            return rgb == null ? -1 : rgb[0] << 16 | rgb[1] << 8 | rgb[2];
+        }
+
+        static XSSFColor XssfRengi(int rgb)
+        {
+            return new XSSFColor(new[] { (byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb });
+        }
+
+        // An .xls file holds colours in a palette: the nearest one.
+        static short PaletRengi(IWorkbook npoi, int rgb)
+        {
+            return ((HSSFWorkbook)npoi).GetCustomPalette().FindSimilarColor((byte)(rgb >> 16), (byte)(rgb >> 8), (byte)rgb).Indexed;
         }
 
         ICell Cell(bool create)
@@ -280,7 +348,7 @@ namespace Microsoft.Office.Interop.Excel
 
         internal static void Write(ICell cell, object value)
         {
-            if (value == null || value is string && (string)value == "") cell.SetCellType(CellType.Blank);
+            if (value == null || value is DBNull || value is string && (string)value == "") cell.SetCellType(CellType.Blank);
             else if (value is string) cell.SetCellValue((string)value);
             else if (value is bool) cell.SetCellValue((bool)value);
             else if (value is DateTime) cell.SetCellValue(((DateTime)value).ToOADate());
