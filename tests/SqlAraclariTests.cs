@@ -59,6 +59,10 @@ namespace Tests
             string yedek = Path.Combine(klasor, "yedek.bak");
             Assert.True(sql_digerislem.sqldatabase_backup(vt, yedek), sql_digerislem.Sonsqldatabasebackuphatasi);
             Assert.Equal(DateTime.Today, sql_digerislem.SqlDbSonBackupZamani(vt, false));
+            Assert.Equal(DateTime.MinValue, sql_digerislem.SqlDbSonBackupZamani("yokvt", false));
+            // The history is a table of msdb, read as SQL.
+            Assert.Equal("1", sqlsorgularım.sqloku("COUNT(*)", "msdb.dbo.backupset", "database_name = '" + vt + "'"));
+            Assert.Null(sqlsorgularım.sqloku_sorgu("SELECT database_name FROM msdb.dbo.backupset WHERE 1=0", false));
             using (var kopya = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + yedek))
             {
                 kopya.Open();
@@ -88,6 +92,18 @@ namespace Tests
                 Baglanti(vt)).Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray)));
         }
 
+        // The IDENTITY column's values after two rows are inserted without it.
+        static string Numaralar(string vt)
+        {
+            using (SqlConnection baglanti = Baglanti(vt))
+            {
+                baglanti.Open();
+                new SqlCommand("INSERT INTO CARI (TUTAR) VALUES (5); INSERT INTO CARI (TUTAR) VALUES (6)", baglanti).ExecuteNonQuery();
+            }
+            return string.Join(",", Datatable_islem.data_tablo_doldur_sql_d_source_sqlcon_met("SELECT ID FROM CARI ORDER BY ID", Baglanti(vt))
+                .Rows.Cast<DataRow>().Select(r => r[0]));
+        }
+
         [Fact]
         public void Job44_SchemaModelMigration()
         {
@@ -104,13 +120,16 @@ namespace Tests
             Assert.StartsWith("CREATE TABLE CARI", ilk.CalistirilanSorgular.Single());
             Assert.Equal(Kolonlar(kaynak), Kolonlar(bos));
             Assert.Equal("ID,int,10,0,1,0;TUTAR,decimal,18,2,0,1;ACIKLAMA,nvarchar,-1,0,0,1", Kolonlar(bos));
+            Assert.Equal("1,2", Numaralar(bos));
 
-            string farkli = Yardim.SqlVeritabani("CREATE TABLE CARI (ID int IDENTITY(1,1) NOT NULL, TUTAR int NULL)");
+            // Missing columns are added, the IDENTITY one numbering the row already there and the new ones.
+            string farkli = Yardim.SqlVeritabani("CREATE TABLE CARI (TUTAR int NULL); INSERT INTO CARI VALUES (4)");
             SqlModelMigration ikinci = Goc(farkli, model);
             ikinci.DatabaseBuild();
             Assert.Contains("TUTAR", ikinci.HataliSorgularVeMEsajlari.Single());
-            Assert.Equal("ALTER TABLE CARI ADD ACIKLAMA nvarchar(MAX) NULL", ikinci.CalistirilanSorgular.Single());
-            Assert.EndsWith("ACIKLAMA,nvarchar,-1,0,0,1", Kolonlar(farkli));
+            Assert.Equal(new[] { "ALTER TABLE CARI ADD ID int IDENTITY(1,1)  NOT NULL", "ALTER TABLE CARI ADD ACIKLAMA nvarchar(MAX) NULL" }, ikinci.CalistirilanSorgular);
+            Assert.Equal("TUTAR,int,10,0,0,1;ID,int,10,0,1,0;ACIKLAMA,nvarchar,-1,0,0,1", Kolonlar(farkli));
+            Assert.Equal("1,2,3", Numaralar(farkli));
         }
     }
 }

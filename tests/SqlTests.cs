@@ -151,6 +151,11 @@ namespace Tests
             Assert.Equal("", sqlsorgularım.sqlkomutcalistir_komut_nesne_ScopeIdentiy(new SqlCommand("INSERT INTO YOK VALUES (1)"), false));
             var ekle2 = new SqlCommand("INSERT INTO STOK (AD) VALUES ('pergel')");
             Assert.Equal("4", sqlsorgularım.sqlkomutcalistir_komut_nesne_ScopeIdentiyNonTry(ekle2));
+            // An IDENTITY column as users write it numbers the rows inserted without it.
+            sqlsorgularım.sqlkomutcalistir("CREATE TABLE FIS (ID INT IDENTITY(1,1) PRIMARY KEY, AD NVARCHAR(20))");
+            Assert.Equal("1", sqlsorgularım.sqlkomutcalistir_komut_nesne_ScopeIdentiy(new SqlCommand("INSERT INTO FIS (AD) VALUES ('a')"), false));
+            Assert.Equal("2", sqlsorgularım.sqlkomutcalistir_komut_nesne_ScopeIdentiyNonTry(new SqlCommand("INSERT INTO FIS (AD) VALUES ('b')")));
+            Assert.Equal("2", sqlsorgularım.sqloku("ID", "FIS", "AD = 'b'"));
             sqlsorgularım.sqldelete("STOK", "ID > 2", false);
             Assert.Equal("2", sqlsorgularım.sqloku("COUNT(*)", "STOK", ""));
 
@@ -243,6 +248,10 @@ namespace Tests
             var baglantili = new DataTable();
             Datatable_islem.data_tablo_doldur_sql_d_source_met_Command_Nesne(baglantili, new SqlCommand(Sorgu), Yeni(), true);
             Assert.Equal(2, baglantili.Rows.Count);
+            // An expression column is typed from all its values: a whole first group does not make the sums int.
+            sqlsorgularım.sqlkomutcalistir("UPDATE STOK SET FIYAT = 3 WHERE ID = 1");
+            DataTable toplam = Datatable_islem.data_tablo_doldur_sql_d_source_met("SELECT AD, SUM(FIYAT) AS TOPLAM FROM STOK GROUP BY AD ORDER BY AD");
+            Assert.Equal(new object[] { 3.0, 1.25 }, new[] { toplam.Rows[0]["TOPLAM"], toplam.Rows[1]["TOPLAM"] });
             Assert.Throws<SqlException>(() => Datatable_islem.data_tablo_doldur_sql_d_source_met_Command_Nesne(baglantili, new SqlCommand("SELECT * FROM YOK"), Yeni(), false));
 
             var dinamik = new Datatable_islem_dinamik { sqlbaglanti = Yeni() };

@@ -1,11 +1,11 @@
 // Stand-in for SQL Server (part of stubs/SqlServer): SQL Server's own commands and catalog that SQLite
 // lacks, answered from the SQLite data as far as the library's callers need them: session SETs, the
-// bulk-copy metadata queries, "insert bulk" and its BULK_LOAD rows, BACKUP DATABASE with the last-backup
-// query, the catalog (sys.tables, syscolumns, systypes, sys.index_columns, object_id, object_name) and
-// the CREATE/ALTER TABLE forms SQLite does not take ((MAX), CLUSTERED, WITH (...)).
+// bulk-copy metadata queries, "insert bulk" and its BULK_LOAD rows, BACKUP DATABASE with its history in
+// msdb (msdb.db in the data folder, table backupset), the catalog (sys.tables, syscolumns, systypes,
+// sys.index_columns, sys.sysdatabases, object_id, object_name), CONVERT(VARCHAR(n), x, 103) and the
+// CREATE/ALTER TABLE forms SQLite does not take ((MAX), CLUSTERED, WITH (...), IDENTITY columns).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -21,8 +21,12 @@ namespace SqlServerStandIn
         static readonly Regex FmtOnly = new Regex(@"^SET\s+FMTONLY\s+ON\s+select\s+\*\s+from\s+(.+?)\s+SET\s+FMTONLY\s+OFF\s+exec\s+\S*sp_tablecollations_\d+\s+N'.*'$", Ri);
         static readonly Regex InsertBulk = new Regex(@"^insert\s+bulk\s+(.+?)\s*\(", Ri);
         static readonly Regex Backup = new Regex(@"^BACKUP\s+DATABASE\s+(\S+)\s+TO\s+DISK\s*=\s*(N?'[^']*'|@\w+)", Ri);
-        static readonly Regex Katalog = new Regex(@"\bsys\.|\bsyscolumns\b|\bsystypes\b|\bobject_(id|name)\s*\(", Ri);
+        static readonly Regex Katalog = new Regex(@"\bsys\.|\bsyscolumns\b|\bsystypes\b|\bobject_(id|name)\s*\(|\bmsdb\.", Ri);
+        static readonly Regex KimlikSutunu = new Regex(@"(\[[^\]]+\]|\w+)\s+(?:big|small|tiny)?int\s+IDENTITY\s*(?:\(\s*\d+\s*,\s*\d+\s*\))?", Ri);
+        static readonly Regex Tarih103 = new Regex(@"CONVERT\s*\(\s*N?VARCHAR\s*\(\s*\d+\s*\)\s*,\s*(.+?)\s*,\s*103\s*\)", Ri);
+        const string BackupSet = "CREATE TABLE IF NOT EXISTS {0}backupset (database_name NVARCHAR(128), backup_finish_date DATETIME)";
         string topluTablo;
+        SqliteConnection msdbBagli;
 
         bool OzelDeyim(ref string sql, Dictionary<string, object> parametreler, Tds yanit, int token, ushort devam)
         {
@@ -62,11 +66,6 @@ namespace SqlServerStandIn
                 yanit.Done(token, devam, 0, 0);
                 return true;
             }
-            if (sql.IndexOf("msdb.dbo.backupset", StringComparison.OrdinalIgnoreCase) >= 0)
-            {
-                SonYedek(Convert.ToString(parametreler.Values.FirstOrDefault()), yanit, token, devam);
-                return true;
-            }
             if (sql.StartsWith("SET ", StringComparison.OrdinalIgnoreCase))
             {
                 yanit.Done(token, devam, 0, 0);
@@ -77,6 +76,20 @@ namespace SqlServerStandIn
                 sql = Regex.Replace(sql, @"\(\s*MAX\s*\)", "(-1)", Ri);
                 sql = Regex.Replace(sql, @"\bCLUSTERED\b", "", Ri);
                 sql = Regex.Replace(sql, @"\)\s*WITH\s*\([^)]*\)", ")", Ri);
+                Match kimlik = KimlikSutunu.Match(sql);
+                if (kimlik.Success && sql.StartsWith("CREATE", StringComparison.OrdinalIgnoreCase))
+                    // An IDENTITY column is SQLite's rowid key: INTEGER and the primary key (a PRIMARY KEY
+                    // constraint naming it keeps it so).
+                    sql = KimlikSutunu.Replace(sql, "$1 INTEGER" + (Regex.IsMatch(sql, @"\bPRIMARY\s+KEY\b", Ri) ? "" : " PRIMARY KEY"), 1);
+                else if (kimlik.Success)
+                {
+                    // ALTER TABLE … ADD: SQLite adds no key column, so the column takes the rowid of each row,
+                    // those there and those inserted without it.
+                    string tablo = Regex.Match(sql, @"^ALTER\s+TABLE\s+(\S+)", Ri).Groups[1].Value, sutun = kimlik.Groups[1].Value;
+                    sql = Regex.Replace(sql, @"\bNOT\s+NULL\b", "", Ri) + "; UPDATE " + tablo + " SET " + sutun + " = rowid; CREATE TRIGGER [" +
+                        (tablo + "_" + sutun).Replace("[", "").Replace("]", "") + "_IDENTITY] AFTER INSERT ON " + tablo + " WHEN NEW." + sutun +
+                        " IS NULL BEGIN UPDATE " + tablo + " SET " + sutun + " = NEW.rowid WHERE rowid = NEW.rowid; END";
+                }
             }
             else if (Katalog.IsMatch(sql))
             {
@@ -84,8 +97,21 @@ namespace SqlServerStandIn
                 sql = Regex.Replace(sql, @"\[(\w+)\]\s*=\s*\((select[^()]*)\)", "($2) AS [$1]", Ri);
                 sql = Regex.Replace(sql, @"object_id\s*\(\s*([^()]+?)\s*\)", "(SELECT id FROM sysobjects WHERE name = $1)", Ri);
                 sql = Regex.Replace(sql, @"object_name\s*\(\s*([^()]+?)\s*\)", "(SELECT name FROM sysobjects WHERE id = $1)", Ri);
-                sql = Regex.Replace(sql, @"\bsys\.(tables|index_columns)\b", "sys_$1", Ri);
+                sql = Regex.Replace(sql, @"\bsys\.(tables|index_columns|sysdatabases)\b", "sys_$1", Ri);
+                if (Regex.IsMatch(sql, @"\bmsdb\.", Ri) && msdbBagli != vt)
+                {
+                    // msdb, where the backup history is kept, joined to this session's database.
+                    using (var komut = vt.CreateCommand())
+                    {
+                        komut.CommandText = "ATTACH DATABASE @yol AS msdb; " + string.Format(BackupSet, "msdb.");
+                        komut.Parameters.Add(new SqliteParameter("@yol", Msdb));
+                        komut.ExecuteNonQuery();
+                    }
+                    msdbBagli = vt;
+                }
+                sql = Regex.Replace(sql, @"\bmsdb\.dbo\.", "msdb.", Ri);
             }
+            sql = Tarih103.Replace(sql, "strftime('%d/%m/%Y', $1)");
             return false;
         }
 
@@ -96,9 +122,9 @@ namespace SqlServerStandIn
             return s.TrimStart('N').Trim('\'', '[', ']');
         }
 
-        string Kayit { get { return Path.Combine(sunucu.VeriKlasoru, "backupset.txt"); } }
+        string Msdb { get { return Path.Combine(sunucu.VeriKlasoru, "msdb.db"); } }
 
-        // BACKUP DATABASE: a copy of the database file at the given path, and when it finished.
+        // BACKUP DATABASE: a copy of the database file at the given path, and a row of msdb's backupset.
         void Yedekle(string veritabaniAdi, string hedef)
         {
             string kaynak = Path.Combine(sunucu.VeriKlasoru, veritabaniAdi + ".db");
@@ -106,27 +132,17 @@ namespace SqlServerStandIn
             hedef = hedef.Replace('\\', '/');
             try { File.Copy(kaynak, hedef, true); }
             catch (Exception ex) { throw new InvalidOperationException("Cannot open backup device '" + hedef + "'. " + ex.Message + " BACKUP DATABASE is terminating abnormally."); }
-            lock (typeof(Oturum))
-                File.AppendAllText(Kayit, veritabaniAdi + "\t" + DateTime.Now.ToString("o", CultureInfo.InvariantCulture) + "\n");
-        }
-
-        // The last-backup query: dd/mm/yyyy of the newest backup, '-' for none, no row for no database.
-        void SonYedek(string veritabaniAdi, Tds yanit, int token, ushort devam)
-        {
-            var satirlar = new List<object[]>();
-            if (File.Exists(Path.Combine(sunucu.VeriKlasoru, veritabaniAdi + ".db")))
+            using (var msdb = new SqliteConnection("Data Source=" + Msdb + ";Default Timeout=30"))
             {
-                DateTime? son = null;
-                if (File.Exists(Kayit))
-                    foreach (string satir in File.ReadAllLines(Kayit))
-                    {
-                        string[] p = satir.Split('\t');
-                        DateTime t = DateTime.Parse(p[1], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
-                        if (p[0] == veritabaniAdi && (son == null || t > son)) son = t;
-                    }
-                satirlar.Add(new object[] { son == null ? "-" : son.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) });
+                msdb.Open();
+                using (var komut = msdb.CreateCommand())
+                {
+                    komut.CommandText = string.Format(BackupSet, "") + "; INSERT INTO backupset VALUES (@ad, @bitis)";
+                    komut.Parameters.Add(new SqliteParameter("@ad", veritabaniAdi));
+                    komut.Parameters.Add(new SqliteParameter("@bitis", DateTime.Now));
+                    komut.ExecuteNonQuery();
+                }
             }
-            SonucYaz(yanit, new List<Sutun> { new Sutun { Ad = "LastBackUpTime", Tip = Tip.NVarChar } }, satirlar, token, devam);
         }
 
         // BULK_LOAD: the client's column metadata, then its rows, inserted into the "insert bulk" table.
@@ -193,7 +209,9 @@ namespace SqlServerStandIn
                 "CREATE TEMP TABLE IF NOT EXISTS syscolumns (id INT, name NVARCHAR(128), xtype INT, prec INT, scale INT, length INT, colstat INT, isnullable INT, colorder INT, colid INT);" +
                 "CREATE TEMP TABLE IF NOT EXISTS systypes (name NVARCHAR(128), xtype INT);" +
                 "CREATE TEMP TABLE IF NOT EXISTS sys_index_columns (object_id INT, column_id INT, index_id INT);" +
-                "DELETE FROM sysobjects; DELETE FROM sys_tables; DELETE FROM syscolumns; DELETE FROM systypes; DELETE FROM sys_index_columns;");
+                "CREATE TEMP TABLE IF NOT EXISTS sys_sysdatabases (name NVARCHAR(128));" +
+                "DELETE FROM sysobjects; DELETE FROM sys_tables; DELETE FROM syscolumns; DELETE FROM systypes; DELETE FROM sys_index_columns;" +
+                "DELETE FROM sys_sysdatabases;");
             foreach (var x in Xtype) sql.AppendFormat("INSERT INTO systypes VALUES ('{0}', {1});", x.Key, x.Value);
             var tablolar = new List<string>();
             using (var komut = vt.CreateCommand())
@@ -224,7 +242,7 @@ namespace SqlServerStandIn
                             bool kimlik = tip.IndexOf("IDENTITY", StringComparison.OrdinalIgnoreCase) >= 0 || (tip.Equals("INTEGER", StringComparison.OrdinalIgnoreCase) && pk == 1);
                             sql.AppendFormat("INSERT INTO syscolumns VALUES ({0}, '{1}', {2}, {3}, {4}, {5}, {6}, {7}, {8}, {8});",
                                 id, Convert.ToString(okuyucu["name"]).Replace("'", "''"), Xtype[tur], prec, scale, uzunluk, kimlik ? 1 : 0,
-                                Convert.ToInt32(okuyucu["notnull"]) == 1 || pk > 0 ? 0 : 1, sira);
+                                Convert.ToInt32(okuyucu["notnull"]) == 1 || pk > 0 || kimlik ? 0 : 1, sira);
                             if (pk > 0) sql.AppendFormat("INSERT INTO sys_index_columns VALUES ({0}, {1}, 1);", id, sira);
                         }
                 }
@@ -234,6 +252,14 @@ namespace SqlServerStandIn
                 komut.CommandText = sql.ToString();
                 komut.ExecuteNonQuery();
             }
+            // One database a file of the data folder.
+            foreach (string dosya in Directory.GetFiles(sunucu.VeriKlasoru, "*.db"))
+                using (var komut = vt.CreateCommand())
+                {
+                    komut.CommandText = "INSERT INTO sys_sysdatabases VALUES (@ad)";
+                    komut.Parameters.Add(new SqliteParameter("@ad", Path.GetFileNameWithoutExtension(dosya)));
+                    komut.ExecuteNonQuery();
+                }
         }
 
         // Precision, scale and byte length as syscolumns gives them; a is the (n) of the type, -1 for MAX, -2 for none.

@@ -401,8 +401,10 @@ namespace SqlServerStandIn
             else if (b.Length > 0) s.Tip = Tip.NVarChar;
             else
             {
+                // An expression: typed from all its values. Numbers take the widest kind among them (a real
+                // makes it float, a decimal keeps the largest scale); anything else, the first value's type.
                 object ornek = null;
-                bool buyuk = false;
+                bool buyuk = false, gercek = false, ondalik = false, sayiDisi = false;
                 foreach (object[] satir in satirlar)
                 {
                     object v = satir[i];
@@ -410,10 +412,14 @@ namespace SqlServerStandIn
                     if (ornek == null) ornek = v;
                     if ((v is long || v is int) && (Convert.ToInt64(v) > int.MaxValue || Convert.ToInt64(v) < int.MinValue)) buyuk = true;
                     if (v is decimal) s.Olcek = Math.Max(s.Olcek, (byte)((decimal.GetBits((decimal)v)[3] >> 16) & 0xFF));
+                    if (v is double || v is float) gercek = true;
+                    else if (v is decimal) ondalik = true;
+                    else if (!(v is long || v is int || v is short || v is byte)) sayiDisi = true;
                 }
-                s.Tip = ornek is long || ornek is int || ornek is short || ornek is byte ? (buyuk ? Tip.Int8 : Tip.Int4)
-                    : ornek is double || ornek is float ? Tip.Float
-                    : ornek is decimal ? Tip.Decimal
+                bool sayi = ornek != null && !sayiDisi;
+                s.Tip = sayi && gercek ? Tip.Float
+                    : sayi && ondalik ? Tip.Decimal
+                    : sayi ? (buyuk ? Tip.Int8 : Tip.Int4)
                     : ornek is DateTime ? Tip.DateTime
                     : ornek is bool ? Tip.Bit
                     : ornek is byte[] ? Tip.VarBinary
