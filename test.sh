@@ -9,7 +9,8 @@ export MONO_IOMAP=all
 # A Turkish Windows reads text in its ANSI code page (1254): the tr_TR ISO-8859-9 locale gives Mono that default encoding.
 export LC_CTYPE=tr_TR.ISO-8859-9
 set +e
-timeout 900 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow "$@" | tee /tmp/kutuphanem-tests.log
+# -noappdomain: Mono 6.8 can abort (mono-threads.c assertion) while unloading the test AppDomain after the last test.
+timeout 900 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow -noappdomain "$@" | tee /tmp/kutuphanem-tests.log
 rc=$?
 set -e
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' /tmp/kutuphanem-tests.log | tail -1 |
