@@ -411,9 +411,12 @@ namespace SqlServerStandIn
                     if (v == null || v is DBNull) continue;
                     if (ornek == null) ornek = v;
                     if ((v is long || v is int) && (Convert.ToInt64(v) > int.MaxValue || Convert.ToInt64(v) < int.MinValue)) buyuk = true;
-                    if (v is decimal) s.Olcek = Math.Max(s.Olcek, (byte)((decimal.GetBits((decimal)v)[3] >> 16) & 0xFF));
                     if (v is double || v is float) gercek = true;
-                    else if (v is decimal) ondalik = true;
+                    else if (v is decimal)
+                    {
+                        ondalik = true;
+                        s.Olcek = Math.Max(s.Olcek, (byte)((decimal.GetBits((decimal)v)[3] >> 16) & 0xFF));
+                    }
                     else if (!(v is long || v is int || v is short || v is byte)) sayiDisi = true;
                 }
                 bool sayi = ornek != null && !sayiDisi;
