@@ -35,6 +35,7 @@ namespace Tests
             var c = new Combination<string>(new[] { "a", "b", "c", "d" }, 2);
             string[] hepsi = c.Cast<string[]>().Select(s => string.Join("", s)).ToArray();
             Assert.Equal(new[] { "ab", "ac", "ad", "bc", "bd", "cd" }, hepsi);
+            Assert.Equal(6, c.Cast<string[]>().Count());
             Assert.Equal(new[] { "b", "d" }, c[4]);
             Assert.Equal(new[] { "c", "d" }, c.GetCombination(5));
             Assert.Throws<ArgumentOutOfRangeException>(() => c.GetCombination(6));
@@ -110,6 +111,7 @@ namespace Tests
             satis.Columns.Add("Urun");
             satis.Columns.Add("Tutar");
             satis.Rows.Add("Ocak", "Kalem", "10");
+            satis.Rows.Add("Ocak", "Kalem", null);
             satis.Rows.Add("Ocak", "Kalem", "5");
             satis.Rows.Add("Şubat", "Silgi", "3");
             DataTable p = piyot_tablo_islemleri.piyot_tablo_1(satis, "Ay", "Urun", "Tutar", "-", true);
@@ -134,9 +136,11 @@ namespace Tests
             grid.Columns.Add("c", "C");
             for (int i = 0; i < 4; i++) grid.Rows.Add(i, i * 10, "x");
             DataTable g = piyot_tablo_islemleri.datagridi_tabloya_don(grid);
-            Assert.Equal(2, g.Columns.Count);
-            Assert.Equal(2, g.Rows.Count);
-            Assert.Equal("10", g.Rows[1][1].ToString());
+            Assert.Equal(3, g.Columns.Count);
+            Assert.Equal(4, g.Rows.Count);
+            Assert.Equal(new object[] { "3", "30", "x" }, g.Rows[3].ItemArray);
+            grid.AllowUserToAddRows = false;
+            Assert.Equal(4, piyot_tablo_islemleri.datagridi_tabloya_don(grid).Rows.Count);
         }
 
         [Fact]

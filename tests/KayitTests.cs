@@ -95,6 +95,8 @@ namespace Tests
             Assert.Equal(new[] { "Dal", "Dal2" }, new[] { agac.Nodes[0].Nodes[0].Text, agac.Nodes[0].Nodes[1].Text });
             try
             {
+                // Nothing saved yet: the tree is left as it is, with no error boxes.
+                Assert.Equal(0, Yardim.PencereKapat(() => treeviewislem.TreeviewExpandStateRegeditLoad(uygulama, agac, true)));
                 // Kök open, Dal closed: each node gets back its own state.
                 agac.Nodes[0].Expand();
                 treeviewislem.TreeviewExpandStateSaveRegedit(uygulama, agac, false);

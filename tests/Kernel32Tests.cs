@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Kutuphanem;
 using Xunit;
 
@@ -45,8 +46,9 @@ namespace Tests
         {
             string kayit = Path.Combine(Yardim.Klasor(), "saat.txt");
             Environment.SetEnvironmentVariable("KERNEL32_SETSYSTEMTIME_LOG", kayit);
-            Assert.True(tarihsaatisle.SistemSaatiniAyarla(new DateTime(2024, 3, 7, 14, 30, 10)));
-            Assert.Equal("2024-03-07 12:30:12", File.ReadAllText(kayit).Trim());
+            var zamanlar = new[] { new DateTime(2024, 3, 7, 14, 30, 10, DateTimeKind.Local), new DateTime(2024, 3, 8, 0, 30, 59, DateTimeKind.Local) };
+            foreach (DateTime zaman in zamanlar) Assert.True(tarihsaatisle.SistemSaatiniAyarla(zaman));
+            Assert.Equal(zamanlar.Select(z => z.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss")), File.ReadAllLines(kayit));
         }
     }
 }

@@ -70,12 +70,15 @@ namespace Tests
             Assert.Equal("", stringislem.YaziyaCevirYeniVirguldenOnceEngls(0.5m, "DOLLAR"));
             Assert.Equal("FIFTY CENT", stringislem.YaziyaCevirYeniVirguldenSonraEngls(0.5m, "CENT"));
             Assert.Equal(" CENT", stringislem.YaziyaCevirYeniVirguldenSonraEngls(1m, "CENT"));
+            Assert.Equal("THOUSANDFIFTEEN DOLLAR", stringislem.YaziyaCevirYeniVirguldenOnceEngls(1015m, "DOLLAR"));
+            Assert.Equal("ELEVEN CENT", stringislem.YaziyaCevirYeniVirguldenSonraEngls(0.11m, "CENT"));
 
             Assert.Equal("birmilyonikiyüzotuzdörtbinbeşyüzaltmışyedi", stringislem.sayıyı_yazıya_dondur("1234567"));
             Assert.Equal("Hata girilen değerin uzunluğu en fazla 15 olmalı", stringislem.sayıyı_yazıya_dondur("1234567890123456"));
             Assert.Equal(Record.Exception(() => Convert.ToInt64("x1")).Message, stringislem.sayıyı_yazıya_dondur("x1"));
             Assert.Equal("ONİKİTL,ELLİKR", stringislem.sayıyı_yazıya_dondur_para("12,50", "B", "TL", "KR"));
             Assert.Equal("onikiTL,elliKR", stringislem.sayıyı_yazıya_dondur_para("12,50", "K", "TL", "KR"));
+            Assert.Equal("onikiTL,KR", stringislem.sayıyı_yazıya_dondur_para("12", "K", "TL", "KR"));
         }
 
         [Fact]

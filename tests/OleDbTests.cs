@@ -147,6 +147,14 @@ namespace Tests
             checkboxlistislem.checklistbox_oledoldur_sorgu_isim_durum(sorgulu, "SELECT AD, AKTIF FROM STOK WHERE ID = 2");
             Assert.Single(sorgulu.Items);
             Assert.Empty(sorgulu.CheckedItems);
+
+            // A NULL name: the combo box takes it as empty, the column's error closes its reader.
+            oledbsorgularım.oleinsert("STOK", "ID, AD", "3, NULL");
+            var bos = new ComboBox();
+            Assert.Equal(0, Yardim.PencereKapat(() => comboboxislem.combobox_ole_doldur(bos, "SELECT AD FROM STOK")));
+            Assert.Equal(new object[] { "kalem", "silgi", "" }, bos.Items.Cast<object>());
+            Assert.Equal(1, Yardim.PencereKapat(() => datagridislem.datagrid_combokolon_oledb_doldur_(kolon, "SELECT AD FROM STOK")));
+            Assert.Equal("3", oledbsorgularım.oleoku("COUNT(*)", "STOK", "", false));
         }
 
         [Fact]

@@ -175,6 +175,13 @@ namespace Tests
             d.datagrid_yazılanın_ustune_git(grid, Tus(Keys.V));
             Assert.Equal("VE", d.datagrid_yazılanın_ustune_git(grid, Tus(Keys.E)));
             Assert.Equal(3, grid.CurrentCell.RowIndex);
+
+            // Empty cells in the searched column are passed over.
+            datagridislem.yazı = "";
+            Assert.Equal("V", datagridislem.datagrid_yazılanın_ustune_git_key(grid, 3, Tus(Keys.V)));
+            grid.Sort(grid.Columns[3], System.ComponentModel.ListSortDirection.Ascending);
+            datagridislem.yazı1 = "";
+            Assert.Equal("V", datagridislem.datagrid_yazılanın_ustune_git(grid, Tus(Keys.V)));
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace Kutuphanem
             set
             {
                 if (value != null &&
-                    !value.GetType().IsAssignableFrom(typeof(CalendarCell)))
+                    !typeof(CalendarCell).IsAssignableFrom(value.GetType()))
                 {
                     throw new InvalidCastException("Must be a CalendarCell");
                 }
@@ -45,7 +45,7 @@ namespace Kutuphanem
 
             CalendarEditingControl ctl =
                 DataGridView.EditingControl as CalendarEditingControl;
-            ctl.Value = (DateTime)this.Value;
+            ctl.Value = this.Value is DateTime ? (DateTime)this.Value : (DateTime)this.DefaultNewRowValue;
         }
 
         public override Type EditType

@@ -19,7 +19,7 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlDataReader dataReader;
+            SqlDataReader dataReader = null;
             SqlCommand SQLCommand = new SqlCommand(sqlcumle, mytype.SqlBaglanti_S);
             try
             {
@@ -40,6 +40,7 @@ namespace Kutuphanem
             }
             catch (Exception f)
             {
+                if (dataReader != null) dataReader.Close();
                 dataReader = null;
                 System.Windows.Forms.MessageBox.Show(f.Message + "Kod " + f.StackTrace, "Combobox Sql Reader Fill!!");
             }
@@ -52,19 +53,20 @@ namespace Kutuphanem
             {
                 sql_baglanti.Open();
             }
-            SqlDataReader dataReader;
+            SqlDataReader dataReader = null;
             SqlCommand SQLCommand = new SqlCommand(sqlcumle, sql_baglanti);
             try
             {
                 dataReader = SQLCommand.ExecuteReader(CommandBehavior.CloseConnection);
                 while (dataReader.Read())
                 {
-                    combo.Items.Add(dataReader.GetString(0));
+                    combo.Items.Add(dataReader.IsDBNull(0) ? "" : dataReader.GetString(0));
                 }
                 dataReader.Close();
             }
             catch (Exception f)
             {
+                if (dataReader != null) dataReader.Close();
                 MessageBox.Show(f.Message);
             }
         }
@@ -75,19 +77,20 @@ namespace Kutuphanem
             {
                 mytype.olebaglanti.Open();
             }
-            OleDbDataReader dataReader;
+            OleDbDataReader dataReader = null;
             OleDbCommand SQLCommand = new OleDbCommand(olequercumle, mytype.olebaglanti);
             try
             {
                 dataReader = SQLCommand.ExecuteReader(CommandBehavior.CloseConnection);
                 while (dataReader.Read())
                 {
-                    combo.Items.Add(dataReader.GetString(0));
+                    combo.Items.Add(dataReader.IsDBNull(0) ? "" : dataReader.GetString(0));
                 }
                 dataReader.Close();
             }
             catch (Exception f)
             {
+                if (dataReader != null) dataReader.Close();
                 MessageBox.Show(f.Message);
             }
         }

@@ -691,7 +691,7 @@ namespace Kutuphanem
                 {
                     if (yazı1 != "" && yazı1 != null)
                     {
-                        if (yazı1 == Microsoft.VisualBasic.Strings.Left(datagrid.Rows[i].Cells[sütunid].Value.ToString(), yazı1.Length))
+                        if (yazı1 == Microsoft.VisualBasic.Strings.Left(Convert.ToString(datagrid.Rows[i].Cells[sütunid].Value), yazı1.Length))
                         {
                             datagrid.CurrentCell = datagrid.Rows[i].Cells[0];
                             return yazı1;
@@ -723,7 +723,7 @@ namespace Kutuphanem
                 {
                     if (aranan != "")
                     {
-                        if (aranan == Microsoft.VisualBasic.Strings.Left(datagrid.Rows[i].Cells[sütun].Value.ToString(), aranan.Length))
+                        if (aranan == Microsoft.VisualBasic.Strings.Left(Convert.ToString(datagrid.Rows[i].Cells[sütun].Value), aranan.Length))
                         {
                             datagrid.CurrentCell = datagrid.Rows[i].Cells[0];
                             return;
@@ -883,7 +883,7 @@ namespace Kutuphanem
             {
                 if (!string.IsNullOrEmpty(yazı))
                 {
-                    if (yazı == Microsoft.VisualBasic.Strings.Left(datagrid.Rows[i].Cells[sütun].Value.ToString(), yazı.Length))
+                    if (yazı == Microsoft.VisualBasic.Strings.Left(Convert.ToString(datagrid.Rows[i].Cells[sütun].Value), yazı.Length))
                     {
                         datagrid.CurrentCell = datagrid.Rows[i].Cells[0];
                         return yazı;
@@ -948,7 +948,7 @@ namespace Kutuphanem
             {
                 conn.Open();
             }
-            SqlDataReader dr;
+            SqlDataReader dr = null;
             System.Data.SqlClient.SqlCommand comm = new SqlCommand(sqlcumle, conn);
             try
             {
@@ -963,6 +963,7 @@ namespace Kutuphanem
             }
             catch (Exception err)
             {
+                if (dr != null) dr.Close();
                 MessageBox.Show(err.Message);
             }
         }
@@ -977,7 +978,7 @@ namespace Kutuphanem
             {
                 mytype.olebaglanti.Open();
             }
-            OleDbDataReader dr;
+            OleDbDataReader dr = null;
             OleDbCommand cmd = new OleDbCommand(olecumle, mytype.olebaglanti);
             try
             {
@@ -990,7 +991,7 @@ namespace Kutuphanem
             }
             catch (Exception err)
             {
-
+                if (dr != null) dr.Close();
                 dr = null;
                 MessageBox.Show(err.Message);
             }

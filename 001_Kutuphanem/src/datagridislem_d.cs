@@ -170,7 +170,7 @@ namespace Kutuphanem
                 {
                     if (yazı1 != "")
                     {
-                        if (yazı1 == Strings.Left(datagrid.Rows[i].Cells[ind].Value.ToString(), yazı1.Length))
+                        if (yazı1 == Strings.Left(Convert.ToString(datagrid.Rows[i].Cells[ind].Value), yazı1.Length))
                         {
                             datagrid.CurrentCell = datagrid.Rows[i].Cells[0];
                             return yazı1;
@@ -196,7 +196,7 @@ namespace Kutuphanem
                 {
                     if (aranan != "")
                     {
-                        if (aranan == Strings.Left(datagrid.Rows[i].Cells[sütun].Value.ToString(), aranan.Length))
+                        if (aranan == Strings.Left(Convert.ToString(datagrid.Rows[i].Cells[sütun].Value), aranan.Length))
                         {
                             datagrid.CurrentCell = datagrid.Rows[i].Cells[0];
                             return;
@@ -259,7 +259,7 @@ namespace Kutuphanem
             {
                 if (yazı != "")
                 {
-                    if (yazı == Strings.Left(datagrid.Rows[i].Cells[sütun].Value.ToString(), yazı.Length))
+                    if (yazı == Strings.Left(Convert.ToString(datagrid.Rows[i].Cells[sütun].Value), yazı.Length))
                     {
                         datagrid.CurrentCell = datagrid.Rows[i].Cells[0];
                         return yazı;
@@ -282,7 +282,7 @@ namespace Kutuphanem
                 conn1.Open();
             }
 
-            SqlDataReader dataReader;
+            SqlDataReader dataReader = null;
             SqlCommand SQLCommand = new SqlCommand(sqlcumle, conn1);
             try
             {
@@ -295,6 +295,7 @@ namespace Kutuphanem
             }
             catch (Exception f)
             {
+                if (dataReader != null) dataReader.Close();
                 MessageBox.Show(f.Message);
             }
         }
@@ -307,7 +308,7 @@ namespace Kutuphanem
             {
                 conn.Open();
             }
-            SqlDataReader dataReader;
+            SqlDataReader dataReader = null;
             SqlCommand SQLCommand = new SqlCommand(sqlcumle, conn);
             try
             {
@@ -320,6 +321,7 @@ namespace Kutuphanem
             }
             catch (Exception f)
             {
+                if (dataReader != null) dataReader.Close();
                 MessageBox.Show(f.Message);
             }
         }

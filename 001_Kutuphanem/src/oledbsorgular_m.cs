@@ -185,6 +185,7 @@ namespace Kutuphanem
             {
                 if (!olereader.HasRows)
                 {
+                    olereader.Close();
                     return donus;
                 }
 

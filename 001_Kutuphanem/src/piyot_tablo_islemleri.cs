@@ -119,7 +119,7 @@ namespace Kutuphanem
                                 if (toplanacak_deger == true)
                                 {
                                     try {          dr[column_Name] = System.Convert.ToDecimal( dr[column_Name]) + System.Convert.ToDecimal(drow3[veri_z]); }
-                                    catch { dr[column_Name] =drow3[veri_z]; }
+                                    catch { if (dr[column_Name] == DBNull.Value) dr[column_Name] =drow3[veri_z]; }
                             
                                 }
                                 else
@@ -154,14 +154,14 @@ namespace Kutuphanem
         {
             DataTable tablom = new DataTable();
             tablom.Rows.Clear();
-            for (int k = 0; k < dtgrid.Columns.Count - 1; k++)
+            for (int k = 0; k < dtgrid.Columns.Count; k++)
             {
                 tablom.Columns.Add(dtgrid.Columns[k].HeaderCell.Value.ToString());
             }
-            for (int i = 0; i < dtgrid.Rows.Count - 3; i++)
+            for (int i = 0; i < dtgrid.Rows.Count - (dtgrid.NewRowIndex >= 0 ? 1 : 0); i++)
             {
                 tablom.Rows.Add();
-                for (int k = 0; k < dtgrid.Columns.Count - 1; k++)
+                for (int k = 0; k < dtgrid.Columns.Count; k++)
                 {
                     tablom.Rows[i][k] = dtgrid.Rows[i].Cells[k].Value;
                 }

@@ -418,6 +418,7 @@ namespace Kutuphanem
             string SonTutar;
             string[] Birler = { "", "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "EIGHT", "NINE" };
             string[] Onlar = { "", "TEN", "TWENTY", "THIRTY", "FORTY", "FIFTY", "SIXTY", "SEVENTY", "EIGHTY", "NINETY" };
+            string[] OnBirler = { "TEN", "ELEVEN", "TWELVE", "THIRTEEN", "FOURTEEN", "FIFTEEN", "SIXTEEN", "SEVENTEEN", "EIGHTEEN", "NINETEEN" };
             string[] Binler = { "KATTRILLION", "TRILLION", "BILLION", "MILLION", "THOUSAND", "" };
             int UzunTutar;
 
@@ -431,8 +432,12 @@ namespace Kutuphanem
                 string Bolum = "";
                 if (SonTutar.Substring(i, 1) != "0") Bolum += Birler[Convert.ToInt32(SonTutar.Substring(i, 1))] + "HUNDRED";
                 if (Bolum == "ONEHUNDRED") Bolum = "HUNDRED";
-                Bolum += Onlar[Convert.ToInt32(SonTutar.Substring(i + 1, 1))];
-                Bolum += Birler[Convert.ToInt32(SonTutar.Substring(i + 2, 1))];
+                if (SonTutar.Substring(i + 1, 1) == "1") Bolum += OnBirler[Convert.ToInt32(SonTutar.Substring(i + 2, 1))];
+                else
+                {
+                    Bolum += Onlar[Convert.ToInt32(SonTutar.Substring(i + 1, 1))];
+                    Bolum += Birler[Convert.ToInt32(SonTutar.Substring(i + 2, 1))];
+                }
                 if (Bolum != "") Bolum += Binler[i / 3];
                 if (Bolum == "ONETHOUSAND") Bolum = "THOUSAND";
                 Yazi += Bolum;
@@ -452,12 +457,17 @@ namespace Kutuphanem
             Cents = SonTutar.Substring(SonTutar.IndexOf(',') + 1, 2); //kuruş değerini al
             string[] Birler = { "", "ONE", "TWO", "THREE", "FOUR", "FIVE", "SIX", "SEVEN", "EIGHT", "NINE" };
             string[] Onlar = { "", "TEN", "TWENTY", "THIRTY", "FORTY", "FIFTY", "SIXTY", "SEVENTY", "EIGHTY", "NINETY" };
+            string[] OnBirler = { "TEN", "ELEVEN", "TWELVE", "THIRTEEN", "FOURTEEN", "FIFTEEN", "SIXTEEN", "SEVENTEEN", "EIGHTEEN", "NINETEEN" };
             string[] Binler = { "KATTRILLION", "TRILLION", "BILLION", "MILLION", "THOUSAND", "" };
 
             Yazi = "";
 
-            if (Cents.Substring(0, 1) != "0") Yazi += Onlar[Convert.ToInt32(Cents.Substring(0, 1))]; //kuruş değeri onluk rakamı sıfırdan büyük ise yaz
-            if (Cents.Substring(1, 1) != "0") Yazi += Birler[Convert.ToInt32(Cents.Substring(1, 1))];//kuruş değeri birlik rakamı sıfırdan büyük ise yaz
+            if (Cents.Substring(0, 1) == "1") Yazi += OnBirler[Convert.ToInt32(Cents.Substring(1, 1))];
+            else
+            {
+                if (Cents.Substring(0, 1) != "0") Yazi += Onlar[Convert.ToInt32(Cents.Substring(0, 1))]; //kuruş değeri onluk rakamı sıfırdan büyük ise yaz
+                if (Cents.Substring(1, 1) != "0") Yazi += Birler[Convert.ToInt32(Cents.Substring(1, 1))];//kuruş değeri birlik rakamı sıfırdan büyük ise yaz
+            }
 
             // The suffix is always appended, even when there are no cent words.
             Yazi = Yazi + " " + VirguldensonraKarakteri;
@@ -614,15 +624,15 @@ namespace Kutuphanem
         /// <summary>
         /// Converts the parts before and after the first comma separately and joins them with the
         /// labels as given. "12,50" gives "onikianapara,ellikucukpara". A single cent digit reads
-        /// as units, so ",5" gives "beş". A value with no comma repeats the same number on both
-        /// sides.
+        /// as units, so ",5" gives "beş". A value with no comma has no minor-unit words.
         /// </summary>
         public static string sayıyı_yazıya_dondur_para(string sayi, string B_K, string anapara, string kucukpara)
         {
             string sonuc = "";
             string girdiniz = karekterekadar(sayi, Convert.ToChar(","));
 
-            string girdiniz2 = karakterdensonrası(sayi, Convert.ToChar(","));
+            // Without a comma there is no minor unit.
+            string girdiniz2 = sayi.IndexOf(',') < 0 ? "0" : karakterdensonrası(sayi, Convert.ToChar(","));
  
 
             girdiniz = sayıyı_yazıya_dondur(girdiniz);

@@ -29,27 +29,25 @@ namespace Kutuphanem
         #region kustom metodlar
         /// <summary>
         /// Sets the system clock from a DateTime. If any step throws, it shows an error box and
-        /// returns false.
+        /// returns false; false also when the system refuses the time.
         /// </summary>
         public static bool SistemSaatiniAyarla(DateTime yenizaman)
         {
             try
             {
+                // SetSystemTime reads the fields as UTC.
+                yenizaman = yenizaman.ToUniversalTime();
                 tarihsaatisle.SYSTEMTIME datetimestamp = new SYSTEMTIME();
                 datetimestamp.Day = Convert.ToInt16(yenizaman.Day);
                 datetimestamp.Month = Convert.ToInt16(yenizaman.Month);
                 datetimestamp.Year = Convert.ToInt16(yenizaman.Year);
-                // SetSystemTime reads these fields as UTC. The hour is moved back two and the
-                // second forward two, so 14:30:10 is sent as 12:30:12. Hour 0 gives -2 and second
-                // 59 gives 61.
-                datetimestamp.Hour = Convert.ToInt16(yenizaman.Hour - 2);
+                datetimestamp.Hour = Convert.ToInt16(yenizaman.Hour);
                 datetimestamp.Minute = Convert.ToInt16(yenizaman.Minute);
-                datetimestamp.Second = Convert.ToInt16(yenizaman.Second + 2);
+                datetimestamp.Second = Convert.ToInt16(yenizaman.Second);
 
-                // The uint result is not read, so true only means no managed exception was raised.
-                // Milliseconds and DayOfWeek stay zero.
-                tarihsaatisle.SetSystemTime(ref datetimestamp);
-                return true;
+                // A zero result means the system refused the time. Milliseconds and DayOfWeek stay
+                // zero.
+                return tarihsaatisle.SetSystemTime(ref datetimestamp) != 0;
             }
             catch (Exception hatakoduislenecek)
             {

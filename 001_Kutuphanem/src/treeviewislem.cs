@@ -43,12 +43,15 @@ namespace Kutuphanem
                     }
                 }
             }
+            rk.Close();
         }
 
         public static void TreeviewExpandStateRegeditLoad(string uygulamaRegeditAdi, TreeView tree, bool mesajgoster)
         {
             string regeditTreeviewPath = "Software\\" + uygulamaRegeditAdi + "\\" + tree.Name;
             RegistryKey rk = Registry.CurrentUser.OpenSubKey(regeditTreeviewPath);
+            // Nothing was saved for this tree yet.
+            if (rk == null) return;
             for (int i = 0; i < tree.Nodes.Count; i++)
             {
                 try
@@ -80,6 +83,7 @@ namespace Kutuphanem
                 }
 
             }
+            rk.Close();
         }
 
 
@@ -91,7 +95,7 @@ namespace Kutuphanem
                 mytype.SqlBaglanti_S.Open();
             }
 
-            SqlDataReader dataReader;
+            SqlDataReader dataReader = null;
             SqlCommand SQLCommand = new SqlCommand(sqlcumle, mytype.SqlBaglanti_S);
             try
             {
@@ -106,6 +110,7 @@ namespace Kutuphanem
             }
             catch (Exception f)
             {
+                if (dataReader != null) dataReader.Close();
                 MessageBox.Show(f.Message);
             }
         }
@@ -117,7 +122,7 @@ namespace Kutuphanem
                 mytype.SqlBaglanti_S.Open();
             }
 
-            SqlDataReader dataReader;
+            SqlDataReader dataReader = null;
             SqlCommand SQLCommand = new SqlCommand(sqlcumle, mytype.SqlBaglanti_S);
             try
             {
@@ -131,6 +136,7 @@ namespace Kutuphanem
             }
             catch (Exception f)
             {
+                if (dataReader != null) dataReader.Close();
                 MessageBox.Show(f.Message);
             }
         }

@@ -41,6 +41,8 @@ namespace OleDbStandIn
         public override string ServerVersion { get { return "04.00.0000"; } }
         public override ConnectionState State { get { return state; } }
         internal SqliteConnection Sqlite { get { return sqlite; } }
+        // The reader last opened here: while it is open the connection serves it alone, as OLE DB's does.
+        internal OleDbDataReader Okuyucu;
 
         string Ayar(string anahtar)
         {
@@ -138,6 +140,7 @@ namespace OleDbStandIn
         {
             if (sqlite != null) sqlite.Dispose();
             sqlite = null;
+            Okuyucu = null;
             state = ConnectionState.Closed;
         }
 
@@ -228,6 +231,8 @@ namespace OleDbStandIn
         {
             if (Connection == null || Connection.State != ConnectionState.Open)
                 throw new InvalidOperationException("ExecuteReader requires an open and available Connection.");
+            if (Connection.Okuyucu != null && !Connection.Okuyucu.IsClosed)
+                throw new InvalidOperationException("There is already an open DataReader associated with this Command which must be closed first.");
             var komut = Connection.Sqlite.CreateCommand();
             var metin = new StringBuilder();
             int sira = 0;
@@ -275,7 +280,7 @@ namespace OleDbStandIn
         public new OleDbDataReader ExecuteReader(CommandBehavior behavior)
         {
             var okuyucu = Hazirla().ExecuteReader(behavior & ~CommandBehavior.CloseConnection);
-            return new OleDbDataReader(okuyucu, (behavior & CommandBehavior.CloseConnection) != 0 ? Connection : null);
+            return Connection.Okuyucu = new OleDbDataReader(okuyucu, (behavior & CommandBehavior.CloseConnection) != 0 ? Connection : null);
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior) { return ExecuteReader(behavior); }

@@ -1,7 +1,8 @@
 /* Stand-in for the Windows kernel32 functions Kutuphanem calls through DllImport (not on Linux):
  * GetPrivateProfileString and WritePrivateProfileString work on INI files for real; SetSystemTime
- * never changes this machine's clock: it appends the time it was handed to the file named by the
- * KERNEL32_SETSYSTEMTIME_LOG environment variable (if set) and reports success.
+ * never changes this machine's clock: it refuses a time with a field out of range, as Windows does,
+ * and otherwise appends the time it was handed to the file named by the KERNEL32_SETSYSTEMTIME_LOG
+ * environment variable (if set) and reports success.
  * Built as libkernel32.so by Kutuphanem.csproj; Mono finds it for "kernel32" and "kernel32.dll". */
 #include <ctype.h>
 #include <stdio.h>
@@ -134,6 +135,9 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
 
 unsigned int SetSystemTime(const SYSTEMTIME *t)
 {
+    if (t->Year < 1601 || t->Month < 1 || t->Month > 12 || t->Day < 1 || t->Day > 31 || t->Hour < 0 || t->Hour > 23 ||
+        t->Minute < 0 || t->Minute > 59 || t->Second < 0 || t->Second > 59 || t->Milliseconds < 0 || t->Milliseconds > 999)
+        return 0;
     const char *log = getenv("KERNEL32_SETSYSTEMTIME_LOG");
     if (log) {
         FILE *f = fopen(log, "a");

@@ -79,7 +79,7 @@ namespace Kutuphanem.Matematiksel
             {
                 result = 0; 
             }
-            else if (n == k)
+            else if (n == k || k == 0)
             {
                 result = 1;
             }
@@ -113,6 +113,7 @@ namespace Kutuphanem.Matematiksel
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
+            current = -1;
             return (IEnumerator)this;
         }
 
