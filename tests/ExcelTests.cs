@@ -61,12 +61,12 @@ namespace Tests
             Assert.Equal(1, kutu);
             Assert.Equal(new object[] { "elma", "armut" }, new[] { okunan.Rows[0][0], okunan.Rows[1][0] });
 
-            // Colours reach the files: the plain export's header in Color.Red.ToKnownColor() (OLE colour 141,
-            // a dark red, .xls keeps its palette's nearest) and the coloured export's header and cell colours.
+            // Colours reach the files: the plain export's header in red and the coloured export's header and
+            // cell colours.
             NPOI.SS.UserModel.IWorkbook Ac(string yol) { using (var akis = File.OpenRead(yol)) return NPOI.SS.UserModel.WorkbookFactory.Create(akis); }
             var eski = (NPOI.HSSF.UserModel.HSSFWorkbook)Ac(xls);
             var baslikYazisi = (NPOI.HSSF.UserModel.HSSFFont)eski.GetSheetAt(0).GetRow(0).GetCell(0).CellStyle.GetFont(eski);
-            Assert.Equal(new byte[] { 128, 0, 0 }, baslikYazisi.GetHSSFColor(eski).RGB);
+            Assert.Equal(new byte[] { 255, 0, 0 }, baslikYazisi.GetHSSFColor(eski).RGB);
 
             // A bound grid with an empty (DBNull) cell is written too, the cell left empty.
             var kaynak = new DataTable();

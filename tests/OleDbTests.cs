@@ -179,7 +179,7 @@ namespace Tests
 
             // A date-formatted column comes back as DateTime, as Jet's Excel driver gives it.
             var npoi = new NPOI.HSSF.UserModel.HSSFWorkbook();
-            var tarihSayfasi = npoi.CreateSheet("Satis");
+            var tarihSayfasi = npoi.CreateSheet("Satis_2024");
             var tarihStili = npoi.CreateCellStyle();
             tarihStili.DataFormat = npoi.CreateDataFormat().GetFormat("dd.mm.yyyy");
             tarihSayfasi.CreateRow(0).CreateCell(0).SetCellValue("Tarih");
@@ -188,7 +188,8 @@ namespace Tests
             hucre.CellStyle = tarihStili;
             string tarihli = Path.Combine(klasor, "tarih.xls");
             using (var akis = File.Create(tarihli)) npoi.Write(akis);
-            Assert.Equal(new DateTime(2024, 1, 15), new ExcelReader(tarihli).belirli_sheet_yukle("Satis$").Rows[0]["Tarih"]);
+            Assert.Equal(new[] { "Satis_2024$" }, new ExcelReader(tarihli).LoadSchemaFromFile());
+            Assert.Equal(new DateTime(2024, 1, 15), new ExcelReader(tarihli).belirli_sheet_yukle("Satis_2024$").Rows[0]["Tarih"]);
         }
 
         [Fact]

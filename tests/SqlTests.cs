@@ -92,6 +92,9 @@ namespace Tests
             Assert.Equal("yok", sqlsorgularım.sqloku_sorgu("SELECT NOTU FROM STOK WHERE ID = 2", false));
             Assert.Null(sqlsorgularım.sqloku_sorgu("SELECT X FROM YOK", false));
             Assert.Equal(1, Yardim.PencereKapat(() => sqlsorgularım.sqloku_sorgu("SELECT X FROM YOK", true)));
+            // No row: the reader goes with the connection, as after a value.
+            Assert.Null(sqlsorgularım.sqloku_sorgu("SELECT AD FROM STOK WHERE ID = 9", false));
+            Assert.Equal(ConnectionState.Closed, mytype.SqlBaglanti_S.State);
             var komut = new SqlCommand("SELECT TARIH FROM STOK WHERE ID = @id");
             komut.Parameters.AddWithValue("@id", 2);
             Assert.Equal(new DateTime(2024, 3, 16), Convert.ToDateTime(sqlsorgularım.sqloku_komut_nesne(komut, false)));
@@ -100,6 +103,8 @@ namespace Tests
             {
                 Assert.Equal("kalem", sqlsorgularım.sqloku(baglanti, "AD", "STOK", "ID=1"));
                 Assert.Equal("silgi", sqlsorgularım.sqloku_sorgu_connnesne("SELECT AD FROM STOK WHERE ID = 2", baglanti, false));
+                Assert.Equal(ConnectionState.Closed, baglanti.State);
+                Assert.Null(sqlsorgularım.sqloku_sorgu_connnesne("SELECT AD FROM STOK WHERE ID = 9", baglanti, false));
                 Assert.Equal(ConnectionState.Closed, baglanti.State);
                 baglanti.Open();
                 SqlTransaction islem = baglanti.BeginTransaction();
@@ -111,6 +116,13 @@ namespace Tests
             Assert.Equal("99", dinamik.sqloku_sorgu("SELECT ADET FROM STOK WHERE ID = 1", false));
             Assert.Equal("5", dinamik.sqloku_sorgu_connnesne("SELECT ADET FROM STOK WHERE ID = 2", Yeni(), false));
             Assert.Null(dinamik.sqloku_sorgu_connnesne("SELECT X FROM YOK", Yeni(), false));
+            SqlConnection bos = Yeni();
+            Assert.Null(dinamik.sqloku_sorgu_connnesne("SELECT ADET FROM STOK WHERE ID = 9", bos, false));
+            Assert.Equal(ConnectionState.Closed, bos.State);
+            // Without MARS a reader left open would refuse the second read.
+            var tekil = new sqlsorgularım_dinamik { sqlbaglanti = new SqlConnection(mytype.sqlconnect_string.Replace("MultipleActiveResultSets=True", "MultipleActiveResultSets=False")) };
+            Assert.Equal("99", tekil.sqloku_sorgu("SELECT ADET FROM STOK WHERE ID = 1", false));
+            Assert.Equal("5", tekil.sqloku_sorgu("SELECT ADET FROM STOK WHERE ID = 2", false));
         }
 
         [Fact]
@@ -168,6 +180,11 @@ namespace Tests
                 SqlTransaction onay = baglanti.BeginTransaction();
                 sqlsorgularım.sqlkomutcalistir_sqlbaglanti_sqltransc("UPDATE STOK SET ADET = 2 WHERE ID = 1", baglanti, onay);
                 onay.Commit();
+                // A failing statement reaches the caller, who rolls the whole transaction back.
+                SqlTransaction yarim = baglanti.BeginTransaction();
+                sqlsorgularım.sqlkomutcalistir_sqlbaglanti_sqltransc("UPDATE STOK SET ADET = 3 WHERE ID = 1", baglanti, yarim);
+                Assert.Equal(1, Yardim.PencereKapat(() => Assert.ThrowsAny<SqlException>(() => sqlsorgularım.sqlkomutcalistir_sqlbaglanti_sqltransc("UPDATE YOK SET A = 1", baglanti, yarim))));
+                yarim.Rollback();
             }
             Assert.Equal(new[] { "2", "1" }, sqlsorgularım.sql_arry_getir_seri("ADET", "STOK", ""));
             sqlsorgularım.sqldelete("STOK", "", false);

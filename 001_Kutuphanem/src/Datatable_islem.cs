@@ -207,7 +207,8 @@ namespace Kutuphanem
                     tablo.Clear();
                 }
                 catch { }
-                da.Fill(tablo);
+                try { da.Fill(tablo); }
+                catch { sqlbaglanti.Close(); throw; }
                 try
                 {
                     da.Dispose();

@@ -164,9 +164,10 @@ namespace Kutuphanem
         {
             // The file is opened twice, once by the Bitmap to read its original format and once by
             // the Image whose data is saved. GDI+ keeps an image file locked while an object
-            // loaded from it is alive.
+            // loaded from it is alive, so each is disposed once used.
             Bitmap b = new Bitmap(fileName);
             System.Drawing.Imaging.ImageFormat imgFormat = b.RawFormat;
+            b.Dispose();
 
             Image img = Image.FromFile(fileName);
 
@@ -174,6 +175,7 @@ namespace Kutuphanem
             {
                 // Convert Image to byte[]
                 img.Save(ms, imgFormat);
+                img.Dispose();
                 //return image byte array
                 return ms.ToArray();
             }

@@ -38,9 +38,10 @@ namespace Kutuphanem
                         {
 
                             valuesAll[i] = dR["TABLE_NAME"].ToString();
-                            // only count names that are not partial names such as Sheet5_Header
+                            // only count names that are not partial names such as Sheet5_Header; a
+                            // sheet's own name ends with $ even when it holds an underscore
 
-                            if (valuesAll[i].Split(charArras).Length == 1)
+                            if (valuesAll[i].Split(charArras).Length == 1 || valuesAll[i].TrimEnd('\'').EndsWith("$"))
                             {
                                 k += 1;
                             }
@@ -53,7 +54,7 @@ namespace Kutuphanem
                         for (i = 0; i < valuesAll.Length; i++)
                         {
 
-                            if (valuesAll[i].Split(charArras).Length == 1)
+                            if (valuesAll[i].Split(charArras).Length == 1 || valuesAll[i].TrimEnd('\'').EndsWith("$"))
                             {
                                 values[j] = valuesAll[i];
                                 j += 1; //increment our array index

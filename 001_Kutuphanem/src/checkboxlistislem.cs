@@ -227,7 +227,8 @@ namespace Kutuphanem
 
             }
             int xx = ayrac.Length;
-            return fsro.Substring(xx);
+            // Nothing checked gives an empty string.
+            return fsro == "" ? "" : fsro.Substring(xx);
         }
 
 

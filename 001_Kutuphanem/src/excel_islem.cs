@@ -22,9 +22,18 @@ namespace Kutuphanem
             object fa = false;
             object tr = true;
             excelApp = new Microsoft.Office.Interop.Excel.Application();
-            wbook = excelApp.Workbooks._Open(@dosyayol, misValue, misValue, misValue, misValue,
-                                            misValue, misValue, misValue,
-                                            misValue, misValue, misValue, misValue, misValue);
+            try
+            {
+                wbook = excelApp.Workbooks._Open(@dosyayol, misValue, misValue, misValue, misValue,
+                                                misValue, misValue, misValue,
+                                                misValue, misValue, misValue, misValue, misValue);
+            }
+            catch
+            {
+                // A workbook that cannot be opened leaves no hidden Excel behind.
+                excelApp.Quit();
+                throw;
+            }
             excelApp.Visible = false;
         }
 
@@ -74,7 +83,7 @@ namespace Kutuphanem
                 Excel.Range myrange = (Excel.Range)_WorkSheet.Cells[1, i + 1];
                 myrange.Value2 = datagrid.Columns[i].HeaderCell.Value.ToString();
                 myrange.Font.Bold = trueObject;
-                myrange.Font.Color = Color.Red.ToKnownColor();
+                myrange.Font.Color = ColorTranslator.ToOle(Color.Red);
                 // Integer division turns pixel width into Excel character width, so a 100 px
                 // column becomes 20.
                 myrange.ColumnWidth = (datagrid.Columns[i].Width) / 5;
@@ -647,7 +656,7 @@ namespace Kutuphanem
                 Excel.Range myrange = (Excel.Range)_WorkSheet.Cells[1, i + 1];
                 myrange.Value2 = datagrid.Columns[i].HeaderCell.Value.ToString();
                 myrange.Font.Bold = trueObject;
-                myrange.Font.Color = Color.Red.ToKnownColor();
+                myrange.Font.Color = ColorTranslator.ToOle(Color.Red);
                 myrange.ColumnWidth = (datagrid.Columns[i].Width) / 5;
             }
 

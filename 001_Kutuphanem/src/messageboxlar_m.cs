@@ -43,6 +43,7 @@ namespace Kutuphanem
                 dgw.DataSource = DataTablo;
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
+                Frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -89,6 +90,7 @@ namespace Kutuphanem
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
+                Frm.Dispose();
             }
             catch (Exception ex2)
             {
@@ -134,6 +136,7 @@ namespace Kutuphanem
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
+                Frm.Dispose();
             }
             catch (Exception ex2)
             {
@@ -179,6 +182,7 @@ namespace Kutuphanem
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
+                Frm.Dispose();
             }
             catch (Exception ex2)
             {
@@ -224,6 +228,7 @@ namespace Kutuphanem
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
+                Frm.Dispose();
             }
             catch (Exception ex2)
             {

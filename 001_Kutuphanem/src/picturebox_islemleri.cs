@@ -43,6 +43,8 @@ namespace Kutuphanem
             }
             catch
             {
+                // No row, no image or no valid image: the box is left empty.
+                pictureboxum.Image = null;
                 dr = null;
                 mytype.SqlBaglanti_S.Close();
             }

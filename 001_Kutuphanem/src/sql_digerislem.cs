@@ -209,15 +209,18 @@ namespace Kutuphanem
             komut.Connection = mytype.SqlBaglanti_S;
             komut.CommandText = "SELECT COALESCE(CONVERT(VARCHAR(12), MAX(bus.backup_finish_date), 103),'-') AS LastBackUpTime FROM sys.sysdatabases sdb LEFT OUTER JOIN msdb.dbo.backupset bus ON bus.database_name = sdb.name where sdb.name=@DatabaseName GROUP BY sdb.Name";
             komut.Parameters.AddWithValue("@DatabaseName", (object)DatabaseName ?? DBNull.Value);
+            SqlDataReader dr = null;
             try
             {
-                SqlDataReader dr = komut.ExecuteReader();
+                dr = komut.ExecuteReader();
                 dr.Read();
                 string cikti = dr.GetValue(0).ToString();
+                dr.Close();
                 return Convert.ToDateTime(cikti);
             }
             catch (Exception hata)
             {
+                if (dr != null) dr.Close();
                 if (hata_goster)
                 {
                     MessageBox.Show(hata.Message.ToString());

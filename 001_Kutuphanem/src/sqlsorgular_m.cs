@@ -647,6 +647,7 @@ namespace Kutuphanem
             }
             catch (Exception exception)
             {
+                mytype.SqlBaglanti_S.Close();
                 if (hata_goster)
                 {
                     MessageBox.Show(exception.Message.ToString());
@@ -684,6 +685,7 @@ namespace Kutuphanem
                 {
                     MessageBox.Show(exception.Message.ToString());
                 }
+                if (reader != null) reader.Close();
                 reader = null;
                 return null;
             }
@@ -718,6 +720,7 @@ namespace Kutuphanem
             }
             catch (Exception exception)
             {
+                sqlconnesne.Close();
                 if (hata_goster)
                 {
                     MessageBox.Show(exception.Message.ToString());
@@ -736,7 +739,7 @@ namespace Kutuphanem
 
         public static string sqloku_sorgu_connnes_trans(string sorgu, SqlConnection sqlconnesne, SqlTransaction transact)
         {
-            SqlDataReader reader;
+            SqlDataReader reader = null;
             string text1;
             if (sqlconnesne.State.ToString() == "Closed")
             {
@@ -761,6 +764,7 @@ namespace Kutuphanem
             }
             finally
             {
+                if (reader != null) reader.Close();
             }
         }
 
@@ -843,6 +847,8 @@ namespace Kutuphanem
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message.ToString());
+                // The caller rolls its transaction back.
+                throw;
             }
         }
 
@@ -917,8 +923,10 @@ namespace Kutuphanem
             }
             catch
             {
+                reader.Close();
                 return null;
             }
+            reader.Close();
             return buffer1;
         }
 

@@ -178,6 +178,7 @@ namespace Kutuphanem
             }
             catch (Exception hata)
             {
+                sqlconnesne.Close();
                 if (hata_goster)
                 {
                     MessageBox.Show(hata.Message.ToString());
@@ -194,15 +195,18 @@ namespace Kutuphanem
             SqlCommand komut = new SqlCommand();
             komut.Connection = sqlbaglanti;
             komut.CommandText = sorgu;
+            SqlDataReader dr = null;
             try
             {
-                SqlDataReader dr = komut.ExecuteReader();
+                dr = komut.ExecuteReader();
                 dr.Read();
                 string cikti = dr.GetValue(0).ToString();
+                dr.Close();
                 return cikti;
             }
             catch (Exception hata)
             {
+                if (dr != null) dr.Close();
                 if (hata_goster)
                 {
                     MessageBox.Show(hata.Message.ToString());
