@@ -60,6 +60,7 @@ namespace Tests
                 Assert.True(new httpislemleri().dosyaindir_durumgetir(sunucu.Adres + "dosya.txt", hedef, "ali", "gizli"));
                 Assert.Equal(new string('x', 5000) + "son", File.ReadAllText(hedef));
                 Assert.False(new httpislemleri().dosyaindir_durumgetir(sunucu.Adres + "yok.txt", hedef, "ali", "gizli"));
+                Assert.Equal(new string('x', 5000) + "son", File.ReadAllText(hedef));
             }
             string desen = httpislemleri.GetDirectoryListingRegexForUrl("http://www.ibiblio.org/pub/");
             Assert.Equal("linux/", System.Text.RegularExpressions.Regex.Match("<a href=\"linux/\">linux/</a>", desen).Groups["name"].Value);
@@ -115,7 +116,8 @@ namespace Tests
                         catch (SocketException) { Thread.Sleep(100); }
                     }
                     string adres = "ftp://127.0.0.1:" + port + "/";
-                    Assert.Null(ftpislemleri.ftpdosyalisteleme(adres, "ali", "gizli"));
+                    Assert.Empty(ftpislemleri.ftpdosyalisteleme(adres, "ali", "gizli"));
+                    Assert.Null(ftpislemleri.ftpdosyalisteleme(adres, "ali", "yanlis"));
                     string dosya = Path.Combine(yerel, "rapor.txt");
                     File.WriteAllText(dosya, "yedek içeriği");
                     ftpislemleri.ftpdosyayukleme(adres, dosya, "ali", "gizli");
@@ -131,7 +133,10 @@ namespace Tests
                     Assert.True(ftpislemleri.ftpdosyaindirme_durumgetir(adres + "ikinci.txt", indirilen, "ali", "gizli"));
                     Assert.Equal("2", File.ReadAllText(indirilen));
 
+                    // A refused download leaves the local file as it was.
                     Assert.Equal(1, Yardim.PencereKapat(() => Assert.False(ftpislemleri.ftpdosyaindirme_durumgetir(adres + "rapor.txt", indirilen, "ali", "yanlis"))));
+                    Assert.Equal(1, Yardim.PencereKapat(() => ftpislemleri.ftpdosyaindirme(adres + "yok.txt", indirilen, "ali", "gizli")));
+                    Assert.Equal("2", File.ReadAllText(indirilen));
                     Assert.True(ftpislemleri.ftpdosyayukleme_hata_true(adres, dosya, "ali", "yanlis", false));
                     Assert.NotEmpty(ftpislemleri.SonFtpHata);
 

@@ -78,7 +78,7 @@ namespace Tests
         }
 
         const string Kaynak = "CREATE TABLE CARI (ID int IDENTITY(1,1) NOT NULL, TUTAR decimal(18 ,2 ) NULL, ACIKLAMA nvarchar(MAX) NULL," +
-            " CONSTRAINT [PK_CARI] PRIMARY KEY CLUSTERED ([ID] ASC) WITH (PAD_INDEX = OFF, IGNORE_DUP_KEY = OFF))";
+            " CONSTRAINT [PK_CARI] PRIMARY KEY CLUSTERED ([ID] ASC) WITH (PAD_INDEX = OFF, IGNORE_DUP_KEY = OFF)); CREATE INDEX IX_CARI_TUTAR ON CARI (TUTAR)";
 
         static SqlModelMigration Goc(string vt, string model)
         {
@@ -112,6 +112,7 @@ namespace Tests
             Goc(kaynak, model).ModelBuild();
             Assert.Equal("3", Yardim.OleOku(model, "SELECT COUNT(*) FROM DataBaseTableColumns WHERE table_name = 'CARI'"));
             Assert.Equal("1", Yardim.OleOku(model, "SELECT primarykeydir FROM DataBaseTableColumns WHERE column_name = 'ID'"));
+            Assert.Equal("", Yardim.OleOku(model, "SELECT primarykeydir FROM DataBaseTableColumns WHERE column_name = 'TUTAR'"));
 
             string bos = Yardim.SqlVeritabani("SELECT 1");
             SqlModelMigration ilk = Goc(bos, model);
@@ -130,6 +131,14 @@ namespace Tests
             Assert.Equal(new[] { "ALTER TABLE CARI ADD ID int IDENTITY(1,1)  NOT NULL", "ALTER TABLE CARI ADD ACIKLAMA nvarchar(MAX) NULL" }, ikinci.CalistirilanSorgular);
             Assert.Equal("TUTAR,int,10,0,0,1;ID,int,10,0,1,0;ACIKLAMA,nvarchar,-1,0,0,1", Kolonlar(farkli));
             Assert.Equal("1,2,3", Numaralar(farkli));
+
+            // A composite key keeps all its columns.
+            string bilesik = Path.Combine(Yardim.Klasor(), "bilesik.mdb");
+            Yardim.Veritabani(bilesik, "SELECT 1");
+            Goc(Yardim.SqlVeritabani("CREATE TABLE SATIR (FIS int NOT NULL, SIRA int NOT NULL, CONSTRAINT [PK_SATIR] PRIMARY KEY ([FIS] ASC, [SIRA] ASC))"), bilesik).ModelBuild();
+            SqlModelMigration ucuncu = Goc(Yardim.SqlVeritabani("SELECT 1"), bilesik);
+            ucuncu.DatabaseBuild();
+            Assert.Contains("PRIMARY KEY CLUSTERED (\t[FIS] ASC, [SIRA] ASC )", ucuncu.CalistirilanSorgular.Single());
         }
     }
 }

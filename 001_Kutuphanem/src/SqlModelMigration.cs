@@ -132,7 +132,7 @@ namespace Kutuphanem
                 komut.Parameters.Add("@P1", OleDbType.VarChar).Value = DbTableName["name"].ToString();
                 komut.ExecuteNonQuery();
                 DataTable DatabaseColumnNames = new DataTable();
-                SqlDataAdapter SqlCOLUMNNamesAdap = new SqlDataAdapter("SELECT object_name(c.id)    AS table_name, c.name AS column_name, t.name AS data_type,c.prec ,c.scale ,c.length,c.colstat ,c.isnullable,c.colorder,[primarykeydir]=(select index_id from sys.index_columns where object_id =c.id and column_id =c.colid ) FROM syscolumns AS c INNER JOIN systypes   AS t  ON c.xtype = t.xtype WHERE c.id = object_id( @TableName ) and t.name <>'sysname'", SqlCon);
+                SqlDataAdapter SqlCOLUMNNamesAdap = new SqlDataAdapter("SELECT object_name(c.id)    AS table_name, c.name AS column_name, t.name AS data_type,c.prec ,c.scale ,c.length,c.colstat ,c.isnullable,c.colorder,[primarykeydir]=(select ic.index_id from sys.index_columns ic inner join sys.indexes i on i.object_id =ic.object_id and i.index_id =ic.index_id where ic.object_id =c.id and ic.column_id =c.colid and i.is_primary_key =1 ) FROM syscolumns AS c INNER JOIN systypes   AS t  ON c.xtype = t.xtype WHERE c.id = object_id( @TableName ) and t.name <>'sysname'", SqlCon);
                 SqlCOLUMNNamesAdap.SelectCommand.Parameters.AddWithValue("@TableName", DbTableName["name"].ToString());
                 try
                 {
@@ -232,7 +232,8 @@ namespace Kutuphanem
                         catch { }
                         if (primarykeydir!="")
                         {
-                            tablepk = column_name;
+                            // Every key column, in column order.
+                            tablepk += (tablepk == "" ? "" : "] ASC, [") + column_name;
                         }
                         SqlOlustur.Append(column_name);
                         SqlOlustur.Append(" ");

@@ -19,6 +19,7 @@ namespace Kutuphanem
                 (TcmbAdresi + "today.xml");
                 Reader.XmlResolver = null;
                 DS.ReadXml(Reader);
+                Reader.Close();
             }
             catch (Exception ex)
             {
@@ -65,6 +66,7 @@ namespace Kutuphanem
                 (TcmbAdresi + xYear + xmon + "/" + xDay + xmon + xYear + ".xml");
                 Reader.XmlResolver = null;
                 DS.ReadXml(Reader);
+                Reader.Close();
             }
             catch (Exception ex) { if (mesajgoster) { messageboxlarım.hata_mesaj(xDay + " / " + xmon + " / " + xYear + " Tarihli Kur Bulunamadı. \n " + ex.Message, "Bağlantı Hatası Kur Bulunamadı!"); } return tablom; }
             tablom.Columns.Add("kodu");

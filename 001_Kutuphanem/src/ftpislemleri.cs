@@ -22,6 +22,7 @@ namespace Kutuphanem
         /// <param name="kullanıcıadi">FTP sunucu kullanıcı adı</param>
         /// <param name="sifre">FTP sunucu şifresi</param>
         public static void ftpdosyaindirme(string indirilecekadresdosyayolu, string kayıtyeri, string kullanıcıadi, string sifre) {
+            FileStream outputStream = null;
             try {
 
                 //dosyaadı=
@@ -30,11 +31,8 @@ namespace Kutuphanem
                 //kullanıcı adı=sunucu giriş kullanıcı adı
                 //şifre=sunucu giriş şifresi
                 //ftp sunucudaki dosyanın bilgisayara dosya indirme fonksiyonu
-                FileStream outputStream = new FileStream(kayıtyeri, FileMode.Create);
-
-                // The local file was already opened with FileMode.Create just above, so an
-                // existing file at kayıtyeri is emptied before the server is contacted. It stays
-                // empty or partly written if the request or the transfer then fails.
+                // The local file is created only once the server has answered, so a failed login
+                // or a missing file leaves an existing file at kayıtyeri as it was.
                 FtpWebRequest ftprequest = (FtpWebRequest)WebRequest.Create(new Uri(indirilecekadresdosyayolu));
                 ftprequest.Credentials = new NetworkCredential(kullanıcıadi, sifre);
                 ftprequest.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -47,6 +45,7 @@ namespace Kutuphanem
                 FtpWebResponse response = (FtpWebResponse)ftprequest.GetResponse();
 
                 Stream ftpStream = response.GetResponseStream();
+                outputStream = new FileStream(kayıtyeri, FileMode.Create);
                 //İndirilen dosyanın boyutu
                 long cl = response.ContentLength;
 
@@ -74,6 +73,7 @@ namespace Kutuphanem
                 response.Close();
             }
             catch (Exception h) {
+                if (outputStream != null) outputStream.Close();
                 // The caller gets no result from this method, so this message box is the only sign
                 // that anything went wrong.
                 MessageBox.Show(h.Message);
@@ -89,6 +89,7 @@ namespace Kutuphanem
 
         public static bool ftpdosyaindirme_durumgetir(string indirilecekadresdosyayolu, string kayıtyeri, string kullanıcıadi, string sifre)
         {
+            FileStream outputStream = null;
             try {
 
                 //dosyaadı=
@@ -97,8 +98,7 @@ namespace Kutuphanem
                 //kullanıcı adı=sunucu giriş kullanıcı adı
                 //şifre=sunucu giriş şifresi
                 //ftp sunucudaki dosyanın bilgisayara dosya indirme fonksiyonu
-                FileStream outputStream = new FileStream(kayıtyeri, FileMode.Create);
-
+                // As above, the local file is created only after the server's answer.
                 FtpWebRequest ftprequest = (FtpWebRequest)WebRequest.Create(new Uri(indirilecekadresdosyayolu));
                 ftprequest.Credentials = new NetworkCredential(kullanıcıadi, sifre);
                 ftprequest.Method = WebRequestMethods.Ftp.DownloadFile;
@@ -110,6 +110,7 @@ namespace Kutuphanem
                 FtpWebResponse response = (FtpWebResponse)ftprequest.GetResponse();
 
                 Stream ftpStream = response.GetResponseStream();
+                outputStream = new FileStream(kayıtyeri, FileMode.Create);
                 //İndirilen dosyanın boyutu
                 long cl = response.ContentLength;
 
@@ -138,6 +139,7 @@ namespace Kutuphanem
                 return true;
             }
             catch (Exception h) {
+                if (outputStream != null) outputStream.Close();
                 MessageBox.Show(h.Message);
                 // False is returned after the message box, so a caller that shows its own message
                 // shows the error twice.
@@ -317,6 +319,7 @@ namespace Kutuphanem
             // The StringBuilder collects the names joined by "\n" so they can be split into an
             // array at the end.
             StringBuilder result = new StringBuilder();//FTP'den gelen dosyaları tutacağımız obje
+            WebResponse response = null;
 
             //ftp sununcudaki dosya ve klasörleri listelememizi sağlayan metoddur.
             try
@@ -330,7 +333,7 @@ namespace Kutuphanem
                 // ListDirectory returns bare names, one per line, with no sizes or dates, and it
                 // may include folder names too.
                 reqFTP.Method = WebRequestMethods.Ftp.ListDirectory;
-                WebResponse response = reqFTP.GetResponse();
+                response = reqFTP.GetResponse();
                 StreamReader reader = new StreamReader(response.GetResponseStream());
 
                 // ReadLine removes the line endings, so each line is one name with no "\r" or
@@ -343,18 +346,18 @@ namespace Kutuphanem
                     line = reader.ReadLine();
                 }
 
-                // This removes the last "\n" so that Split does not add an empty final entry. If
-                // the listing is empty, LastIndexOf returns -1 and Remove throws; the catch then
-                // returns null, the same as for a connection error.
-                result.Remove(result.ToString().LastIndexOf('\n'), 1);
+                // This removes the last "\n" so that Split does not add an empty final entry. An
+                // empty listing gives an empty array.
+                if (result.Length > 0) result.Remove(result.ToString().LastIndexOf('\n'), 1);
                 reader.Close();
                 response.Close();
                 // For a listing like "a.txt\nb.txt", the result is ["a.txt", "b.txt"].
-                dosyaListesi = result.ToString().Split('\n');
+                dosyaListesi = result.Length == 0 ? new string[0] : result.ToString().Split('\n');
                 return dosyaListesi;
 
             }
             catch (Exception) {
+                if (response != null) response.Close();
                 // Every failure returns null, so callers must check for null before using the
                 // array.
                 return null;

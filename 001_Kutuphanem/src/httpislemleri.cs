@@ -24,9 +24,8 @@ namespace Kutuphanem
             string url = httpyol;
             try
             {
-                // The target file is created, or emptied if it exists, before the request is sent.
-                // A failed request therefore leaves an empty file at kayityeri.
-                kod = new FileStream(kayityeri, FileMode.Create);
+                // The target file is created, or emptied if it exists, only once the server has
+                // answered, so a failed request leaves an existing file at kayityeri as it was.
                 istek = (HttpWebRequest)WebRequest.Create(new Uri(url));
                 istek.Credentials = new NetworkCredential(kulad, parola);
                 istek.Method = WebRequestMethods.Http.Get;
@@ -35,6 +34,7 @@ namespace Kutuphanem
                 cevap = (HttpWebResponse)istek.GetResponse();
 
                 gelen = cevap.GetResponseStream();
+                kod = new FileStream(kayityeri, FileMode.Create);
                 int size = 2048;
                 byte[] buff = new byte[size];
                 // Only the byte count from each read is written; a read of 0 means the response
@@ -57,6 +57,10 @@ namespace Kutuphanem
             catch (Exception h)
             {
                 throw h;
+            }
+            finally
+            {
+                if (kod != null) kod.Close();
             }
 
 

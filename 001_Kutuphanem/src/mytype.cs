@@ -199,20 +199,27 @@ namespace Kutuphanem
                 OrachleOlebaglanti = new OleDbConnection(str);
                 // The connection opens before any schema command runs because ExecuteNonQuery
                 // needs an open connection. Any failure in Open or the ALTER SESSION escapes to
-                // the caller, and the field already holds the new connection, so the next call
-                // takes the else branch and never reapplies the schema.
-                OrachleOlebaglanti.Open();
-                if (database != "")
+                // the caller and clears the field, so the next call builds the connection again.
+                try
                 {
-                    OleDbCommand cmd = new OleDbCommand();
-                    cmd.CommandType = System.Data.CommandType.Text;
-                    // CURRENT_SCHEMA changes only name resolution for this session; the login user
-                    // stays the same. An empty database leaves the user's default schema in place.
-                    cmd.CommandText = "ALTER SESSION SET CURRENT_SCHEMA=" + database;
-                    cmd.Connection = OrachleOlebaglanti;
-                    cmd.ExecuteNonQuery();
-                    cmd.Dispose();
-                    cmd = null;
+                    OrachleOlebaglanti.Open();
+                    if (database != "")
+                    {
+                        OleDbCommand cmd = new OleDbCommand();
+                        cmd.CommandType = System.Data.CommandType.Text;
+                        // CURRENT_SCHEMA changes only name resolution for this session; the login user
+                        // stays the same. An empty database leaves the user's default schema in place.
+                        cmd.CommandText = "ALTER SESSION SET CURRENT_SCHEMA=" + database;
+                        cmd.Connection = OrachleOlebaglanti;
+                        cmd.ExecuteNonQuery();
+                        cmd.Dispose();
+                        cmd = null;
+                    }
+                }
+                catch
+                {
+                    OrachleOlebaglanti = null;
+                    throw;
                 }
                 return true;
             }

@@ -2,7 +2,7 @@
 // lacks, answered from the SQLite data as far as the library's callers need them: session SETs, the
 // bulk-copy metadata queries, "insert bulk" and its BULK_LOAD rows, BACKUP DATABASE with its history in
 // msdb (msdb.db in the data folder, table backupset), the catalog (sys.tables, syscolumns, systypes,
-// sys.index_columns, sys.sysdatabases, object_id, object_name), CONVERT(VARCHAR(n), x, 103) and the
+// sys.index_columns, sys.indexes, sys.sysdatabases, object_id, object_name), CONVERT(VARCHAR(n), x, 103) and the
 // CREATE/ALTER TABLE forms SQLite does not take ((MAX), CLUSTERED, WITH (...), IDENTITY columns).
 using System;
 using System.Collections.Generic;
@@ -97,7 +97,7 @@ namespace SqlServerStandIn
                 sql = Regex.Replace(sql, @"\[(\w+)\]\s*=\s*\((select[^()]*)\)", "($2) AS [$1]", Ri);
                 sql = Regex.Replace(sql, @"object_id\s*\(\s*([^()]+?)\s*\)", "(SELECT id FROM sysobjects WHERE name = $1)", Ri);
                 sql = Regex.Replace(sql, @"object_name\s*\(\s*([^()]+?)\s*\)", "(SELECT name FROM sysobjects WHERE id = $1)", Ri);
-                sql = Regex.Replace(sql, @"\bsys\.(tables|index_columns|sysdatabases)\b", "sys_$1", Ri);
+                sql = Regex.Replace(sql, @"\bsys\.(tables|index_columns|indexes|sysdatabases)\b", "sys_$1", Ri);
                 if (Regex.IsMatch(sql, @"\bmsdb\.", Ri) && msdbBagli != vt)
                 {
                     // msdb, where the backup history is kept, joined to this session's database.
@@ -209,8 +209,9 @@ namespace SqlServerStandIn
                 "CREATE TEMP TABLE IF NOT EXISTS syscolumns (id INT, name NVARCHAR(128), xtype INT, prec INT, scale INT, length INT, colstat INT, isnullable INT, colorder INT, colid INT);" +
                 "CREATE TEMP TABLE IF NOT EXISTS systypes (name NVARCHAR(128), xtype INT);" +
                 "CREATE TEMP TABLE IF NOT EXISTS sys_index_columns (object_id INT, column_id INT, index_id INT);" +
+                "CREATE TEMP TABLE IF NOT EXISTS sys_indexes (object_id INT, index_id INT, is_primary_key INT);" +
                 "CREATE TEMP TABLE IF NOT EXISTS sys_sysdatabases (name NVARCHAR(128));" +
-                "DELETE FROM sysobjects; DELETE FROM sys_tables; DELETE FROM syscolumns; DELETE FROM systypes; DELETE FROM sys_index_columns;" +
+                "DELETE FROM sysobjects; DELETE FROM sys_tables; DELETE FROM syscolumns; DELETE FROM systypes; DELETE FROM sys_index_columns; DELETE FROM sys_indexes;" +
                 "DELETE FROM sys_sysdatabases;");
             foreach (var x in Xtype) sql.AppendFormat("INSERT INTO systypes VALUES ('{0}', {1});", x.Key, x.Value);
             var tablolar = new List<string>();
@@ -244,7 +245,26 @@ namespace SqlServerStandIn
                                 id, Convert.ToString(okuyucu["name"]).Replace("'", "''"), Xtype[tur], prec, scale, uzunluk, kimlik ? 1 : 0,
                                 Convert.ToInt32(okuyucu["notnull"]) == 1 || pk > 0 || kimlik ? 0 : 1, sira);
                             if (pk > 0) sql.AppendFormat("INSERT INTO sys_index_columns VALUES ({0}, {1}, 1);", id, sira);
+                            if (pk == 1) sql.AppendFormat("INSERT INTO sys_indexes VALUES ({0}, 1, 1);", id);
                         }
+                }
+                // The other indexes, numbered from 2, each with its columns.
+                var indeksler = new List<string>();
+                using (var komut = vt.CreateCommand())
+                {
+                    komut.CommandText = "PRAGMA main.index_list([" + tablolar[t] + "])";
+                    using (var okuyucu = komut.ExecuteReader())
+                        while (okuyucu.Read()) if (Convert.ToString(okuyucu["origin"]) != "pk") indeksler.Add(Convert.ToString(okuyucu["name"]));
+                }
+                for (int i = 0; i < indeksler.Count; i++)
+                {
+                    sql.AppendFormat("INSERT INTO sys_indexes VALUES ({0}, {1}, 0);", id, i + 2);
+                    using (var komut = vt.CreateCommand())
+                    {
+                        komut.CommandText = "PRAGMA main.index_info([" + indeksler[i] + "])";
+                        using (var okuyucu = komut.ExecuteReader())
+                            while (okuyucu.Read()) sql.AppendFormat("INSERT INTO sys_index_columns VALUES ({0}, {1}, {2});", id, Convert.ToInt32(okuyucu["cid"]) + 1, i + 2);
+                    }
                 }
             }
             using (var komut = vt.CreateCommand())
