@@ -52,19 +52,32 @@ namespace QuantumCloudBackupService
 
         /// <summary>
         /// Runs on a thread-pool thread. The timer is stopped here and restarted only at the end of
-        /// GorevZamankontrol, so two checks never overlap even with AutoReset on.
+        /// GorevZamankontrol, so two checks never overlap even with AutoReset on. A pass that fails
+        /// is written to the error log and the timer restarted, so later tasks still start.
         /// </summary>
         private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
+            Timer zamanlayici = timer;
+            // A tick already queued when the service stopped finds no timer and does nothing.
+            if (zamanlayici == null) return;
             Logyaz(ServiceName + " Zamanlayıcı Çalıştı..", false, null);
-            timer.Stop();
+            zamanlayici.Stop();
             
-            // Kontroller burada yapılacak.
-            GorevZamankontrol(DateTime.Now);
+            try
+            {
+                // Kontroller burada yapılacak.
+                GorevZamankontrol(DateTime.Now);
+            }
+            catch (Exception ex)
+            {
+                Logyaz(ex.Message, true, ex);
+                if (timer != null) timer.Start();
+            }
         }
 
         /// <summary>
-        /// Stop before clearing the field so no further Elapsed call can reach a null timer.
+        /// Stop before clearing the field; an Elapsed call already queued then finds it null and
+        /// returns.
         /// </summary>
         protected override void OnStop()
         {
@@ -318,9 +331,9 @@ namespace QuantumCloudBackupService
                 tabloGorevZamanlari = new DataTable();
                 Datatable_islem.data_table_doldur_ole_d_source_met(tabloGorevZamanlari, "SELECT * FROM TBLZAMANLAMA");
             }
-            // Restarts the timer stopped in Timer_Elapsed; the next check comes 10 seconds after
-            // this point.
-            timer.Start();
+            // Restarts the timer stopped in Timer_Elapsed, unless the service stopped meanwhile; the
+            // next check comes 10 seconds after this point.
+            if (timer != null) timer.Start();
             Logyaz(ServiceName + " Zamanlayıcı Yeniden Çalıştı..", false, null);
         }
 
