@@ -197,6 +197,8 @@ namespace Tests
         {
             string yol = Yardim.Veritabani(Path.Combine(Yardim.Klasor(), "ora.db"), Sema);
             mytype.OrachleOlebaglanti = null;
+            // A first setup that fails is built again, with the new arguments, on the next call.
+            Assert.Throws<FileNotFoundException>(() => mytype.OrachleOlebaglantiayarla(yol + ".yok", "scott", "tiger", "MUHASEBE"));
             Assert.True(mytype.OrachleOlebaglantiayarla(yol, "scott", "tiger", "MUHASEBE"));
             Assert.True(mytype.OrachleOleBaglantiState());
             mytype.OrachleOlebaglanti.Close();

@@ -286,6 +286,7 @@ namespace Tests
             checkboxlistislem.check_tumunu_sec_temizle(liste, false);
             Assert.Empty(liste.CheckedItems);
             Assert.Null(checkboxlistislem.checklistbox_icindekileri_stringe_donustur_bellikarakterekadar(liste, ",", "-"));
+            Assert.Equal("", checkboxlistislem.checklistbox_icindekileri_stringe_donustur(liste, ", "));
         }
     }
 }

@@ -364,13 +364,17 @@ namespace Tests
 
             // NOTU is NULL in the first row: the combo box takes it as empty; the columns' error closes the
             // reader and with it the connection.
-            SqlConnection b1 = Yeni(), b2 = Yeni(), b3 = Yeni();
+            SqlConnection b1 = Yeni(), b2 = Yeni();
             var notlar = new ComboBox();
             Assert.Equal(0, Yardim.PencereKapat(() => comboboxislem.combobox_sql_doldur_sqlconnection(notlar, "SELECT NOTU FROM STOK", b1)));
             Assert.Equal(new object[] { "", "yok" }, notlar.Items.Cast<object>());
             Assert.Equal(1, Yardim.PencereKapat(() => datagridislem.datagrid_combokolon_sqldoldur_connnesne(kolon2, "SELECT NOTU FROM STOK", b2)));
-            Assert.Equal(1, Yardim.PencereKapat(() => d.datagrid_combokolon_sqldoldur_connnesne(kolon2, "SELECT NOTU FROM STOK", b3)));
-            Assert.Equal(new[] { ConnectionState.Closed, ConnectionState.Closed, ConnectionState.Closed }, new[] { b1.State, b2.State, b3.State });
+            Assert.Equal(new[] { ConnectionState.Closed, ConnectionState.Closed }, new[] { b1.State, b2.State });
+            // On the shared connection too: a row that cannot be read closes the reader and the connection.
+            Assert.Equal(1, Yardim.PencereKapat(() => treeviewislem.treeview_sql_doldur(new TreeView(), "SELECT NOTU FROM STOK")));
+            Assert.Equal(ConnectionState.Closed, mytype.SqlBaglanti_S.State);
+            Assert.Equal(1, Yardim.PencereKapat(() => comboboxislem.combobox_sql_doldur(new ComboBox(), "SELECT ADET FROM STOK")));
+            Assert.Equal(ConnectionState.Closed, mytype.SqlBaglanti_S.State);
         }
     }
 }
