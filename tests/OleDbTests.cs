@@ -154,6 +154,7 @@ namespace Tests
             Assert.Equal(0, Yardim.PencereKapat(() => comboboxislem.combobox_ole_doldur(bos, "SELECT AD FROM STOK")));
             Assert.Equal(new object[] { "kalem", "silgi", "" }, bos.Items.Cast<object>());
             Assert.Equal(1, Yardim.PencereKapat(() => datagridislem.datagrid_combokolon_oledb_doldur_(kolon, "SELECT AD FROM STOK")));
+            Assert.Equal(0, Yardim.PencereKapat(() => checkboxlistislem.checklistbox_oledoldur_isim(isimler, "SELECT AD FROM STOK")));
             Assert.Equal("3", oledbsorgularım.oleoku("COUNT(*)", "STOK", "", false));
         }
 

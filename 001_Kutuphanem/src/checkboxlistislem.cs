@@ -119,7 +119,7 @@ namespace Kutuphanem
         public static void checklistbox_oledoldur_isim(CheckedListBox checklistb,string olequerycumle)
         {
             if (mytype.olebaglanti.State.ToString() == "Closed") mytype.olebaglanti.Open();
-            OleDbDataReader myrdr;
+            OleDbDataReader myrdr = null;
 
             OleDbCommand oledbcommannd = new OleDbCommand(olequerycumle, mytype.olebaglanti);
             try
@@ -130,7 +130,7 @@ namespace Kutuphanem
                 while (myrdr.Read())
                 {
                     
-                        checklistb.Items.Add(myrdr.GetString(0));
+                        if (myrdr.IsDBNull(0) == false) checklistb.Items.Add(myrdr.GetString(0));
                     
                 }
 
@@ -138,6 +138,7 @@ namespace Kutuphanem
             }
             catch (Exception HATAAAAA)
             {
+                if (myrdr != null) myrdr.Close();
                 MessageBox.Show(HATAAAAA.Message);
             }
         }

@@ -6,7 +6,8 @@
 // - Jet with Extended Properties=Excel...: the workbook at Data Source, read through NPOI into an
 //   in-memory SQLite database, each sheet a table "<sheet>$" whose first row names the columns;
 //   date-formatted cells are read as DateTime.
-// Parameters bind by position, as OLE DB does, whether the SQL says @P1 or ?.
+// Parameters bind by position, as OLE DB does, whether the SQL says @P1 or ?. While a reader is open
+// its connection serves it alone: another command on it throws, as the provider's does.
 using System;
 using System.Collections;
 using System.Collections.Generic;
