@@ -49,6 +49,8 @@ namespace Tests
             var zamanlar = new[] { new DateTime(2024, 3, 7, 14, 30, 10, DateTimeKind.Local), new DateTime(2024, 3, 8, 0, 30, 59, DateTimeKind.Local) };
             foreach (DateTime zaman in zamanlar) Assert.True(tarihsaatisle.SistemSaatiniAyarla(zaman));
             Assert.Equal(zamanlar.Select(z => z.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss")), File.ReadAllLines(kayit));
+            // A time the system refuses (before 1601) is not reported as set.
+            Assert.False(tarihsaatisle.SistemSaatiniAyarla(new DateTime(1500, 1, 1, 12, 0, 0)));
         }
     }
 }
