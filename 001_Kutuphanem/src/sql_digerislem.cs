@@ -215,17 +215,19 @@ namespace Kutuphanem
                 dr = komut.ExecuteReader();
                 dr.Read();
                 string cikti = dr.GetValue(0).ToString();
-                dr.Close();
                 return Convert.ToDateTime(cikti);
             }
             catch (Exception hata)
             {
-                if (dr != null) dr.Close();
                 if (hata_goster)
                 {
                     MessageBox.Show(hata.Message.ToString());
                 }
                 return DateTime.MinValue;
+            }
+            finally
+            {
+                if (dr != null) dr.Close();
             }
         }
 

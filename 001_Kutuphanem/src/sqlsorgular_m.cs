@@ -923,10 +923,12 @@ namespace Kutuphanem
             }
             catch
             {
-                reader.Close();
                 return null;
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
             return buffer1;
         }
 

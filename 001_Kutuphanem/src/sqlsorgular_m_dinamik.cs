@@ -201,17 +201,19 @@ namespace Kutuphanem
                 dr = komut.ExecuteReader();
                 dr.Read();
                 string cikti = dr.GetValue(0).ToString();
-                dr.Close();
                 return cikti;
             }
             catch (Exception hata)
             {
-                if (dr != null) dr.Close();
                 if (hata_goster)
                 {
                     MessageBox.Show(hata.Message.ToString());
                 }
                 return null;
+            }
+            finally
+            {
+                if (dr != null) dr.Close();
             }
         }
     }
