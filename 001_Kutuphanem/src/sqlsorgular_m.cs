@@ -18,19 +18,19 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = mytype.SqlBaglanti_S;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = mytype.SqlBaglanti_S;
             if (filtre == "")
             {
-                command1.CommandText = "Select " + alan + " From " + tablo;
+                komut.CommandText = "Select " + alan + " From " + tablo;
             }
             else
             {
-                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+                komut.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
             }
             try
             {
-                SqlDataReader reader = command1.ExecuteReader();
+                SqlDataReader reader = komut.ExecuteReader();
                 reader.Read();
                 if (reader.HasRows)
                 {
@@ -92,17 +92,17 @@ namespace Kutuphanem
             {
                 sqlbaglanti.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = sqlbaglanti;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = sqlbaglanti;
             if (filtre == "")
             {
-                command1.CommandText = "Select " + alan + " From " + tablo;
+                komut.CommandText = "Select " + alan + " From " + tablo;
             }
             else
             {
-                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+                komut.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
             }
-            SqlDataReader reader = command1.ExecuteReader();
+            SqlDataReader reader = komut.ExecuteReader();
             reader.Read();
             if (reader.HasRows)
             {
@@ -120,20 +120,20 @@ namespace Kutuphanem
             {
                 sqlbaglanti.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = sqlbaglanti;
-            command1.Transaction = transact;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = sqlbaglanti;
+            komut.Transaction = transact;
             if (filtre == "")
             {
-                command1.CommandText = "Select " + alan + " From " + tablo;
+                komut.CommandText = "Select " + alan + " From " + tablo;
             }
             else
             {
-                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+                komut.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
             }
             try
             {
-                SqlDataReader reader = command1.ExecuteReader();
+                SqlDataReader reader = komut.ExecuteReader();
                 reader.Read();
                 if (reader.HasRows)
                 {
@@ -162,10 +162,10 @@ namespace Kutuphanem
             }
             try
             {
-                SqlCommand command1 = new SqlCommand();
-                command1.Connection = mytype.SqlBaglanti_S;
-                command1.CommandText = "INSERT INTO " + tablo + " (" + alanlar + ") VALUES( " + değerler + " )";
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand();
+                komut.Connection = mytype.SqlBaglanti_S;
+                komut.CommandText = "INSERT INTO " + tablo + " (" + alanlar + ") VALUES( " + değerler + " )";
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -183,17 +183,17 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = mytype.SqlBaglanti_S;
-            command1.CommandText = sorgu;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = mytype.SqlBaglanti_S;
+            komut.CommandText = sorgu;
             try
             {
-                command1.ExecuteNonQuery();
+                komut.ExecuteNonQuery();
                 flag = true;
             }
             catch (Exception exception)
             {
-                command1 = null;
+                komut = null;
                 if (hata_goster)
                 {
                     MessageBox.Show(exception.Message.ToString());
@@ -204,7 +204,7 @@ namespace Kutuphanem
             {
                 try
                 {
-                    command1.Dispose();
+                    komut.Dispose();
                 }
                 catch
                 {
@@ -300,17 +300,17 @@ namespace Kutuphanem
                 {
                     mytype.SqlBaglanti_S.Open();
                 }
-                SqlCommand command1 = new SqlCommand();
-                command1.Connection = mytype.SqlBaglanti_S;
+                SqlCommand komut = new SqlCommand();
+                komut.Connection = mytype.SqlBaglanti_S;
                 if (filtre == "")
                 {
-                    command1.CommandText = "DELETE FROM " + tablo;
+                    komut.CommandText = "DELETE FROM " + tablo;
                 }
                 else
                 {
-                    command1.CommandText = "DELETE FROM " + tablo + " WHERE " + filtre + " ";
+                    komut.CommandText = "DELETE FROM " + tablo + " WHERE " + filtre + " ";
                 }
-                command1.ExecuteNonQuery();
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -327,20 +327,20 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = mytype.SqlBaglanti_S;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = mytype.SqlBaglanti_S;
             string[] array = new string[alansayisi];
             if (filtre == "")
             {
-                command1.CommandText = "Select " + alan + " From " + tablo;
+                komut.CommandText = "Select " + alan + " From " + tablo;
             }
             else
             {
-                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+                komut.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
             }
             try
             {
-                SqlDataReader reader = command1.ExecuteReader();
+                SqlDataReader reader = komut.ExecuteReader();
                 reader.Read();
                 for (int i = 0; i < alansayisi; i++)
                 {
@@ -365,11 +365,11 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlDataAdapter adapter1 = new SqlDataAdapter((filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre), mytype.SqlBaglanti_S);
-            DataSet set1 = new DataSet();
+            SqlDataAdapter adapter = new SqlDataAdapter((filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre), mytype.SqlBaglanti_S);
+            DataSet ds = new DataSet();
             try
             {
-                set1.Tables[0].Clear();
+                ds.Tables[0].Clear();
             }
             catch
             {
@@ -378,27 +378,27 @@ namespace Kutuphanem
             {
                 try
                 {
-                    adapter1.Fill(set1);
+                    adapter.Fill(ds);
                 }
                 catch
                 {
-                    adapter1 = null;
+                    adapter = null;
                     mytype.SqlBaglanti_S.Close();
                 }
             }
             finally
             {
-                adapter1.Dispose();
+                adapter.Dispose();
             }
-            int num1 = set1.Tables[0].Rows.Count;
-            string[] textArray1 = new string[num1];
-            for (int num2 = 0; num2 <= (num1 - 1); num2++)
+            int satirsayisi = ds.Tables[0].Rows.Count;
+            string[] dizi = new string[satirsayisi];
+            for (int i = 0; i <= (satirsayisi - 1); i++)
             {
-                textArray1[num2] = set1.Tables[0].Rows[num2].ItemArray[0].ToString();
+                dizi[i] = ds.Tables[0].Rows[i].ItemArray[0].ToString();
             }
-            set1 = null;
-            adapter1 = null;
-            return textArray1;
+            ds = null;
+            adapter = null;
+            return dizi;
         }
 
         public static string[] sql_arry_getir_seri_sqlbaglanti(SqlConnection baglanti, string alan, string tablo, string filtre)
@@ -409,11 +409,11 @@ namespace Kutuphanem
                 baglanti.Open();
             }
             string selectCommandText = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
-            SqlDataAdapter adapter1 = new SqlDataAdapter(selectCommandText, baglanti);
-            DataSet set1 = new DataSet();
+            SqlDataAdapter adapter = new SqlDataAdapter(selectCommandText, baglanti);
+            DataSet ds = new DataSet();
             try
             {
-                set1.Tables[0].Clear();
+                ds.Tables[0].Clear();
             }
             catch
             {
@@ -422,11 +422,11 @@ namespace Kutuphanem
             {
                 try
                 {
-                    adapter1.Fill(set1);
+                    adapter.Fill(ds);
                 }
                 catch
                 {
-                    adapter1 = null;
+                    adapter = null;
                     baglanti.Close();
                 }
             }
@@ -434,7 +434,7 @@ namespace Kutuphanem
             {
                 try
                 {
-                    adapter1.Dispose();
+                    adapter.Dispose();
                 }
                 catch
                 {
@@ -442,15 +442,15 @@ namespace Kutuphanem
             }
             try
             {
-                int num1 = set1.Tables[0].Rows.Count;
-                string[] textArray1 = new string[num1];
-                for (int num2 = 0; num2 <= (num1 - 1); num2++)
+                int satirsayisi = ds.Tables[0].Rows.Count;
+                string[] dizi = new string[satirsayisi];
+                for (int i = 0; i <= (satirsayisi - 1); i++)
                 {
-                    textArray1[num2] = set1.Tables[0].Rows[num2].ItemArray[0].ToString();
+                    dizi[i] = ds.Tables[0].Rows[i].ItemArray[0].ToString();
                 }
-                set1 = null;
-                adapter1 = null;
-                return textArray1;
+                ds = null;
+                adapter = null;
+                return dizi;
             }
             catch
             {
@@ -465,19 +465,19 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = mytype.SqlBaglanti_S;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = mytype.SqlBaglanti_S;
             if (filtre == "")
             {
-                command1.CommandText = "Select " + alan + " From " + tablo;
+                komut.CommandText = "Select " + alan + " From " + tablo;
             }
             else
             {
-                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+                komut.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
             }
             try
             {
-                reader = command1.ExecuteReader();
+                reader = komut.ExecuteReader();
             }
             catch
             {
@@ -498,15 +498,13 @@ namespace Kutuphanem
                     reader.Close();
                     return "";
                 }
-                string text1 = reader.GetValue(0).ToString();
-                return text1;
+                return reader.GetValue(0).ToString();
             }
             catch (Exception)
             {
                 reader = null;
                 mytype.SqlBaglanti_S.Close();
-                string local1 = "";
-                return local1;
+                return "";
             }
             finally
             {
@@ -529,19 +527,19 @@ namespace Kutuphanem
             {
                 baglanti.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = baglanti;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = baglanti;
             if (filtre == "")
             {
-                command1.CommandText = "Select " + alan + " From " + tablo;
+                komut.CommandText = "Select " + alan + " From " + tablo;
             }
             else
             {
-                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+                komut.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
             }
             try
             {
-                reader = command1.ExecuteReader();
+                reader = komut.ExecuteReader();
             }
             catch
             {
@@ -562,15 +560,13 @@ namespace Kutuphanem
                     reader.Close();
                     return "";
                 }
-                string text1 = reader.GetValue(0).ToString();
-                return text1;
+                return reader.GetValue(0).ToString();
             }
             catch (Exception)
             {
                 reader = null;
                 baglanti.Close();
-                string local1 = "";
-                return local1;
+                return "";
             }
             finally
             {
@@ -593,19 +589,19 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = mytype.SqlBaglanti_S;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = mytype.SqlBaglanti_S;
             if (filtre == "")
             {
-                command1.CommandText = "Select " + alan + " From " + tablo;
+                komut.CommandText = "Select " + alan + " From " + tablo;
             }
             else
             {
-                command1.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
+                komut.CommandText = "Select " + alan + " From " + tablo + " Where " + filtre;
             }
             try
             {
-                reader = command1.ExecuteReader();
+                reader = komut.ExecuteReader();
                 reader.Read();
                 if (reader.IsDBNull(0))
                 {
@@ -613,10 +609,10 @@ namespace Kutuphanem
                     reader.Dispose();
                     return null;
                 }
-                string text1 = reader.GetValue(0).ToString();
+                string cikti = reader.GetValue(0).ToString();
                 reader.Close();
                 reader.Dispose();
-                return text1;
+                return cikti;
             }
             catch
             {
@@ -629,21 +625,21 @@ namespace Kutuphanem
         public static string sqloku_sorgu(string sorgu, bool hata_goster)
         {
             SqlDataReader reader;
-            string text1;
+            string cikti;
             if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = mytype.SqlBaglanti_S;
-            command1.CommandText = sorgu;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = mytype.SqlBaglanti_S;
+            komut.CommandText = sorgu;
             try
             {
-                reader = command1.ExecuteReader();
+                reader = komut.ExecuteReader();
                 reader.Read();
-                text1 = reader.GetValue(0).ToString();
+                cikti = reader.GetValue(0).ToString();
                 mytype.SqlBaglanti_S.Close();
-                return text1;
+                return cikti;
             }
             catch (Exception exception)
             {
@@ -674,10 +670,10 @@ namespace Kutuphanem
                     reader.Dispose();
                     return null;
                 }
-                string text1 = reader.GetValue(0).ToString();
+                string cikti = reader.GetValue(0).ToString();
                 reader.Close();
                 reader.Dispose();
-                return text1;
+                return cikti;
             }
             catch (Exception exception)
             {
@@ -699,14 +695,14 @@ namespace Kutuphanem
                 SqlConnection.ClearPool(sqlconnesne);
                 sqlconnesne.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = sqlconnesne;
-            command1.CommandText = sorgu;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = sqlconnesne;
+            komut.CommandText = sorgu;
             try
             {
-                reader = command1.ExecuteReader();
+                reader = komut.ExecuteReader();
                 reader.Read();
-                string text1 = reader.GetValue(0).ToString();
+                string cikti = reader.GetValue(0).ToString();
                 try
                 {
                     reader.Dispose();
@@ -716,7 +712,7 @@ namespace Kutuphanem
                 {
                 }
                 sqlconnesne.Close();
-                return text1;
+                return cikti;
             }
             catch (Exception exception)
             {
@@ -740,22 +736,22 @@ namespace Kutuphanem
         public static string sqloku_sorgu_connnes_trans(string sorgu, SqlConnection sqlconnesne, SqlTransaction transact)
         {
             SqlDataReader reader = null;
-            string text1;
+            string cikti;
             if (sqlconnesne.State.ToString() == "Closed")
             {
                 sqlconnesne.Open();
             }
-            SqlCommand command1 = new SqlCommand();
-            command1.Connection = sqlconnesne;
-            command1.CommandText = sorgu;
-            command1.Transaction = transact;
+            SqlCommand komut = new SqlCommand();
+            komut.Connection = sqlconnesne;
+            komut.CommandText = sorgu;
+            komut.Transaction = transact;
             try
             {
-                reader = command1.ExecuteReader();
+                reader = komut.ExecuteReader();
                 reader.Read();
-                text1 = reader.GetValue(0).ToString();
+                cikti = reader.GetValue(0).ToString();
                 reader.Close();
-                return text1;
+                return cikti;
             }
             catch (Exception exception)
             {
@@ -776,10 +772,10 @@ namespace Kutuphanem
             }
             try
             {
-                SqlCommand command1 = new SqlCommand();
-                command1.Connection = mytype.SqlBaglanti_S;
-                command1.CommandText = sqlsorgu;
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand();
+                komut.Connection = mytype.SqlBaglanti_S;
+                komut.CommandText = sqlsorgu;
+                komut.ExecuteNonQuery();
                 mytype.SqlBaglanti_S.Close();
             }
             catch (Exception exception)
@@ -796,10 +792,10 @@ namespace Kutuphanem
             }
             try
             {
-                SqlCommand command1 = new SqlCommand();
-                command1.Connection = mytype.SqlBaglanti_S;
-                command1.CommandText = sqlsorgu;
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand();
+                komut.Connection = mytype.SqlBaglanti_S;
+                komut.CommandText = sqlsorgu;
+                komut.ExecuteNonQuery();
                 mytype.SqlBaglanti_S.Close();
             }
             catch (Exception exception)
@@ -819,10 +815,10 @@ namespace Kutuphanem
             }
             try
             {
-                SqlCommand command1 = new SqlCommand();
-                command1.Connection = sqlbaglanti;
-                command1.CommandText = sqlsorgu;
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand();
+                komut.Connection = sqlbaglanti;
+                komut.CommandText = sqlsorgu;
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -838,11 +834,11 @@ namespace Kutuphanem
             }
             try
             {
-                SqlCommand command1 = new SqlCommand();
-                command1.Connection = sqlbaglanti;
-                command1.CommandText = sqlsorgu;
-                command1.Transaction = transaction;
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand();
+                komut.Connection = sqlbaglanti;
+                komut.CommandText = sqlsorgu;
+                komut.Transaction = transaction;
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -865,9 +861,9 @@ namespace Kutuphanem
                 byte[] buffer = reader.ReadBytes((int)input.Length);
                 reader.Close();
                 input.Close();
-                SqlCommand command1 = new SqlCommand("INSERT INTO " + tablo + " (" + alan + "," + resimalan + ")  VALUES(" + değerler + ",@img)", mytype.SqlBaglanti_S);
-                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand("INSERT INTO " + tablo + " (" + alan + "," + resimalan + ")  VALUES(" + değerler + ",@img)", mytype.SqlBaglanti_S);
+                komut.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -878,7 +874,7 @@ namespace Kutuphanem
 
         public static void sql_resim_update(string tablo, string alan, string filtre, string resimyol)
         {
-            SqlCommand command1;
+            SqlCommand komut;
             if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
             {
                 mytype.SqlBaglanti_S.Open();
@@ -892,14 +888,14 @@ namespace Kutuphanem
                 input.Close();
                 if (filtre == "")
                 {
-                    command1 = new SqlCommand("UPDATE " + tablo + " SET " + alan + "=@img", mytype.SqlBaglanti_S);
+                    komut = new SqlCommand("UPDATE " + tablo + " SET " + alan + "=@img", mytype.SqlBaglanti_S);
                 }
                 else
                 {
-                    command1 = new SqlCommand("UPDATE " + tablo + " SET " + alan + "=@img  where " + filtre, mytype.SqlBaglanti_S);
+                    komut = new SqlCommand("UPDATE " + tablo + " SET " + alan + "=@img  where " + filtre, mytype.SqlBaglanti_S);
                 }
-                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
-                command1.ExecuteNonQuery();
+                komut.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -909,17 +905,17 @@ namespace Kutuphanem
 
         public static byte[] sql_resim_oku(string alan, string tablo, string filtre)
         {
-            byte[] buffer1;
+            byte[] buffer;
             if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            string text1 = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
-            SqlDataReader reader = new SqlCommand(text1, mytype.SqlBaglanti_S).ExecuteReader();
+            string sorgu = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            SqlDataReader reader = new SqlCommand(sorgu, mytype.SqlBaglanti_S).ExecuteReader();
             reader.Read();
             try
             {
-                buffer1 = (byte[])reader[alan];
+                buffer = (byte[])reader[alan];
             }
             catch
             {
@@ -929,7 +925,7 @@ namespace Kutuphanem
             {
                 reader.Close();
             }
-            return buffer1;
+            return buffer;
         }
 
         public static void sql_resim_insertPictureboxtan(string tablo, string alan, string değerler, string resimalan, PictureBox picturem)
@@ -944,9 +940,9 @@ namespace Kutuphanem
                 picturem.Image.Save(stream, ImageFormat.Jpeg);
                 byte[] buffer = stream.ToArray();
                 stream.Close();
-                SqlCommand command1 = new SqlCommand("INSERT INTO " + tablo + " (" + alan + "," + resimalan + ")  VALUES(" + değerler + ",@img)", mytype.SqlBaglanti_S);
-                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand("INSERT INTO " + tablo + " (" + alan + "," + resimalan + ")  VALUES(" + değerler + ",@img)", mytype.SqlBaglanti_S);
+                komut.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -966,9 +962,9 @@ namespace Kutuphanem
                 pictureboxum.Image.Save(stream, ImageFormat.Jpeg);
                 byte[] buffer = stream.ToArray();
                 stream.Close();
-                SqlCommand command1 = new SqlCommand("UPDATE  " + tablo + " SET  " + resimalan + "=@img  WHERE " + Updatefiltre, mytype.SqlBaglanti_S);
-                command1.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
-                command1.ExecuteNonQuery();
+                SqlCommand komut = new SqlCommand("UPDATE  " + tablo + " SET  " + resimalan + "=@img  WHERE " + Updatefiltre, mytype.SqlBaglanti_S);
+                komut.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
+                komut.ExecuteNonQuery();
             }
             catch (Exception exception)
             {
@@ -982,9 +978,9 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            string text1 = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            string sorgu = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
             byte[] buffer = null;
-            SqlDataReader reader = new SqlCommand(text1, mytype.SqlBaglanti_S).ExecuteReader();
+            SqlDataReader reader = new SqlCommand(sorgu, mytype.SqlBaglanti_S).ExecuteReader();
             reader.Read();
             try
             {
@@ -992,10 +988,9 @@ namespace Kutuphanem
             }
             catch (Exception exception)
             {
-                Exception exception1 = exception;
                 if (mesajgoster)
                 {
-                    messageboxlarım.hata_mesaj(exception1.Message, "Hata Oluştu!");
+                    messageboxlarım.hata_mesaj(exception.Message, "Hata Oluştu!");
                 }
                 return null;
             }
@@ -1008,12 +1003,11 @@ namespace Kutuphanem
             {
                 return Image.FromStream(new MemoryStream(buffer));
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Exception exception1 = exception2;
                 if (mesajgoster)
                 {
-                    messageboxlarım.hata_mesaj(exception1.Message, "Hata Oluştu!");
+                    messageboxlarım.hata_mesaj(exception.Message, "Hata Oluştu!");
                 }
                 return null;
             }
@@ -1026,9 +1020,9 @@ namespace Kutuphanem
             {
                 mytype.SqlBaglanti_S.Open();
             }
-            string text1 = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            string sorgu = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
             buffer = null;
-            SqlDataReader reader =  new SqlCommand(text1, mytype.SqlBaglanti_S).ExecuteReader();
+            SqlDataReader reader =  new SqlCommand(sorgu, mytype.SqlBaglanti_S).ExecuteReader();
             reader.Read();
             try
             {
@@ -1036,10 +1030,9 @@ namespace Kutuphanem
             }
             catch (Exception exception)
             {
-                Exception exception1 = exception;
                 if (mesajgoster)
                 {
-                    messageboxlarım.hata_mesaj(exception1.Message, "Hata Oluştu!");
+                    messageboxlarım.hata_mesaj(exception.Message, "Hata Oluştu!");
                 }
                 return;
             }
@@ -1048,14 +1041,14 @@ namespace Kutuphanem
                 reader.Close();
                 reader = null;
             }
-            MemoryStream stream1 = new MemoryStream(buffer);
-            if (stream1.Length != 0L)
+            MemoryStream stream = new MemoryStream(buffer);
+            if (stream.Length != 0L)
             {
-                using (FileStream stream2 = File.Create(dosyayol + @"\" + dosyaad, (int)stream1.Length))
+                using (FileStream dosya = File.Create(dosyayol + @"\" + dosyaad, (int)stream.Length))
                 {
-                    byte[] buffer2 = new byte[(int)stream1.Length];
-                    stream1.Read(buffer2, 0, buffer2.Length);
-                    stream2.Write(buffer2, 0, buffer2.Length);
+                    byte[] veri = new byte[(int)stream.Length];
+                    stream.Read(veri, 0, veri.Length);
+                    dosya.Write(veri, 0, veri.Length);
                 }
             }
         }
