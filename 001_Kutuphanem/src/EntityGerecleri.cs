@@ -192,12 +192,10 @@ namespace Kutuphanem
             // Saves in the image's own RawFormat, so a JPEG stays JPEG.
             System.Drawing.Imaging.ImageFormat imgFormat = resim.RawFormat;
 
-            System.Drawing.Image img = resim;
-
             using (MemoryStream ms = new MemoryStream())
             {
                 // Convert Image to byte[]
-                img.Save(ms, imgFormat);
+                resim.Save(ms, imgFormat);
                 //return image byte array
                 return ms.ToArray();
             }

@@ -77,8 +77,7 @@ namespace Kutuphanem
 
         public void datagriddoldur2_sql_manual_liste_met(DataGridView datagrid, string sqlcumle, int kolonsayısı)
         {
-            mytype baglan = degerler;
-            SqlConnection conn = baglan.SqlBaglanti;
+            SqlConnection conn = degerler.SqlBaglanti;
             if (conn.State.ToString() == "Closed")
             {
                 conn.Open();
@@ -275,8 +274,7 @@ namespace Kutuphanem
         public void datagrid_combokolon_sqldoldur_(DataGridViewComboBoxColumn dtkolon, string sqlcumle)
         {
             dtkolon.Items.Clear();
-            mytype baglan = degerler;
-            SqlConnection conn1 = baglan.SqlBaglanti;
+            SqlConnection conn1 = degerler.SqlBaglanti;
             if (conn1.State.ToString() == "Closed")
             {
                 conn1.Open();
@@ -338,8 +336,7 @@ namespace Kutuphanem
 
         public void datagrid_resimkolonuna_resimekle_sqlden(DataGridView datagrid, int imagekolon_index, int satır_index, string alan, string tablo, string filtre)
         {
-            mytype baglan = degerler;
-            SqlConnection conn = baglan.SqlBaglanti;
+            SqlConnection conn = degerler.SqlBaglanti;
             if (conn.State.ToString() == "Closed")
             {
                 conn.Open();

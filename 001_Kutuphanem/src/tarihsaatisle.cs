@@ -263,7 +263,7 @@ namespace Kutuphanem
         public static DateTime belli_bir_tarihe_ait_haftasonu_tarihi(DateTime tarih, FirstDayOfWeek haftabasi)
         {
             int ara = DateAndTime.Weekday(tarih, haftabasi);
-            DateTime tarih1 = tarih.AddDays((double)((-ara) + 1)).AddDays(6);
+            DateTime tarih1 = tarih.AddDays((-ara) + 1).AddDays(6);
             messageboxlarım.bilgi_mesaj(tarih1.ToString(), "bilgi");
             return tarih1;
         }
@@ -273,14 +273,14 @@ namespace Kutuphanem
         /// </summary>
         public static DateTime belirli_tarihin_haftabasi_ptesi_tarihi(DateTime tarih)
         {
-            return tarih.AddDays((double)((-(DateAndTime.Weekday(tarih, FirstDayOfWeek.Monday) - 1)))).Date;
+            return tarih.AddDays(-(DateAndTime.Weekday(tarih, FirstDayOfWeek.Monday) - 1)).Date;
         }
         /// <summary>
         /// Sunday of the same Monday-based week, at midnight.
         /// </summary>
         public static DateTime belirli_tarihin_haftasonu_pazar_tarihi(DateTime tarih)
         {
-            return tarih.AddDays((double)((-(DateAndTime.Weekday(tarih, FirstDayOfWeek.Monday) - 1)) + 6)).Date;
+            return tarih.AddDays((-(DateAndTime.Weekday(tarih, FirstDayOfWeek.Monday) - 1)) + 6).Date;
         }
         /// <summary>
         /// The date is built as day-month-year text and parsed with the current culture, so it
@@ -528,7 +528,7 @@ namespace Kutuphanem
             DateTime FirstDateOfMonth = new DateTime(date.Year, date.Month, 1);
             while (date.Date.AddDays(1).DayOfWeek != System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek)
                 date = date.AddDays(1);
-            return (int)Math.Truncate((double)date.Subtract(FirstDateOfMonth).TotalDays / 7f) + 1;
+            return (int)Math.Truncate(date.Subtract(FirstDateOfMonth).TotalDays / 7f) + 1;
         }
         /// <summary>
         /// Monday is 1 and Sunday is 7.
