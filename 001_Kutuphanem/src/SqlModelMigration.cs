@@ -74,14 +74,14 @@ namespace Kutuphanem
         {
 
 
-            int snucesayisi = 0;
+            int islemciBitSayisi = 0;
             try
             {
                 string sorgu = "SELECT * FROM Win32_Processor";
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(sorgu);
                 foreach (ManagementObject queryObj in searcher.Get())
                 {
-                    snucesayisi = Convert.ToInt32(queryObj.Properties["AddressWidth"].Value.ToString());
+                    islemciBitSayisi = Convert.ToInt32(queryObj.Properties["AddressWidth"].Value.ToString());
                     // Bilgisayarın 32 Bit Bir işlemcide mi 64 bit Bir işlemcide mi çalıştığı alınıyor.                  
                 }
             }
@@ -166,14 +166,14 @@ namespace Kutuphanem
 
         public void DatabaseBuild()
         {
-            int snucesayisi = 0;
+            int islemciBitSayisi = 0;
             try
             {
                 string sorgu = "SELECT * FROM Win32_Processor";
                 ManagementObjectSearcher searcher = new ManagementObjectSearcher(sorgu);
                 foreach (ManagementObject queryObj in searcher.Get())
                 {
-                    snucesayisi = Convert.ToInt32(queryObj.Properties["AddressWidth"].Value.ToString());
+                    islemciBitSayisi = Convert.ToInt32(queryObj.Properties["AddressWidth"].Value.ToString());
                     // Bilgisayarın 32 Bit Bir işlemcide mi 64 bit Bir işlemcide mi çalıştığı alınıyor.                  
                 }
             }

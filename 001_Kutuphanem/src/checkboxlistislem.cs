@@ -219,17 +219,17 @@ namespace Kutuphanem
         /// </summary>
         public static string checklistbox_icindekileri_stringe_donustur(CheckedListBox checklist, string ayrac)
         {
-            string fsro = "";
+            string sonuc = "";
 
             for (int i = 0; i <= checklist.CheckedItems.Count - 1; i++)
             {
 
-                fsro = fsro + ayrac + checklist.CheckedItems[i].ToString();
+                sonuc = sonuc + ayrac + checklist.CheckedItems[i].ToString();
 
             }
-            int xx = ayrac.Length;
+            int ayrac_uzunlugu = ayrac.Length;
             // Nothing checked gives an empty string.
-            return fsro == "" ? "" : fsro.Substring(xx);
+            return sonuc == "" ? "" : sonuc.Substring(ayrac_uzunlugu);
         }
 
 
@@ -241,15 +241,15 @@ namespace Kutuphanem
         public static string checklistbox_icindekileri_stringe_donustur_bellikarakterekadar(CheckedListBox checklist, string ayrac, string ic_karakter)
         { try
             {
-                string fsro = "";
+                string sonuc = "";
                 for (int i = 0; i <=checklist.CheckedItems.Count-1; i++)
                 {
 
-                    fsro = fsro + ayrac +stringislem.karekterekadar(checklist.CheckedItems[i].ToString(), Convert.ToChar(ic_karakter)) ;
+                    sonuc = sonuc + ayrac +stringislem.karekterekadar(checklist.CheckedItems[i].ToString(), Convert.ToChar(ic_karakter)) ;
 
                 }
-                int xx = ayrac.Length;
-                return fsro.Substring(xx);
+                int ayrac_uzunlugu = ayrac.Length;
+                return sonuc.Substring(ayrac_uzunlugu);
         }
         catch { return null; }
         }
@@ -262,15 +262,15 @@ namespace Kutuphanem
         public static string checklistbox_icindekileri_stringe_donustur_bellikarakterekadar_kapsamsorguayracli(CheckedListBox checklist, string ayrac, string ic_karakter, string kapsam_ayraci)
         { try
             {
-                string fsro = "";
+                string sonuc = "";
                 for (int i = 0; i <= checklist.CheckedItems.Count - 1; i++)
                 {
 
-                    fsro = fsro + ayrac + kapsam_ayraci + stringislem.karekterekadar(checklist.CheckedItems[i].ToString(), Convert.ToChar(ic_karakter)) + kapsam_ayraci;
+                    sonuc = sonuc + ayrac + kapsam_ayraci + stringislem.karekterekadar(checklist.CheckedItems[i].ToString(), Convert.ToChar(ic_karakter)) + kapsam_ayraci;
 
                 }
-                int xx = ayrac.Length;
-                return fsro.Substring(xx);
+                int ayrac_uzunlugu = ayrac.Length;
+                return sonuc.Substring(ayrac_uzunlugu);
             }
         catch{return null;}
         }

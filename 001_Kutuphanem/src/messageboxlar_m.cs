@@ -82,11 +82,11 @@ namespace Kutuphanem
                 dgw.Columns.Add("Value", "Hata Değeri");
                 dgw.Columns[0].Width = 100;
                 dgw.Columns[1].Width = 400;
-                foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
+                foreach (System.Collections.DictionaryEntry hataverisi in ex.Data)
                 {
                     int satir = dgw.Rows.Add();
-                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
+                    dgw.Rows[satir].Cells[0].Value = hataverisi.Key;
+                    dgw.Rows[satir].Cells[1].Value = hataverisi.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
@@ -128,11 +128,11 @@ namespace Kutuphanem
                 dgw.Columns.Add("Value", "Hata Değeri");
                 dgw.Columns[0].Width = 100;
                 dgw.Columns[1].Width = 400;
-                foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
+                foreach (System.Collections.DictionaryEntry hataverisi in ex.Data)
                 {
                     int satir = dgw.Rows.Add();
-                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
+                    dgw.Rows[satir].Cells[0].Value = hataverisi.Key;
+                    dgw.Rows[satir].Cells[1].Value = hataverisi.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
@@ -174,11 +174,11 @@ namespace Kutuphanem
                 dgw.Columns.Add("Value", "Hata Değeri");
                 dgw.Columns[0].Width = 100;
                 dgw.Columns[1].Width = 400;
-                foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
+                foreach (System.Collections.DictionaryEntry hataverisi in ex.Data)
                 {
                     int satir = dgw.Rows.Add();
-                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
+                    dgw.Rows[satir].Cells[0].Value = hataverisi.Key;
+                    dgw.Rows[satir].Cells[1].Value = hataverisi.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();
@@ -220,11 +220,11 @@ namespace Kutuphanem
                 dgw.Columns.Add("Value", "Hata Değeri");
                 dgw.Columns[0].Width = 100;
                 dgw.Columns[1].Width = 400;
-                foreach (System.Collections.DictionaryEntry XXXHATA in ex.Data)
+                foreach (System.Collections.DictionaryEntry hataverisi in ex.Data)
                 {
                     int satir = dgw.Rows.Add();
-                    dgw.Rows[satir].Cells[0].Value = XXXHATA.Key;
-                    dgw.Rows[satir].Cells[1].Value = XXXHATA.Value;
+                    dgw.Rows[satir].Cells[0].Value = hataverisi.Key;
+                    dgw.Rows[satir].Cells[1].Value = hataverisi.Value;
                 }
                 splitContainer.Panel2.Controls.Add(dgw);
                 Frm.ShowDialog();

@@ -231,24 +231,24 @@ namespace Kutuphanem
             }
             OleDbDataAdapter olereader = new OleDbDataAdapter(olesource, mytype.olebaglanti);
 
-            DataSet oleokubmoduselsiniro = new DataSet();
+            DataSet ds = new DataSet();
             try
             {
-                oleokubmoduselsiniro.Tables[0].Clear();
+                ds.Tables[0].Clear();
             }
             catch
             {
             }
-            olereader.Fill(oleokubmoduselsiniro);
+            olereader.Fill(ds);
 
-            donussayisi = oleokubmoduselsiniro.Tables[0].Rows.Count;
+            donussayisi = ds.Tables[0].Rows.Count;
 
             string[] dönüs = new string[donussayisi];
             for (int ssk = 0; ssk <= donussayisi - 1; ssk++)
             {
-                dönüs[ssk] = oleokubmoduselsiniro.Tables[0].Rows[ssk].ItemArray[0].ToString();
+                dönüs[ssk] = ds.Tables[0].Rows[ssk].ItemArray[0].ToString();
             }
-            oleokubmoduselsiniro = null;
+            ds = null;
             olereader = null;
             return dönüs;
         }

@@ -257,7 +257,7 @@ namespace Kutuphanem
             Cents = SonTutar.Substring(SonTutar.IndexOf(',') + 1, 2); //kuruş değerini al
             SonTutar = SonTutar.Substring(0, SonTutar.IndexOf(',')); //tutarı al
             Yazi = "";
-            int pbehipbasabasa;
+            int KurusOncesiUzunluk;
             UzunTutar = 6;  //en büyük tutar için bir sonraki değere çıkarttıkça artır
             // Pads to 18 digits, which makes six three-digit groups lined up with Binler. For
             // example, 1234 gives "000000000000001234".
@@ -282,11 +282,11 @@ namespace Kutuphanem
             // A zero main amount gets no "TL", e.g. 0.50 gives "ELLİ Kr.".
             if (Yazi != "") Yazi += " TL ";
              // This length shows whether any cent words were appended after this point.
-             pbehipbasabasa= Yazi.Length;
+             KurusOncesiUzunluk= Yazi.Length;
             if (Cents.Substring(0, 1) != "0") Yazi += Onlar[Convert.ToInt32(Cents.Substring(0, 1))];
             if (Cents.Substring(1, 1) != "0") Yazi += Birler[Convert.ToInt32(Cents.Substring(1, 1))];
             // "Kr." is added only when cents are nonzero. An amount of 0 returns "".
-            if (Yazi.Length > pbehipbasabasa) Yazi += " Kr."; else Yazi = Yazi ?? ""; //uzun olan kısım kuruş (8,8) değil (8,80)
+            if (Yazi.Length > KurusOncesiUzunluk) Yazi += " Kr."; else Yazi = Yazi ?? ""; //uzun olan kısım kuruş (8,8) değil (8,80)
             return Yazi;
         }
 
@@ -507,10 +507,10 @@ namespace Kutuphanem
                 Yazi += Bolum;
             }
             if (Yazi != "") Yazi = Yazi + " " + DovizAna + " ";
-            int pbehipbasabasa = Yazi.Length;
+            int KurusOncesiUzunluk = Yazi.Length;
             if (Cents.Substring(0, 1) != "0") Yazi += Onlar[Convert.ToInt32(Cents.Substring(0, 1))]; //kuruş değeri onluk rakamı sıfırdan büyük ise yaz
             if (Cents.Substring(1, 1) != "0") Yazi += Birler[Convert.ToInt32(Cents.Substring(1, 1))];
-            if (Yazi.Length > pbehipbasabasa) Yazi = Yazi + " " + DovizKr; else Yazi = Yazi ?? ""; //uzun olan kısım kuruş (8,8) değil (8,80)
+            if (Yazi.Length > KurusOncesiUzunluk) Yazi = Yazi + " " + DovizKr; else Yazi = Yazi ?? ""; //uzun olan kısım kuruş (8,8) değil (8,80)
             return Yazi;
         }
         /// <summary>

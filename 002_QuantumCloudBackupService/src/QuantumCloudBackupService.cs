@@ -28,13 +28,13 @@ namespace QuantumCloudBackupService
         /// </summary>
         protected override void OnStart(string[] args)
         {
-            string caagdressistemi = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            FileInfo fi = new FileInfo(caagdressistemi);
-            string caagdresim = fi.DirectoryName;
+            string exeYolu = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            FileInfo fi = new FileInfo(exeYolu);
+            string klasor = fi.DirectoryName;
             // The service runs from a Servis subfolder; the database and the backup program sit in
             // its parent folder.
-            caagdresim = caagdresim.Replace("\\Servis","");
-            mytype.oledbbaglantiayarla(caagdresim + "\\ProgressDb.mdb", "<database-password>");
+            klasor = klasor.Replace("\\Servis","");
+            mytype.oledbbaglantiayarla(klasor + "\\ProgressDb.mdb", "<database-password>");
             tabloGorevZamanlari = new DataTable();
             Datatable_islem.data_table_doldur_ole_d_source_met(tabloGorevZamanlari, "SELECT * FROM TBLZAMANLAMA");
             
@@ -361,20 +361,20 @@ namespace QuantumCloudBackupService
        
 
             // çalıştırmadır görevleri..
-            string caagdressistemi = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            FileInfo fi = new FileInfo(caagdressistemi);
-            string caagdresim = fi.DirectoryName;
+            string exeYolu = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            FileInfo fi = new FileInfo(exeYolu);
+            string klasor = fi.DirectoryName;
             // Same parent-folder rule as in OnStart.
-            caagdresim = caagdresim.Replace("\\Servis", "");
-            Process cmd22=new Process();
-            cmd22.StartInfo.FileName = caagdresim + "\\Quantum Cloud Backup.exe";
+            klasor = klasor.Replace("\\Servis", "");
+            Process yedekProgrami=new Process();
+            yedekProgrami.StartInfo.FileName = klasor + "\\Quantum Cloud Backup.exe";
             // The backup program gets two space-separated numbers: the task id first, then the
             // schedule row id.
-            cmd22.StartInfo.Arguments = id.ToString()+" "+gorevzamanid.ToString();
-            cmd22.StartInfo.RedirectStandardOutput = true;
-            cmd22.StartInfo.UseShellExecute = false;
-            cmd22.StartInfo.CreateNoWindow = true;
-            cmd22.Start();
+            yedekProgrami.StartInfo.Arguments = id.ToString()+" "+gorevzamanid.ToString();
+            yedekProgrami.StartInfo.RedirectStandardOutput = true;
+            yedekProgrami.StartInfo.UseShellExecute = false;
+            yedekProgrami.StartInfo.CreateNoWindow = true;
+            yedekProgrami.Start();
 
             Logyaz(id.ToString() + " Görevi Çalışmaya Gönderildi .", false, null);
         }
@@ -391,12 +391,12 @@ namespace QuantumCloudBackupService
         {
             // Logs go under Loglar next to the service executable. The \Servis part is not
             // stripped here.
-            string caagdressistemi = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            FileInfo fi = new FileInfo(caagdressistemi);
-            string caagdresim = fi.DirectoryName;
+            string exeYolu = System.Reflection.Assembly.GetExecutingAssembly().Location;
+            FileInfo fi = new FileInfo(exeYolu);
+            string klasor = fi.DirectoryName;
             // Month and day are not zero-padded: month 3, day 7 gives _3_7 rather than _03_07.
-            String yazdosadiError = caagdresim + "\\Loglar\\Service_Log_Error_" + DateTime.Today.Year.ToString() + "_" + DateTime.Today.Month.ToString() + "_" + DateTime.Today.Day.ToString() + ".txt";
-            String yazdosadiStatus = caagdresim + "\\Loglar\\Service_Log_Status_" + DateTime.Today.Year.ToString() + "_" + DateTime.Today.Month.ToString() + "_" + DateTime.Today.Day.ToString() + ".txt";
+            String yazdosadiError = klasor + "\\Loglar\\Service_Log_Error_" + DateTime.Today.Year.ToString() + "_" + DateTime.Today.Month.ToString() + "_" + DateTime.Today.Day.ToString() + ".txt";
+            String yazdosadiStatus = klasor + "\\Loglar\\Service_Log_Status_" + DateTime.Today.Year.ToString() + "_" + DateTime.Today.Month.ToString() + "_" + DateTime.Today.Day.ToString() + ".txt";
             if (hata)
             {
                 txt_file.text_yaz(yazdosadiError, DateTime.Now.ToString() + " Hata Logu  ,  Hata Detayı :" + ex.ToString());
