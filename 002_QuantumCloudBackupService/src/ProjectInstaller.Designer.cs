@@ -29,31 +29,31 @@ namespace QuantumCloudBackupService
         /// </summary>
         private void InitializeComponent()
         {
-            this.QuantumCloudBackupService = new System.ServiceProcess.ServiceProcessInstaller();
-            this.QuantumCloudBackupServiceIstaller = new System.ServiceProcess.ServiceInstaller();
+            this.QuantumCloudBackupServiceProcessInstaller = new System.ServiceProcess.ServiceProcessInstaller();
+            this.QuantumCloudBackupServiceInstaller = new System.ServiceProcess.ServiceInstaller();
             // 
-            // QuantumCloudBackupService
+            // QuantumCloudBackupServiceProcessInstaller
             // 
-            this.QuantumCloudBackupService.Account = System.ServiceProcess.ServiceAccount.LocalSystem;
-            this.QuantumCloudBackupService.Password = null;
-            this.QuantumCloudBackupService.Username = null;
+            this.QuantumCloudBackupServiceProcessInstaller.Account = System.ServiceProcess.ServiceAccount.LocalSystem;
+            this.QuantumCloudBackupServiceProcessInstaller.Password = null;
+            this.QuantumCloudBackupServiceProcessInstaller.Username = null;
             // 
-            // QuantumCloudBackupServiceIstaller
+            // QuantumCloudBackupServiceInstaller
             // 
-            this.QuantumCloudBackupServiceIstaller.Description = "Quantum Bulut Yedekleme Hizmeti";
-            this.QuantumCloudBackupServiceIstaller.DisplayName = "Quantum CloudBackup Service";
-            this.QuantumCloudBackupServiceIstaller.ServiceName = "Quantum CloudBackup Service";
+            this.QuantumCloudBackupServiceInstaller.Description = "Quantum Bulut Yedekleme Hizmeti";
+            this.QuantumCloudBackupServiceInstaller.DisplayName = "Quantum CloudBackup Service";
+            this.QuantumCloudBackupServiceInstaller.ServiceName = "Quantum CloudBackup Service";
             // 
             // ProjectInstaller
             // 
             this.Installers.AddRange(new System.Configuration.Install.Installer[] {
-            this.QuantumCloudBackupService,
-            this.QuantumCloudBackupServiceIstaller});
+            this.QuantumCloudBackupServiceProcessInstaller,
+            this.QuantumCloudBackupServiceInstaller});
 
         }
         #endregion
-        private System.ServiceProcess.ServiceProcessInstaller QuantumCloudBackupService;
-        private System.ServiceProcess.ServiceInstaller QuantumCloudBackupServiceIstaller;
+        private System.ServiceProcess.ServiceProcessInstaller QuantumCloudBackupServiceProcessInstaller;
+        private System.ServiceProcess.ServiceInstaller QuantumCloudBackupServiceInstaller;
     }
 
 
