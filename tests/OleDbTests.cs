@@ -200,6 +200,8 @@ namespace Tests
             mytype.OrachleOlebaglanti = null;
             // A first setup that fails is built again, with the new arguments, on the next call.
             Assert.Throws<FileNotFoundException>(() => mytype.OrachleOlebaglantiayarla(yol + ".yok", "scott", "tiger", "MUHASEBE"));
+            Assert.False(mytype.OrachleOleBaglantiState());
+            Assert.Null(OrachleOle.OrachleDatasetFill("SELECT * FROM STOK"));
             Assert.True(mytype.OrachleOlebaglantiayarla(yol, "scott", "tiger", "MUHASEBE"));
             Assert.True(mytype.OrachleOleBaglantiState());
             mytype.OrachleOlebaglanti.Close();

@@ -190,16 +190,17 @@ namespace Kutuphanem
         /// <param name="Datasource">ip/DataBasename</param>
         public static bool OrachleOlebaglantiayarla(string Datasource, string kulladi, string sifre, string database)
         {
-            // The connection is built only once per process. Later calls ignore every argument and
-            // only reopen the existing object, so a new user, password or schema needs the field
-            // set to null first.
-            if (OrachleOlebaglanti == null)
+            // The connection is built only once per process, or again after a failed setup. Later
+            // calls ignore every argument and only reopen the existing object, so a new user,
+            // password or schema needs the field set to null first.
+            if (OrachleOlebaglanti == null || OrachleOlebaglanti.ConnectionString == "")
             {
                 string str = "Provider=OraOLEDB.Oracle;User ID=" + kulladi + ";password=" + sifre + ";Data Source=" + Datasource + ";Persist Security Info=False";
                 OrachleOlebaglanti = new OleDbConnection(str);
                 // The connection opens before any schema command runs because ExecuteNonQuery
                 // needs an open connection. Any failure in Open or the ALTER SESSION escapes to
-                // the caller and clears the field, so the next call builds the connection again.
+                // the caller; the connection is closed and its connection string cleared, so the
+                // state check answers false and the next call builds the connection again.
                 try
                 {
                     OrachleOlebaglanti.Open();
@@ -218,7 +219,8 @@ namespace Kutuphanem
                 }
                 catch
                 {
-                    OrachleOlebaglanti = null;
+                    OrachleOlebaglanti.Close();
+                    OrachleOlebaglanti.ConnectionString = "";
                     throw;
                 }
                 return true;
