@@ -13,7 +13,7 @@ namespace Kutuphanem
     {
         public static bool kayıtkont(string alan, string tablo, string filtre)
         {
-            bool flag;
+            bool kayitvar;
             if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
             {
                 mytype.SqlBaglanti_S.Open();
@@ -35,25 +35,25 @@ namespace Kutuphanem
                 if (reader.HasRows)
                 {
                     reader.Close();
-                    flag = true;
+                    kayitvar = true;
                 }
                 else
                 {
                     reader.Close();
-                    flag = false;
+                    kayitvar = false;
                 }
             }
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message.ToString());
-                flag = false;
+                kayitvar = false;
             }
-            return flag;
+            return kayitvar;
         }
 
         public static bool kayıtkont_komut_nesne(SqlCommand komut, bool mesajgoster)
         {
-            bool flag;
+            bool kayitvar;
             if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
             {
                 mytype.SqlBaglanti_S.Open();
@@ -66,12 +66,12 @@ namespace Kutuphanem
                 if (reader.HasRows)
                 {
                     reader.Close();
-                    flag = true;
+                    kayitvar = true;
                 }
                 else
                 {
                     reader.Close();
-                    flag = false;
+                    kayitvar = false;
                 }
             }
             catch (Exception exception)
@@ -81,9 +81,9 @@ namespace Kutuphanem
                 {
                     MessageBox.Show(exception.Message.ToString());
                 }
-                flag = false;
+                kayitvar = false;
             }
-            return flag;
+            return kayitvar;
         }
 
         public static bool kayıtkont_sqlbalanti(string alan, string tablo, string filtre, SqlConnection sqlbaglanti)
@@ -115,7 +115,7 @@ namespace Kutuphanem
 
         public static bool kayıtkont_connnes_trans(string alan, string tablo, string filtre, SqlConnection sqlbaglanti, SqlTransaction transact)
         {
-            bool flag;
+            bool kayitvar;
             if (sqlbaglanti.State.ToString() == "Closed")
             {
                 sqlbaglanti.Open();
@@ -138,20 +138,20 @@ namespace Kutuphanem
                 if (reader.HasRows)
                 {
                     reader.Close();
-                    flag = true;
+                    kayitvar = true;
                 }
                 else
                 {
                     reader.Close();
-                    flag = false;
+                    kayitvar = false;
                 }
             }
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message.ToString());
-                flag = false;
+                kayitvar = false;
             }
-            return flag;
+            return kayitvar;
         }
 
         public static void sqlinsert(string tablo, string alanlar, string değerler, bool mesajgoster)
@@ -178,7 +178,7 @@ namespace Kutuphanem
 
         public static bool sqlKomutCalistir_DurumGetir(string sorgu, bool hata_goster)
         {
-            bool flag;
+            bool basarili;
             if (mytype.SqlBaglanti_S.State.ToString() == "Closed")
             {
                 mytype.SqlBaglanti_S.Open();
@@ -189,7 +189,7 @@ namespace Kutuphanem
             try
             {
                 komut.ExecuteNonQuery();
-                flag = true;
+                basarili = true;
             }
             catch (Exception exception)
             {
@@ -198,7 +198,7 @@ namespace Kutuphanem
                 {
                     MessageBox.Show(exception.Message.ToString());
                 }
-                flag = false;
+                basarili = false;
             }
             finally
             {
@@ -210,7 +210,7 @@ namespace Kutuphanem
                 {
                 }
             }
-            return flag;
+            return basarili;
         }
 
         public static void sqlkomutcalistir_komut_nesne(SqlCommand komut, bool mesajgoster)
@@ -329,7 +329,7 @@ namespace Kutuphanem
             }
             SqlCommand komut = new SqlCommand();
             komut.Connection = mytype.SqlBaglanti_S;
-            string[] array = new string[alansayisi];
+            string[] dizi = new string[alansayisi];
             if (filtre == "")
             {
                 komut.CommandText = "Select " + alan + " From " + tablo;
@@ -344,7 +344,7 @@ namespace Kutuphanem
                 reader.Read();
                 for (int i = 0; i < alansayisi; i++)
                 {
-                    array[i] = reader.GetValue(i).ToString();
+                    dizi[i] = reader.GetValue(i).ToString();
                 }
                 reader.Close();
             }
@@ -356,7 +356,7 @@ namespace Kutuphanem
                     MessageBox.Show(exception.Message.ToString());
                 }
             }
-            return array;
+            return dizi;
         }
 
         public static string[] sql_arry_getir_seri(string alan, string tablo, string filtre)
@@ -408,8 +408,8 @@ namespace Kutuphanem
                 SqlConnection.ClearPool(baglanti);
                 baglanti.Open();
             }
-            string selectCommandText = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
-            SqlDataAdapter adapter = new SqlDataAdapter(selectCommandText, baglanti);
+            string sorgu = (filtre == "") ? ("Select " + alan + " From " + tablo) : ("Select " + alan + " From " + tablo + " Where " + filtre);
+            SqlDataAdapter adapter = new SqlDataAdapter(sorgu, baglanti);
             DataSet ds = new DataSet();
             try
             {
@@ -856,11 +856,11 @@ namespace Kutuphanem
             }
             try
             {
-                FileStream input = new FileStream(resimyol, FileMode.Open, FileAccess.Read);
-                BinaryReader reader = new BinaryReader(input);
-                byte[] buffer = reader.ReadBytes((int)input.Length);
+                FileStream dosya = new FileStream(resimyol, FileMode.Open, FileAccess.Read);
+                BinaryReader reader = new BinaryReader(dosya);
+                byte[] buffer = reader.ReadBytes((int)dosya.Length);
                 reader.Close();
-                input.Close();
+                dosya.Close();
                 SqlCommand komut = new SqlCommand("INSERT INTO " + tablo + " (" + alan + "," + resimalan + ")  VALUES(" + değerler + ",@img)", mytype.SqlBaglanti_S);
                 komut.Parameters.Add("@img", SqlDbType.Image, buffer.Length).Value = buffer;
                 komut.ExecuteNonQuery();
@@ -881,11 +881,11 @@ namespace Kutuphanem
             }
             try
             {
-                FileStream input = new FileStream(resimyol, FileMode.Open, FileAccess.Read);
-                BinaryReader reader = new BinaryReader(input);
-                byte[] buffer = reader.ReadBytes((int)input.Length);
+                FileStream dosya = new FileStream(resimyol, FileMode.Open, FileAccess.Read);
+                BinaryReader reader = new BinaryReader(dosya);
+                byte[] buffer = reader.ReadBytes((int)dosya.Length);
                 reader.Close();
-                input.Close();
+                dosya.Close();
                 if (filtre == "")
                 {
                     komut = new SqlCommand("UPDATE " + tablo + " SET " + alan + "=@img", mytype.SqlBaglanti_S);

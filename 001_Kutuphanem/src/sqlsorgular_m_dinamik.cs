@@ -60,20 +60,19 @@ namespace Kutuphanem
 
             try
             {
-                int a = ds.Tables[0].Rows.Count;
-                string[] arry = new string[a];
-                for (int i = 0; !(i > a - 1); i++)
+                int satirsayisi = ds.Tables[0].Rows.Count;
+                string[] dizi = new string[satirsayisi];
+                for (int i = 0; i <= (satirsayisi - 1); i++)
                 {
-                    arry[i] = Convert.ToString(ds.Tables[0].Rows[i].ItemArray[0]);
+                    dizi[i] = Convert.ToString(ds.Tables[0].Rows[i].ItemArray[0]);
                 }
                 ds = null;
                 da = null;
-                return arry;
+                return dizi;
             }
             catch
             {
-                string[] arry = new string[0];
-                return arry;
+                return new string[0];
             }
 
 
@@ -130,20 +129,19 @@ namespace Kutuphanem
 
             try
             {
-                int a = ds.Tables[0].Rows.Count;
-                string[] arry = new string[a];
-                for (int i = 0; !(i > a - 1); i++)
+                int satirsayisi = ds.Tables[0].Rows.Count;
+                string[] dizi = new string[satirsayisi];
+                for (int i = 0; i <= (satirsayisi - 1); i++)
                 {
-                    arry[i] = Convert.ToString(ds.Tables[0].Rows[i].ItemArray[0]);
+                    dizi[i] = Convert.ToString(ds.Tables[0].Rows[i].ItemArray[0]);
                 }
                 ds = null;
                 da = null;
-                return arry;
+                return dizi;
             }
             catch
             {
-                string[] arry = new string[0];
-                return arry;
+                return new string[0];
             }
 
 
