@@ -280,7 +280,7 @@ namespace Kutuphanem
                 {
                     // The schema comes from the runtime type of the first element. Later elements
                     // must expose properties with the same names.
-                    oProps = ((Type)rec.GetType()).GetProperties();
+                    oProps = rec.GetType().GetProperties();
                     foreach (PropertyInfo pi in oProps)
                     {
                         Type colType = pi.PropertyType;
@@ -330,7 +330,7 @@ namespace Kutuphanem
                 // Use reflection to get property names, to create table, Only first time, others                 will follow
                 if (oProps == null)
                 {
-                    oProps = ((Type)rec.GetType()).GetProperties();
+                    oProps = rec.GetType().GetProperties();
                 }
 
                 DataRow dr = dtReturn.NewRow();

@@ -114,7 +114,7 @@ namespace Kutuphanem.Matematiksel
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
             current = -1;
-            return (IEnumerator)this;
+            return this;
         }
 
         #endregion
