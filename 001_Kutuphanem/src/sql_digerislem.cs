@@ -122,7 +122,6 @@ namespace Kutuphanem
         }
         public static void sqldatabase_backup_dinamik(string databasename, string Kayıtyeri)
         {
-            mytype cs = new mytype();
             SqlConnection baglanti = new SqlConnection(mytype.sqlconnect_string);
             if (baglanti.State.ToString() == "Closed")
             {

@@ -67,11 +67,6 @@ namespace Kutuphanem
                 Girdi = Strings.Replace(Girdi, "create", "", 1, -1, Microsoft.VisualBasic.CompareMethod.Text);
 
                 string Cikti = Strings.Replace(Girdi, "create", "", 1, -1, Microsoft.VisualBasic.CompareMethod.Text);
-
-
-
-                Girdi = Cikti;
-                Girdi = Cikti;
                 return Cikti;
             }
             catch (Exception ex)
