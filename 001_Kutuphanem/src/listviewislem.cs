@@ -42,17 +42,17 @@ namespace Kutuphanem
         { int i = 0;
             while(i<=listview.Items.Count-1)
             {
-                double aa;
+                double sayi;
                 try
                 {
-                    aa = Convert.ToDouble(listview.Items[i].SubItems[subindex].Text);
+                    sayi = Convert.ToDouble(listview.Items[i].SubItems[subindex].Text);
 
                 }
                 catch {
-                    aa = 0;
+                    sayi = 0;
                 }
 
-                listview.Items[i].SubItems[subindex].Text = Strings.FormatNumber(aa, 2, TriState.True, TriState.UseDefault, TriState.UseDefault);
+                listview.Items[i].SubItems[subindex].Text = Strings.FormatNumber(sayi, 2, TriState.True, TriState.UseDefault, TriState.UseDefault);
                              
                 i = i + 1;
             }

@@ -151,22 +151,22 @@ namespace Kutuphanem
         /// </summary>
         public static string[] ConvertToStringArray(System.Array values) 
         { 
-            string[] jobs;
-            jobs = new String[values.Length];
+            string[] dizi;
+            dizi = new String[values.Length];
             // values.Length counts all elements, so this matches the column count only when the
             // array has a single row.
             for (int i = 1; i <= values.Length; i++)
             { 
                 if (values.GetValue(1, i) == null)
                 {
-                    jobs[i - 1] = "";
+                    dizi[i - 1] = "";
                 }
                 else
                 {
-                    jobs[i - 1] = values.GetValue(1, i).ToString();
+                    dizi[i - 1] = values.GetValue(1, i).ToString();
                 }
             } 
-            return jobs;
+            return dizi;
         }
 
         public static string tarihdonsqltarih(DateTime Girdi)

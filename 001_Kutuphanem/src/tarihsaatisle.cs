@@ -453,14 +453,14 @@ namespace Kutuphanem
         /// </summary>
         public static DateTime belirli_tarihin_gecenaybas_tarihi(int ay, int yil)
         {
-            int aysonu = ay - 1;
-            int yeniayyil = yil;
-            if (ay == 1) { aysonu = 12; yeniayyil = yil - 1; }
+            int gecenay = ay - 1;
+            int gecenayyil = yil;
+            if (ay == 1) { gecenay = 12; gecenayyil = yil - 1; }
             try
             {
 
-                int sonrakiaysonu = DateTime.DaysInMonth(yeniayyil, aysonu);
-                return Convert.ToDateTime("01" + "-" + aysonu.ToString() + "-" + yeniayyil.ToString());
+                int gecenaysonu = DateTime.DaysInMonth(gecenayyil, gecenay);
+                return Convert.ToDateTime("01" + "-" + gecenay.ToString() + "-" + gecenayyil.ToString());
 
             }
             catch
@@ -476,14 +476,14 @@ namespace Kutuphanem
         /// </summary>
         public static DateTime belirli_tarihin_gecenaybitis_tarihi(int ay, int yil)
         {
-            int aysonu = ay - 1;
-            int yeniayyil = yil;
-            if (ay == 1) { aysonu = 12; yeniayyil = yil - 1; }
+            int gecenay = ay - 1;
+            int gecenayyil = yil;
+            if (ay == 1) { gecenay = 12; gecenayyil = yil - 1; }
             try
             {
 
-                int sonrakiaysonu = DateTime.DaysInMonth(yeniayyil, aysonu);
-                return Convert.ToDateTime(sonrakiaysonu.ToString() + "-" + aysonu.ToString() + "-" + yeniayyil.ToString());
+                int gecenaysonu = DateTime.DaysInMonth(gecenayyil, gecenay);
+                return Convert.ToDateTime(gecenaysonu.ToString() + "-" + gecenay.ToString() + "-" + gecenayyil.ToString());
 
             }
             catch

@@ -16,12 +16,12 @@ namespace Kutuphanem
         public static void text_yaz (string dosya_yol, string text)
         {
             
-            string variable = System.IO.Path.GetFileNameWithoutExtension(dosya_yol);
+            string dosyaadi = System.IO.Path.GetFileNameWithoutExtension(dosya_yol);
 
             // A path whose name without extension is empty, such as ".txt", is overwritten. Any
             // other path is appended to, and the file is created if missing. Write errors are
             // swallowed.
-            if (variable == "" )
+            if (dosyaadi == "" )
             {
                 StreamWriter sw = new StreamWriter(dosya_yol);
                 try
